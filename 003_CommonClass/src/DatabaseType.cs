@@ -1,0 +1,11 @@
+namespace CommonClass
+{
+    public enum DatabaseType
+    {
+        Access,
+        Excel,
+        SQLServer,
+        Oracle,
+        MySql
+    }
+}
