@@ -18,9 +18,8 @@ namespace LorriRio
         static extern uint GetWindowThreadProcessId(IntPtr hWnd, out uint lpdwProcessId);
 
 
-        public String Renderer(string OutFileName)
+        public String Renderer(int intFormId, string OutFileName)
         {
-            const int intFormId = 1011;
             IEnumerable<ClsPreLnkBase> selectedForm = new ClsPreLnkBase().FunPubSelectByReturnId(intFormId);
 
             Excel.ApplicationClass eObj = null;
