@@ -40,9 +40,10 @@ namespace LorriRio
 
                 string xbrlvalidatorexeoutputpath = ConfigurationSettings.AppSettings["RepositoryPath"] + ConfigurationSettings.AppSettings["InstancePath"] + FormId;
 
-                string xbrlvalidatorexelocationcsv = ConfigurationSettings.AppSettings["RepositoryPath"] + ConfigurationSettings.AppSettings["XbrlValidatorExePathCSV"];
+                // Process.Start under Mono finds no program by a path with backslashes.
+                string xbrlvalidatorexelocationcsv = (ConfigurationSettings.AppSettings["RepositoryPath"] + ConfigurationSettings.AppSettings["XbrlValidatorExePathCSV"]).Replace('\\', Path.DirectorySeparatorChar);
 
-                string xbrlvalidatorexelocationHtml = ConfigurationSettings.AppSettings["RepositoryPath"] + ConfigurationSettings.AppSettings["XbrlValidatorExePathHTML"];
+                string xbrlvalidatorexelocationHtml = (ConfigurationSettings.AppSettings["RepositoryPath"] + ConfigurationSettings.AppSettings["XbrlValidatorExePathHTML"]).Replace('\\', Path.DirectorySeparatorChar);
 
                 string formulaexeargument = "XBRL";
                 if (IsFormulaEnabled)
