@@ -4,7 +4,6 @@ using System.IO.Compression;
 using System.Xml.XPath;
 using System.Xml.Xsl;
 
-using FormAuthenticate;
 using WebiDEAL.Models;
 namespace LorriRio
 {
@@ -40,7 +39,7 @@ namespace LorriRio
             System.Windows.Forms.Panel panelCreateInst;
             System.Windows.Forms.Button BtnGenerateInstance;
             System.Windows.Forms.Button btnUpload;
-            System.Windows.Forms.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FrmCreateInstance));
+            System.ComponentModel.ComponentResourceManager resources = new System.ComponentModel.ComponentResourceManager(typeof(FrmCreateInstance));
             this.LnkRLCsamplefile = new System.Windows.Forms.LinkLabel();
             this.LnkCRILCsamplefile = new System.Windows.Forms.LinkLabel();
             this.groupBox2 = new System.Windows.Forms.GroupBox();
