@@ -9,6 +9,7 @@ using System.Windows.Forms;
 using System.Xml.Linq;
 using WebiDEAL.Models;
 using Excel = Microsoft.Office.Interop.Excel;
+using ClsRenderingRBI = LorriRio.ClsContextRef;
 
 namespace LorriRio
 {
