@@ -34,8 +34,9 @@ namespace RBIXMLMasters
 
                 bulkCopy.TableName = tableName;
                 bulkCopy.FieldTerminator = ";";
-                bulkCopy.LineTerminator = "\r\n";
-                bulkCopy.FileName = fileName;
+                bulkCopy.LineTerminator = Environment.NewLine;
+                bulkCopy.Local = true;
+                bulkCopy.FileName = fileName.Replace("\\", "/");
                 bulkCopy.NumberOfLinesToSkip = 0;
                 bulkCopy.Timeout = 7200; //to ensure that operation will be successful for large data
                 bulkCopy.ConflictOption = MySqlBulkLoaderConflictOption.Replace;
