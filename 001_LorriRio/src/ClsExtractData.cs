@@ -402,8 +402,9 @@ namespace LorriRio
                         {
                             TableName = sDbTable,
                             FieldTerminator = ":;",
-                            LineTerminator = "\r\n",
-                            FileName = FileName,
+                            LineTerminator = Environment.NewLine,
+                            Local = true,
+                            FileName = FileName.Replace("\\", "/"),
                             NumberOfLinesToSkip = 0,
                             Timeout = 120,
                             ConflictOption = MySqlBulkLoaderConflictOption.Replace
@@ -895,8 +896,9 @@ namespace LorriRio
                         {
                             TableName = sDbTable,
                             FieldTerminator = ":;",
-                            LineTerminator = "\r\n",
-                            FileName = FileName,
+                            LineTerminator = Environment.NewLine,
+                            Local = true,
+                            FileName = FileName.Replace("\\", "/"),
                             NumberOfLinesToSkip = 0,
                             Timeout = 120,
                             ConflictOption = MySqlBulkLoaderConflictOption.Replace

@@ -1632,8 +1632,9 @@ namespace LorriRio
                         bl.FieldTerminator = ":;";
                         // WriteLine writes Environment.NewLine, which is "\r\n" on Windows and
                         // matches this terminator.
-                        bl.LineTerminator = "\r\n";
-                        bl.FileName = path1;
+                        bl.LineTerminator = Environment.NewLine;
+                        bl.Local = true;
+                        bl.FileName = path1.Replace("\\", "/");
                         // No line is skipped, because no header row is written to the file.
                         bl.NumberOfLinesToSkip = 0;
                         bl.Timeout = 120;
