@@ -46,6 +46,7 @@ DROP PROCEDURE IF EXISTS Sp_DeleteAllData //
 CREATE PROCEDURE Sp_DeleteAllData()
 BEGIN
   DELETE FROM CRILC_LARGEBORR;
+  DELETE FROM GALVOVEL_WRITEOFF;
   DELETE FROM VALIDATE_INTEGER;
   DELETE FROM VALIDATIONDTL;
   DELETE FROM VALIDATIONDTL_WARNING;
@@ -56,6 +57,7 @@ DROP PROCEDURE IF EXISTS Sp_AutoPopulate //
 CREATE PROCEDURE Sp_AutoPopulate()
 BEGIN
   UPDATE CRILC_LARGEBORR b JOIN groupmaster g ON g.Code = b.GroupCode SET b.GroupName = g.Name WHERE IFNULL(b.GroupName, '') = '';
+  UPDATE GALVOVEL_WRITEOFF w JOIN panmaster p ON p.Code = w.PAN SET w.BorrowerName = p.Name WHERE IFNULL(w.BorrowerName, '') = '';
 END //
 
 -- Rows with neither PAN nor name (blank lines of the range) are dropped.
@@ -63,6 +65,7 @@ DROP PROCEDURE IF EXISTS Sp_DeleteAllDataWithNullValues //
 CREATE PROCEDURE Sp_DeleteAllDataWithNullValues()
 BEGIN
   DELETE FROM CRILC_LARGEBORR WHERE IFNULL(PAN, '') = '' AND IFNULL(BorrowerName, '') = '';
+  DELETE FROM GALVOVEL_WRITEOFF WHERE IFNULL(PAN, '') = '' AND IFNULL(BorrowerName, '') = '';
 END //
 
 -- Each amount that is not a number, with its sheet, column and the row's PAN.
@@ -78,6 +81,12 @@ BEGIN
     UNION ALL SELECT 'NonFundedOutstanding', NonFundedOutstanding, PAN FROM CRILC_LARGEBORR
     UNION ALL SELECT 'AggregateExposure', AggregateExposure, PAN FROM CRILC_LARGEBORR) c
   WHERE IFNULL(c.Value, '') <> '' AND c.Value NOT REGEXP '^-?[0-9]+([.][0-9]+)?$';
+  INSERT INTO VALIDATE_INTEGER (SheetName, ColumnName, Value, PAN)
+  SELECT 'Sec-2 WriteOff', c.ColumnName, c.Value, c.PAN FROM (
+    SELECT 'AmountOutstanding' AS ColumnName, AmountOutstanding AS Value, PAN FROM GALVOVEL_WRITEOFF
+    UNION ALL SELECT 'AmountWrittenOff', AmountWrittenOff, PAN FROM GALVOVEL_WRITEOFF
+    UNION ALL SELECT 'AmountRecovered', AmountRecovered, PAN FROM GALVOVEL_WRITEOFF) c
+  WHERE IFNULL(c.Value, '') <> '' AND c.Value NOT REGEXP '^-?[0-9]+([.][0-9]+)?$';
 END //
 
 -- Errors of the return's data: a PAN missing or not of the form AAAAA9999A.
@@ -90,6 +99,16 @@ BEGIN
     SELECT 'LargeBorrowers', IF(IFNULL(PAN, '') = '', 'PAN is missing', 'PAN is not of the form AAAAA9999A'), 'PAN', IFNULL(PAN, ''), 'BorrowerName', BorrowerName
     FROM CRILC_LARGEBORR WHERE NOT (BINARY IFNULL(PAN, '') REGEXP '^[A-Z]{5}[0-9]{4}[A-Z]$');
   END IF;
+  -- GALVOVEL: the same PAN rule, and an amount written off above the amount outstanding.
+  IF ReturnName = 'GALVOVEL' THEN
+    INSERT INTO VALIDATIONDTL (ErrorSheet, ErrorDesc, ErrorColumn, ErrorValue, keyField, KeyFieldValue)
+    SELECT 'Sec-2 WriteOff', IF(IFNULL(PAN, '') = '', 'PAN is missing', 'PAN is not of the form AAAAA9999A'), 'PAN', IFNULL(PAN, ''), 'BorrowerName', BorrowerName
+    FROM GALVOVEL_WRITEOFF WHERE NOT (BINARY IFNULL(PAN, '') REGEXP '^[A-Z]{5}[0-9]{4}[A-Z]$');
+    INSERT INTO VALIDATIONDTL (ErrorSheet, ErrorDesc, ErrorColumn, ErrorValue, keyField, KeyFieldValue)
+    SELECT 'Sec-2 WriteOff', 'Amount written off is more than the amount outstanding', 'AmountWrittenOff', AmountWrittenOff, 'PAN', PAN
+    FROM GALVOVEL_WRITEOFF WHERE CASE WHEN AmountWrittenOff REGEXP '^-?[0-9]+([.][0-9]+)?$' AND AmountOutstanding REGEXP '^-?[0-9]+([.][0-9]+)?$'
+      THEN CAST(AmountWrittenOff AS DECIMAL(20, 2)) > CAST(AmountOutstanding AS DECIMAL(20, 2)) ELSE 0 END;
+  END IF;
 END //
 
 -- Warnings: a PAN that panmaster lacks.
@@ -100,5 +119,10 @@ BEGIN
   INSERT INTO VALIDATIONDTL_WARNING (ErrorSheet, ErrorDesc, ErrorColumn, ErrorValue, keyField, KeyFieldValue)
   SELECT 'LargeBorrowers', 'PAN is not in the PAN master', 'PAN', b.PAN, 'BorrowerName', b.BorrowerName
   FROM CRILC_LARGEBORR b WHERE IFNULL(b.PAN, '') <> '' AND NOT EXISTS (SELECT 1 FROM panmaster p WHERE p.Code = b.PAN);
+  -- GALVOVEL: more recovered than was written off.
+  INSERT INTO VALIDATIONDTL_WARNING (ErrorSheet, ErrorDesc, ErrorColumn, ErrorValue, keyField, KeyFieldValue)
+  SELECT 'Sec-2 WriteOff', 'Amount recovered is more than the amount written off', 'AmountRecovered', AmountRecovered, 'PAN', PAN
+  FROM GALVOVEL_WRITEOFF WHERE CASE WHEN AmountRecovered REGEXP '^-?[0-9]+([.][0-9]+)?$' AND AmountWrittenOff REGEXP '^-?[0-9]+([.][0-9]+)?$'
+    THEN CAST(AmountRecovered AS DECIMAL(20, 2)) > CAST(AmountWrittenOff AS DECIMAL(20, 2)) ELSE 0 END;
 END //
 DELIMITER ;
