@@ -1,0 +1,96 @@
+using System;
+using System.Collections.Generic;
+using System.Configuration;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Threading;
+using System.Windows.Forms;
+using System.Xml.Linq;
+using ClosedXML.Excel;
+using MySql.Data.MySqlClient;
+using Xunit;
+using static LorriRio.Tests.Dialogs;
+
+namespace LorriRio.Tests
+{
+    /// <summary>Job 9 for GALVOVEL (1009): its .xls sample through the main window into the Sec-2 WriteOff page, and its rules in the procedures.</summary>
+    public class GalvovelInputTests
+    {
+        static string[] Rows(string sql)
+        {
+            DataTable dt = new DataTable();
+            new MySqlDataAdapter(sql, ConfigurationManager.AppSettings["MySqlConnStr"]).Fill(dt);
+            return dt.Rows.Cast<DataRow>().Select(r => string.Join("|", r.ItemArray)).ToArray();
+        }
+
+        [Fact]
+        public void Procedures_CheckTheWriteOffAmountsAndPans()
+        {
+            Rows("CALL Sp_DeleteAllData(); INSERT INTO GALVOVEL_WRITEOFF (PAN, BorrowerName, AmountOutstanding, AmountWrittenOff, AmountRecovered) VALUES "
+                + "('AAAPA1234A', 'ALPHA', '100', '5O', '0'), ('ab12', 'BETA', '100', '150', '160'), ('', '', '', '', '');"
+                + "CALL SP_VALIDATE_INTEGER(); CALL Sp_DeleteAllDataWithNullValues(); CALL Sp_ValidateData('GALVOVEL'); CALL Sp_ValidateWarnings();");
+
+            Assert.Equal(new[] { "Sec-2 WriteOff|AmountWrittenOff|5O|AAAPA1234A" }, Rows("SELECT * FROM VALIDATE_INTEGER"));
+            Assert.Equal(new[] { "PAN is not of the form AAAAA9999A|ab12", "Amount written off is more than the amount outstanding|150" }, Rows("SELECT ErrorDesc, ErrorValue FROM VALIDATIONDTL"));
+            Assert.Equal(new[] { "Sec-2 WriteOff|Amount recovered is more than the amount written off|AmountRecovered|160|PAN|ab12" }, Rows("SELECT * FROM VALIDATIONDTL_WARNING"));
+            Assert.Equal(2, Rows("SELECT PAN FROM GALVOVEL_WRITEOFF").Length);
+            Rows("CALL Sp_DeleteAllData()");
+            Assert.Empty(Rows("SELECT PAN FROM GALVOVEL_WRITEOFF"));
+        }
+
+        /// <summary>Generate Instance from the workbook, audited, for period end 30-Sep-2026; returns the messages shown.</summary>
+        static List<string> Generate(string book)
+        {
+            foreach (string old in Directory.GetFiles(Directory.CreateDirectory("Repository/Instance/1009").FullName))
+                File.Delete(old);
+            FrmLogin.UserId = "admin";
+            FrmCreateInstance f = new FrmCreateInstance();
+            f.Show();
+            Application.DoEvents();
+            Get<ComboBox>(f, "cbReturn").SelectedValue = 1009;
+            Get<ComboBox>(f, "cbNillReporting").SelectedIndex = 0;
+            Get<ComboBox>(f, "cbReportStatus").SelectedIndex = 0;
+            Get<ComboBox>(f, "cbCategoriesOfBank").SelectedIndex = 1;
+            Get<DateTimePicker>(f, "dtpReportPeriodEndDate").Value = new DateTime(2026, 9, 30);
+            Get<DateTimePicker>(f, "dtpDateOfAudit").Value = new DateTime(2026, 10, 20);
+            foreach (var entry in new Dictionary<string, string> { { "txtBankName", "Coastal Merchants Bank Ltd." }, { "txtBankCode", "417" }, { "txtBankAddress", "12 Harbour Road" }, { "txtReturnVersion", "1.0" },
+                { "txtASName", "R K Sharma" }, { "txtDesignation", "Chief Manager" }, { "txtMobileNo", "9876543210" }, { "txtLandlineNo", "02222661234" }, { "txtEmailId", "rk@example.com" }, { "txtUploadFile", book } })
+                Get<TextBox>(f, entry.Key).Text = entry.Value;
+            System.ComponentModel.BackgroundWorker worker = Get<System.ComponentModel.BackgroundWorker>(f, "BGWorker");
+            List<string> texts = Answer(() =>
+            {
+                Call(f, "btnGenerateInstance_Click", null, EventArgs.Empty);
+                while (worker.IsBusy) { Application.DoEvents(); Thread.Sleep(50); }
+            }, null, DialogResult.Cancel);
+            f.Close();
+            return texts;
+        }
+
+        [Fact]
+        public void Job9_SampleIsRenderedInSec2AndABadPanGivesErrorXml()
+        {
+            Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
+            Assert.Equal("Instance generated successfully", Generate(Path.GetFullPath("Repository/Sample Files/GALVOVEL_Input File.xls")).Last());
+            XElement log = XDocument.Load("Repository/XmlDataBase/InstanceLog.xml").Root.Elements("Row").Last(r => (string)r.Attribute("FormId") == "1009");
+            using (XLWorkbook book = new XLWorkbook("Repository/Instance/1009/" + (string)log.Attribute("RenderedExcel")))
+            {
+                IXLWorksheet sec2 = book.Worksheet("Sec-2 WriteOff");
+                Assert.Equal("1|AAAPA1234A|Alpha Steel Ltd|Alpha Group|24101|Loss|25000000|20000000|1500000|Technical write-off", string.Join("|", Enumerable.Range(1, 10).Select(c => sec2.Cell(12, c).GetString())));
+                Assert.Equal(new[] { "BBBPB2345B", "CCCPC3456C", "" }, new[] { 13, 14, 15 }.Select(r => sec2.Cell(r, 2).GetString()));
+                Assert.Equal("GALVOVEL", book.Worksheet("General Information").Cell("B5").GetString());
+                Assert.Equal("R K Sharma", book.Worksheet("Authorised Signatory").Cell("B4").GetString());
+            }
+
+            string bad = Path.GetFullPath("GALVOVEL bad.xlsx");
+            using (XLWorkbook wb = new XLWorkbook())
+            {
+                wb.AddWorksheet("Sec-2 WriteOff").Cell("A2").InsertData(new[] { new object[] { "AAAP1234A", "Alpha Steel Ltd", "Alpha Group", "24101", "Loss", 100, 50, 0, "Short PAN" } });
+                wb.SaveAs(bad);
+            }
+            Assert.Equal("The input file has Validation Errors on it.Please select folder to save error file.", Generate(bad).Last());
+            XElement error = XDocument.Load(Directory.GetFiles("Repository/Instance/1009", "*Error.xml").Single()).Root.Elements().Single();
+            Assert.Equal("Error Sec-2 WriteOff PAN AAAP1234A", string.Join(" ", error.Name, (string)error.Attribute("SheetName"), (string)error.Attribute("Column"), (string)error.Attribute("Value")));
+        }
+    }
+}
