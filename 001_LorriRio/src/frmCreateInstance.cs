@@ -288,7 +288,7 @@ namespace LorriRio
                         // The warning file written earlier in this run shares the period and is
                         // kept. Every other file of the period, including earlier instances and
                         // error files, is deleted.
-                        if (Directory + WarningFileName != file)
+                        if (WarningFileName != Path.GetFileName(file))
                             System.IO.File.Delete(file);
                     }
                     // This runs once for each file with at least three pieces, whether or not its
