@@ -1,16 +1,16 @@
-using System.Threading;
+using System;
 using System.Windows.Forms;
 
 namespace LorriRio
 {
     /// <summary>
-    /// Shows a common dialog from the background worker on a thread of its own (STA, as the
-    /// dialog needs) and returns its result.
+    /// Shows a common dialog for the background worker and returns its result. The dialog is shown
+    /// on the thread of the program's first window, as a dialog shown on a thread of its own hangs
+    /// under Mono once its tree scrolls.
     /// </summary>
     public class Invoker
     {
         public CommonDialog InvokeDialog;
-        private DialogResult InvokeResult;
 
         public Invoker(CommonDialog dialog)
         {
@@ -19,11 +19,8 @@ namespace LorriRio
 
         public DialogResult Invoke()
         {
-            Thread InvokeThread = new Thread(new ThreadStart(() => { InvokeResult = InvokeDialog.ShowDialog(); }));
-            InvokeThread.SetApartmentState(ApartmentState.STA);
-            InvokeThread.Start();
-            InvokeThread.Join();
-            return InvokeResult;
+            Form MainForm = Application.OpenForms[0];
+            return (DialogResult)MainForm.Invoke(new Func<DialogResult>(() => InvokeDialog.ShowDialog(MainForm)));
         }
     }
 }

@@ -3,7 +3,8 @@
 // Compiled (internal) into each project that uses OLE DB. It reads the workbook named by
 // "Data Source" (.xls or .xlsx) with ExcelDataReader, for the statements the code sends:
 // SELECT * | <column> [as <alias>], ... FROM [<sheet>$<first cell>:<last cell>] (range optional).
-// The range is cut to the rows and columns the sheet uses. HDR=YES takes the range's first row as
+// A range keeps its width (cells past the sheet's last column read as empty) and is cut to the
+// rows the sheet uses; with no range, the sheet's used columns are read. HDR=YES takes the range's first row as
 // the column names; with HDR=NO the columns are F1..Fn. A string with no HDR reads as HDR=YES
 // when it has Extended Properties (the provider's default) and as HDR=NO when it has none.
 using System.Collections.Generic;
@@ -77,7 +78,7 @@ namespace System.Data.OleDb
                     if (!objReader.NextResult()) throw new InvalidOperationException("'" + objMatch.Groups[2].Value + "$' is not a valid name.");
                 for (int intRow = 1; intRow <= intRow2 && objReader.Read(); intRow++)
                     if (intRow >= intRow1)
-                        lstRows.Add(Enumerable.Range(intCol1 - 1, Math.Max(0, Math.Min(intCol2, objReader.FieldCount) - intCol1 + 1)).Select(objReader.GetValue).ToArray());
+                        lstRows.Add(Enumerable.Range(intCol1 - 1, (intCol2 == int.MaxValue ? objReader.FieldCount : intCol2) - intCol1 + 1).Select(i => i < objReader.FieldCount ? objReader.GetValue(i) : null).ToArray());
             }
             while (lstRows.Count > 0 && lstRows[lstRows.Count - 1].All(x => x == null)) lstRows.RemoveAt(lstRows.Count - 1);
 

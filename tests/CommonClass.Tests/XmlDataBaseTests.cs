@@ -25,7 +25,7 @@ namespace CommonClass.Tests
             ClsReturn ObjReturn = new ClsReturn().FunPubSelect(1009);
             Assert.Equal("GALVOVEL", ObjReturn.PropPubStrName);
             Assert.Equal("GALVOVEL.xsd", ObjReturn.PropPubStrHref);
-            Assert.Equal(new[] { 1, 2 }, ObjReturn.PropPubLstPreLnkBase.Select(d => d.PropPubIntId));
+            Assert.Equal(new[] { 1, 2, 3 }, ObjReturn.PropPubLstPreLnkBase.Select(d => d.PropPubIntId));
             Assert.Equal(new[] { 1009, 1011 }, new ClsReturn().FunPubSelectAll().Select(d => d.PropPubIntId));
         }
 
