@@ -1630,8 +1630,7 @@ namespace LorriRio
                         bl.TableName = sDbTable;
 
                         bl.FieldTerminator = ":;";
-                        // WriteLine writes Environment.NewLine, which is "\r\n" on Windows and
-                        // matches this terminator.
+                        // WriteLine writes Environment.NewLine, the terminator set here.
                         bl.LineTerminator = Environment.NewLine;
                         bl.Local = true;
                         bl.FileName = path1.Replace("\\", "/");
