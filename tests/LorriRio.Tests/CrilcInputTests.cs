@@ -11,25 +11,13 @@ using ClosedXML.Excel;
 using MySql.Data.MySqlClient;
 using Xunit;
 using static LorriRio.Tests.Dialogs;
+using static LorriRio.Tests.MainWindow;
 
 namespace LorriRio.Tests
 {
     /// <summary>Jobs 9 and 10 for CRILC (1011): its input workbook through the main window, and the procedures that check its input table in MariaDB.</summary>
     public class CrilcInputTests
     {
-        static string[] Rows(string sql, params object[] values)
-        {
-            using (MySqlConnection con = new MySqlConnection(ConfigurationManager.AppSettings["MySqlConnStr"]))
-            using (MySqlCommand cmd = new MySqlCommand(sql, con))
-            {
-                for (int i = 0; i < values.Length; i++)
-                    cmd.Parameters.AddWithValue("@p" + i, values[i]);
-                DataTable dt = new DataTable();
-                new MySqlDataAdapter(cmd).Fill(dt);
-                return dt.Rows.Cast<DataRow>().Select(r => string.Join("|", r.ItemArray)).ToArray();
-            }
-        }
-
         [Fact]
         public void Procedures_ListNonNumericAmountsMalformedPansAndPansThePanMasterLacks()
         {
@@ -55,22 +43,9 @@ namespace LorriRio.Tests
                 edit(wb.Worksheet("LargeBorrowers"));
                 wb.SaveAs(book);
             }
-            FrmLogin.UserId = "admin";
-            FrmCreateInstance f = new FrmCreateInstance();
-            f.Show();
-            Application.DoEvents();
-            Get<ComboBox>(f, "cbReturn").SelectedValue = 1011;
-            Get<ComboBox>(f, "cbNillReporting").SelectedIndex = 0;
-            Get<DateTimePicker>(f, "dtpReportPeriodEndDate").Value = new DateTime(2026, 11, 30);
-            foreach (var entry in new Dictionary<string, string> { { "txtBankName", "Coastal Merchants Bank Ltd." }, { "txtBankCode", "417" }, { "txtReturnVersion", "1.0" }, { "txtASName", "R K Sharma" },
-                { "txtDesignation", "Chief Manager" }, { "txtMobileNo", "9876543210" }, { "txtLandlineNo", "02222661234" }, { "txtEmailId", "rk@example.com" }, { "txtUploadFile", book } })
-                Get<TextBox>(f, entry.Key).Text = entry.Value;
-            System.ComponentModel.BackgroundWorker worker = Get<System.ComponentModel.BackgroundWorker>(f, "BGWorker");
-            List<string> texts = Answer(() =>
-            {
-                Call(f, "btnGenerateInstance_Click", null, EventArgs.Empty);
-                while (worker.IsBusy) { Application.DoEvents(); Thread.Sleep(50); }
-            }, null, answers);
+            FrmCreateInstance f = Open();
+            Fill(f, 1011, new DateTime(2026, 11, 30), book);
+            List<string> texts = MainWindow.Generate(f, answers);
             f.Close();
             return texts;
         }

@@ -11,19 +11,13 @@ using ClosedXML.Excel;
 using MySql.Data.MySqlClient;
 using Xunit;
 using static LorriRio.Tests.Dialogs;
+using static LorriRio.Tests.MainWindow;
 
 namespace LorriRio.Tests
 {
     /// <summary>Job 9 for GALVOVEL (1009): its .xls sample through the main window into the Sec-2 WriteOff page, and its rules in the procedures.</summary>
     public class GalvovelInputTests
     {
-        static string[] Rows(string sql)
-        {
-            DataTable dt = new DataTable();
-            new MySqlDataAdapter(sql, ConfigurationManager.AppSettings["MySqlConnStr"]).Fill(dt);
-            return dt.Rows.Cast<DataRow>().Select(r => string.Join("|", r.ItemArray)).ToArray();
-        }
-
         [Fact]
         public void Procedures_CheckTheWriteOffAmountsAndPans()
         {
@@ -44,25 +38,10 @@ namespace LorriRio.Tests
         {
             foreach (string old in Directory.GetFiles(Directory.CreateDirectory("Repository/Instance/1009").FullName))
                 File.Delete(old);
-            FrmLogin.UserId = "admin";
-            FrmCreateInstance f = new FrmCreateInstance();
-            f.Show();
-            Application.DoEvents();
-            Get<ComboBox>(f, "cbReturn").SelectedValue = 1009;
-            Get<ComboBox>(f, "cbNillReporting").SelectedIndex = 0;
-            Get<ComboBox>(f, "cbReportStatus").SelectedIndex = 0;
+            FrmCreateInstance f = Open();
+            Fill(f, 1009, new DateTime(2026, 9, 30), book);
             Get<ComboBox>(f, "cbCategoriesOfBank").SelectedIndex = 1;
-            Get<DateTimePicker>(f, "dtpReportPeriodEndDate").Value = new DateTime(2026, 9, 30);
-            Get<DateTimePicker>(f, "dtpDateOfAudit").Value = new DateTime(2026, 10, 20);
-            foreach (var entry in new Dictionary<string, string> { { "txtBankName", "Coastal Merchants Bank Ltd." }, { "txtBankCode", "417" }, { "txtBankAddress", "12 Harbour Road" }, { "txtReturnVersion", "1.0" },
-                { "txtASName", "R K Sharma" }, { "txtDesignation", "Chief Manager" }, { "txtMobileNo", "9876543210" }, { "txtLandlineNo", "02222661234" }, { "txtEmailId", "rk@example.com" }, { "txtUploadFile", book } })
-                Get<TextBox>(f, entry.Key).Text = entry.Value;
-            System.ComponentModel.BackgroundWorker worker = Get<System.ComponentModel.BackgroundWorker>(f, "BGWorker");
-            List<string> texts = Answer(() =>
-            {
-                Call(f, "btnGenerateInstance_Click", null, EventArgs.Empty);
-                while (worker.IsBusy) { Application.DoEvents(); Thread.Sleep(50); }
-            }, null, DialogResult.Cancel);
+            List<string> texts = MainWindow.Generate(f, DialogResult.Cancel);
             f.Close();
             return texts;
         }

@@ -10,6 +10,7 @@ using ClosedXML.Excel;
 using WebiDEAL.Models;
 using Xunit;
 using static LorriRio.Tests.Dialogs;
+using static LorriRio.Tests.MainWindow;
 
 namespace LorriRio.Tests
 {
@@ -19,30 +20,6 @@ namespace LorriRio.Tests
     /// </summary>
     public class MainWindowTests
     {
-        static FrmCreateInstance Open()
-        {
-            Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
-            FrmLogin.UserId = "admin";
-            FrmCreateInstance f = new FrmCreateInstance();
-            f.Show();
-            Application.DoEvents();
-            return f;
-        }
-
-        /// <summary>Entries that pass every check of Generate Instance, for a nil return.</summary>
-        static void Fill(FrmCreateInstance f, int returnId, DateTime periodEnd)
-        {
-            Get<ComboBox>(f, "cbReturn").SelectedValue = returnId;
-            Get<ComboBox>(f, "cbNillReporting").SelectedIndex = 1;
-            Get<ComboBox>(f, "cbReportStatus").SelectedIndex = 0;
-            Get<DateTimePicker>(f, "dtpReportPeriodEndDate").Value = periodEnd;
-            Get<DateTimePicker>(f, "dtpDateOfAudit").Value = periodEnd.AddDays(20);
-            foreach (var entry in new Dictionary<string, string> { { "txtBankName", "Coastal Merchants Bank Ltd." }, { "txtBankCode", "417" }, { "txtBankAddress", "12 Harbour Road" },
-                { "txtReturnVersion", "1.0" }, { "txtASName", "R K Sharma" }, { "txtDesignation", "Chief Manager" }, { "txtMobileNo", "9876543210" },
-                { "txtLandlineNo", "02222661234" }, { "txtEmailId", "rk@example.com" } })
-                Get<TextBox>(f, entry.Key).Text = entry.Value;
-        }
-
         [Fact]
         public void Job1_LoginRefusesEmptyAndWrongAndAcceptsTheShippedUser()
         {
@@ -184,12 +161,7 @@ namespace LorriRio.Tests
             {
                 FrmCreateInstance f = Open();
                 Fill(f, run.Item1, run.Item2);
-                System.ComponentModel.BackgroundWorker worker = Get<System.ComponentModel.BackgroundWorker>(f, "BGWorker");
-                List<string> texts = Answer(() =>
-                {
-                    Call(f, "btnGenerateInstance_Click", null, EventArgs.Empty);
-                    while (worker.IsBusy) { Application.DoEvents(); Thread.Sleep(50); }
-                }, null, DialogResult.Yes);
+                List<string> texts = Generate(f, DialogResult.Yes);
                 Assert.Equal("Instance generated successfully", texts.Last());
                 XElement log = XDocument.Load("Repository/XmlDataBase/InstanceLog.xml").Root.Elements("Row").Last(r => (string)r.Attribute("FormId") == run.Item1.ToString());
                 Assert.Equal("11", (string)log.Attribute("Status"));
