@@ -7,4 +7,5 @@ bash tools/db.sh
 dotnet build LorriRio.slnx
 export MONO_IOMAP=all
 if [ -z "$DISPLAY" ]; then run="xvfb-run -a"; else run=""; fi
-$run dotnet test LorriRio.slnx --no-build
+# one test project at a time: they share the one MySQL database
+$run dotnet test LorriRio.slnx --no-build -m:1
