@@ -1,14 +1,10 @@
 using System;
 using System.Collections.Generic;
-using System.Configuration;
-using System.Data;
 using System.IO;
 using System.Linq;
-using System.Threading;
 using System.Windows.Forms;
 using System.Xml.Linq;
 using ClosedXML.Excel;
-using MySql.Data.MySqlClient;
 using Xunit;
 using static LorriRio.Tests.Dialogs;
 using static LorriRio.Tests.MainWindow;
