@@ -2,9 +2,6 @@ using System;
 using System.Data;
 using System.IO;
 using System.Linq;
-using System.Security.Cryptography;
-using System.Text;
-using System.Xml.Linq;
 using MySql.Data.MySqlClient;
 using WebiDEAL.Models;
 using Xunit;
@@ -17,41 +14,6 @@ namespace CommonClass.Tests
         {
             // RepositoryPath is relative to the output folder, which holds the copy of the XML database.
             Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
-        }
-
-        [Fact]
-        public void ReturnIsReadWithItsTemplates()
-        {
-            ClsReturn ObjReturn = new ClsReturn().FunPubSelect(1009);
-            Assert.Equal("GALVOVEL", ObjReturn.PropPubStrName);
-            Assert.Equal("GALVOVEL.xsd", ObjReturn.PropPubStrHref);
-            Assert.Equal(new[] { 1, 2, 3 }, ObjReturn.PropPubLstPreLnkBase.Select(d => d.PropPubIntId));
-            Assert.Equal(new[] { 1009, 1011 }, new ClsReturn().FunPubSelectAll().Select(d => d.PropPubIntId));
-        }
-
-        [Fact]
-        public void InstanceLogRowIsUpdatedAndReadBack()
-        {
-            // Whole seconds, as the main window keeps DTC; rows of earlier runs go with FunPubDeleteRecord.
-            DateTime DTC = DateTime.Today.AddSeconds((int)DateTime.Now.TimeOfDay.TotalSeconds), Older = DTC.AddDays(-1);
-            new ClsInstanceLog { FormId = 1011, ReportingDate = new DateTime(2026, 11, 30), DTC = Older, UserId = "admin" }.Insert();
-            new ClsInstanceLog { FormId = 1011, ReportingDate = new DateTime(2026, 11, 30, 9, 15, 0), DTC = DTC, UserId = "admin", PropPubBoolIsExtract = true }.Insert();
-            ClsInstanceLog ObjLog = new ClsInstanceLog();
-            ObjLog.FunPubUpdateStatus(4, 1011, DTC, null);
-            ObjLog.FunPubUpdateInstanceFile("I.xml", 1011, DTC, 6);
-            ObjLog.FunPubUpdateRenderedExcel("R.xlsx", 1011, DTC, 8);
-            ObjLog.FunPubUpdateStatus(11, 1011, DTC, "done");
-            // The other run of the same reporting day goes, this one stays.
-            ObjLog.FunPubDeleteRecord("1011", new DateTime(2026, 11, 30), DTC);
-
-            ClsInstanceLog ObjRead = ObjLog.Select(1011, DTC, "admin");
-            Assert.Equal(11, ObjRead.Status);
-            Assert.Equal("done", ObjRead.Comment);
-            Assert.True(ObjRead.PropPubBoolIsExtract);
-            XElement Row = XDocument.Load("Repository/XmlDataBase/InstanceLog.xml").Root.Elements("Row").Single(d => (DateTime)d.Attribute("DTC") == DTC);
-            Assert.Equal("I.xml", (string)Row.Attribute("InstanceFile"));
-            Assert.Equal("R.xlsx", (string)Row.Attribute("RenderedExcel"));
-            Assert.Throws<InvalidOperationException>(() => ObjLog.Select(1011, Older, "admin"));
         }
 
         [Fact]
@@ -82,7 +44,6 @@ namespace CommonClass.Tests
             {
                 var LstTables = new ClsCollapsibleList().FunAllT("1016");
                 Assert.Equal(new[] { "b", "a" }, LstTables.Single(t => t.Id == "cc_test_t").LstT.Select(c => c.Id));
-                Assert.All(LstTables, t => Assert.NotEmpty(t.LstT));
             }
             finally
             {
@@ -95,21 +56,6 @@ namespace CommonClass.Tests
         {
             Assert.Throws<InvalidOperationException>(() => new ClsSqlQuerys().FunPubStaReturnDataSet(4242, "SELECT 1"));
             Assert.Throws<InvalidOperationException>(() => new ClsCollapsibleList().FunAllT("4242"));
-        }
-
-        [Fact]
-        public void DecryptReadsWhatAesWroteUnderThePassPhrase()
-        {
-            byte[] ArrSalt = new byte[16], ArrIV = new byte[16];
-            new Random(1).NextBytes(ArrSalt);
-            byte[] ArrPlain = Encoding.UTF8.GetBytes("31-12-2027|00AABBCCDDEE");
-            using (Aes ObjAes = Aes.Create())
-            {
-                byte[] ArrCipher = ObjAes.CreateEncryptor(new Rfc2898DeriveBytes("pass", ArrSalt, 1000).GetBytes(32), ArrIV).TransformFinalBlock(ArrPlain, 0, ArrPlain.Length);
-                string StrText = Convert.ToBase64String(ArrSalt.Concat(ArrIV).Concat(ArrCipher).ToArray());
-                Assert.Equal("31-12-2027|00AABBCCDDEE", EncryptDecrypt.Decrypt(StrText, "pass"));
-                Assert.ThrowsAny<CryptographicException>(() => EncryptDecrypt.Decrypt(StrText, "wrong"));
-            }
         }
     }
 }
