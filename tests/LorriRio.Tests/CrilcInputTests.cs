@@ -17,9 +17,10 @@ namespace LorriRio.Tests
         [Fact]
         public void Procedures_ListNonNumericAmountsMalformedPansAndPansThePanMasterLacks()
         {
-            Rows("CALL Sp_DeleteAllData(); INSERT IGNORE INTO panmaster VALUES (@p0, 'ALPHA STEELS LIMITED');"
-                + "INSERT INTO CRILC_LARGEBORR (PAN, BorrowerName, FundedLimit, AggregateExposure) VALUES (@p0, 'ALPHA', '25A0', '-1.5'), ('AB12', 'BETA', '10', ''), ('', '', '', ''), ('ZZZZZ9999Z', 'ZETA', '1', '2');"
-                + "CALL SP_VALIDATE_INTEGER(); CALL Sp_DeleteAllDataWithNullValues(); CALL Sp_ValidateData('CRILC'); CALL Sp_ValidateWarnings();", "AAACA1234F");
+            Rows("CALL Sp_DeleteAllData(); INSERT IGNORE INTO panmaster VALUES (@p0, @p1);"
+                + "INSERT INTO CRILC_LARGEBORR (PAN, BorrowerName, FundedLimit, AggregateExposure) VALUES (@p0, @p2, @p3, @p4), (@p5, @p6, @p7, @p8), (@p8, @p8, @p8, @p8), (@p9, @p10, @p11, @p12);"
+                + "CALL SP_VALIDATE_INTEGER(); CALL Sp_DeleteAllDataWithNullValues(); CALL Sp_ValidateData(@p13); CALL Sp_ValidateWarnings();",
+                "AAACA1234F", "ALPHA STEELS LIMITED", "ALPHA", "25A0", "-1.5", "AB12", "BETA", "10", "", "ZZZZZ9999Z", "ZETA", "1", "2", "CRILC");
 
             Assert.Equal(new[] { "LargeBorrowers|FundedLimit|25A0|AAACA1234F" }, Rows("SELECT * FROM VALIDATE_INTEGER"));
             Assert.Equal(new[] { "LargeBorrowers|PAN is not of the form AAAAA9999A|PAN|AB12|BorrowerName|BETA" }, Rows("SELECT * FROM VALIDATIONDTL"));
@@ -73,8 +74,7 @@ namespace LorriRio.Tests
             List<string> texts = Generate(s => s.Cell("A4").Value = "ZZZZZ9999Z", DialogResult.OK, DialogResult.OK, DialogResult.Yes);
             Assert.Equal("Input Data has 1 Warning(s). Please select folder to save error file.", texts.First());
             Assert.Equal("Instance generated successfully", texts.Last());
-            // The folder dialog, answered with no folder chosen, saved its copy under the root.
-            File.Delete("/" + (string)LastLog().Attribute("ErrorFile"));
+            Assert.True(File.Exists("Saved/" + (string)LastLog().Attribute("ErrorFile")));
             Assert.Equal("ZZZZZ9999Z", (string)XDocument.Load(Directory.GetFiles("Repository/Instance/1011", "*Warning.xml").Single()).Root.Element("Warning").Attribute("Value"));
         }
 

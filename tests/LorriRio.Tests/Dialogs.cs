@@ -9,8 +9,8 @@ namespace LorriRio.Tests
     /// <summary>
     /// Answers the message boxes and dialogs that the program shows while an action runs, on
     /// whatever thread shows them: a message box gets the next answer (OK when none is left) and
-    /// its text is recorded; an open-file dialog gets FilePath and Open; a folder dialog keeps its
-    /// preset path and OK.
+    /// its text is recorded; an open-file dialog gets FilePath and Open; a folder dialog gets
+    /// FilePath when one is given (else it keeps its preset path) and OK.
     /// </summary>
     static class Dialogs
     {
@@ -35,6 +35,8 @@ namespace LorriRio.Tests
                         else if (f.GetType().Name == "DialogForm")
                             f.BeginInvoke((Action)(() =>
                             {
+                                if (FilePath != null && Get<CommonDialog>(f, "owner") is FolderBrowserDialog folder)
+                                    folder.SelectedPath = FilePath;
                                 foreach (ComboBox name in f.Controls.OfType<ComboBox>().Where(c => c.DropDownStyle == ComboBoxStyle.DropDown))
                                     name.Text = FilePath;
                                 f.Controls.OfType<Button>().First(b => b.Text == "OK" || b.Text == "Open").PerformClick();

@@ -18,8 +18,9 @@ namespace LorriRio.Tests
         public void Procedures_CheckTheWriteOffAmountsAndPans()
         {
             Rows("CALL Sp_DeleteAllData(); INSERT INTO GALVOVEL_WRITEOFF (PAN, BorrowerName, AmountOutstanding, AmountWrittenOff, AmountRecovered) VALUES "
-                + "('AAAPA1234A', 'ALPHA', '100', '5O', '0'), ('ab12', 'BETA', '100', '150', '160'), ('', '', '', '', '');"
-                + "CALL SP_VALIDATE_INTEGER(); CALL Sp_DeleteAllDataWithNullValues(); CALL Sp_ValidateData('GALVOVEL'); CALL Sp_ValidateWarnings();");
+                + "(@p0, @p1, @p2, @p3, @p4), (@p5, @p6, @p2, @p7, @p8), (@p9, @p9, @p9, @p9, @p9);"
+                + "CALL SP_VALIDATE_INTEGER(); CALL Sp_DeleteAllDataWithNullValues(); CALL Sp_ValidateData(@p10); CALL Sp_ValidateWarnings();",
+                "AAAPA1234A", "ALPHA", "100", "5O", "0", "ab12", "BETA", "150", "160", "", "GALVOVEL");
 
             Assert.Equal(new[] { "Sec-2 WriteOff|AmountWrittenOff|5O|AAAPA1234A" }, Rows("SELECT * FROM VALIDATE_INTEGER"));
             Assert.Equal(new[] { "PAN is not of the form AAAAA9999A|ab12", "Amount written off is more than the amount outstanding|150" }, Rows("SELECT ErrorDesc, ErrorValue FROM VALIDATIONDTL"));

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using System.Configuration;
 using System.Data;
+using System.IO;
 using System.Linq;
 using System.Threading;
 using System.Windows.Forms;
@@ -46,7 +47,7 @@ namespace LorriRio.Tests
             Get<TextBox>(f, "txtUploadFile").Text = book;
         }
 
-        /// <summary>Clicks Generate Instance and waits for the run; returns the messages shown.</summary>
+        /// <summary>Clicks Generate Instance and waits for the run, answering a folder dialog with "Saved" in the test output; returns the messages shown.</summary>
         public static List<string> Generate(FrmCreateInstance f, params DialogResult[] answers)
         {
             BackgroundWorker worker = Get<BackgroundWorker>(f, "BGWorker");
@@ -54,7 +55,7 @@ namespace LorriRio.Tests
             {
                 Call(f, "btnGenerateInstance_Click", null, EventArgs.Empty);
                 while (worker.IsBusy) { Application.DoEvents(); Thread.Sleep(50); }
-            }, null, answers);
+            }, Directory.CreateDirectory("Saved").FullName, answers);
         }
 
         /// <summary>Runs SQL with @p0.. parameters against the program's MySQL; the rows of its last result, fields joined by '|'.</summary>

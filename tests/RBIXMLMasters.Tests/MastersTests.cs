@@ -39,13 +39,14 @@ namespace RBIXMLMasters.Tests
             }
         }
 
-        static object Scalar(string sql, string param = null)
+        static object Scalar(string sql, params object[] values)
         {
             using (MySqlConnection cn = new MySqlConnection(ConfigurationManager.AppSettings["MySqlConnStr"]))
             {
                 cn.Open();
                 MySqlCommand cmd = new MySqlCommand(sql, cn);
-                cmd.Parameters.AddWithValue("@p", param);
+                for (int i = 0; i < values.Length; i++)
+                    cmd.Parameters.AddWithValue("@p" + i, values[i]);
                 return cmd.ExecuteScalar();
             }
         }
@@ -58,7 +59,7 @@ namespace RBIXMLMasters.Tests
         [Fact]
         public void UploadMastersReplacesTheTableRows()
         {
-            Scalar("INSERT IGNORE INTO groupmaster VALUES ('OLD', 'OLD GROUP')");
+            Scalar("INSERT IGNORE INTO groupmaster VALUES (@p0, @p1)", "OLD", "OLD GROUP");
             File.WriteAllText(Path.Combine(Repo, "Upload.txt"), "G1;FIRST GROUP" + Environment.NewLine + "G2;SECOND GROUP");
             new DataLayer().UploadMasters(Repo + "\\Upload.txt", "groupmaster");
             Assert.Equal("G1;FIRST GROUP|G2;SECOND GROUP", Rows("groupmaster"));
@@ -75,11 +76,12 @@ namespace RBIXMLMasters.Tests
         [Fact]
         public void NoDataFoundIsLoggedAndThrown()
         {
-            string sql = "SELECT COUNT(*) FROM TBLLOG WHERE ERROR_MESSAGE = 'Error: No Data Found' AND FUNCTION_NAME = @p";
-            long before = (long)Scalar(sql, "MasterDetails - GetExternalRatingMasters");
+            string sql = "SELECT COUNT(*) FROM TBLLOG WHERE ERROR_MESSAGE = @p0 AND FUNCTION_NAME = @p1";
+            object[] log = { "Error: No Data Found", "MasterDetails - GetExternalRatingMasters" };
+            long before = (long)Scalar(sql, log);
             Exception ex = Assert.Throws<Exception>(() => new MasterDetails().GetExternalRatingMasters());
             Assert.Equal("Error: No Data Found", ex.Message);
-            Assert.Equal(before + 1, (long)Scalar(sql, "MasterDetails - GetExternalRatingMasters"));
+            Assert.Equal(before + 1, (long)Scalar(sql, log));
         }
 
         [Fact]
