@@ -13,7 +13,7 @@ namespace LorriRio
     /// return-level row (templates 1 and 2) to its fact; a row with an Attribute maps a data row's
     /// attribute to a fact, or with Kind "Typed" to a typed dimension member (Member is the
     /// domain element); Kind "Explicit" adds a fixed explicit member (Member) to every data row of
-    /// the template. Kind "Monetary" or "Pure" makes the fact numeric.
+    /// the template. Kind "Monetary" makes the fact numeric.
     /// </summary>
     class ClsCreateInstance
     {
@@ -81,7 +81,6 @@ namespace LorriRio
             LstInstance.Add("<link:schemaRef xlink:type=\"simple\" xlink:href=\"" + PropPubStrSchemaRef + "\"/>");
             LstInstance.AddRange(LstContexts);
             LstInstance.Add("<xbrli:unit id=\"INR\"><xbrli:measure>iso4217:INR</xbrli:measure></xbrli:unit>");
-            LstInstance.Add("<xbrli:unit id=\"PURE\"><xbrli:measure>xbrli:pure</xbrli:measure></xbrli:unit>");
             LstInstance.AddRange(LstFacts);
             LstInstance.Add("</xbrli:xbrl>");
             return LstInstance;
@@ -99,7 +98,7 @@ namespace LorriRio
             if (string.IsNullOrEmpty(StrValue))
                 return;
             string StrKind = (string)xMap.Attribute("Kind");
-            string StrUnit = StrKind == "Monetary" ? " unitRef=\"INR\" decimals=\"2\"" : StrKind == "Pure" ? " unitRef=\"PURE\" decimals=\"2\"" : "";
+            string StrUnit = StrKind == "Monetary" ? " unitRef=\"INR\" decimals=\"2\"" : "";
             string StrElement = xMap.Attribute("Element").Value;
             LstFacts.Add("<ns:" + StrElement + " contextRef=\"" + StrContextId + "\"" + StrUnit + ">" + SecurityElement.Escape(StrValue) + "</ns:" + StrElement + ">");
         }

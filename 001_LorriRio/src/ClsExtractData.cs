@@ -393,8 +393,8 @@ namespace LorriRio
                         sMySql = ConfigurationManager.AppSettings["MySqlConnStr"];
                         MySqlConnection con = new MySqlConnection(sMySql);
                         con.Open();
-                        // The text file has no heading line, so no lines are skipped. "\r\n"
-                        // matches the line end StreamWriter.WriteLine writes on Windows. Replace
+                        // The text file has no heading line, so no lines are skipped. The
+                        // terminator is the line end StreamWriter.WriteLine writes. Replace
                         // makes a row whose unique key matches an existing row overwrite it rather
                         // than stop the load. The load timeout is 120 seconds, against the 6000
                         // used for procedure calls.
