@@ -61,6 +61,7 @@ namespace RBIXMLMasters
             catch (Exception Ex)
             {
                 Console.WriteLine("Error in RemoveElements : " + Ex.ToString());
+                throw;
             }
         }
 
@@ -73,6 +74,8 @@ namespace RBIXMLMasters
         {
             if (!string.IsNullOrEmpty(xmlURL))
             {
+                subNode = Enum.GetName(typeof(MasterNodes), MstType);
+                xDoc = XDocument.Load(xmlURL);
                 xEle = xDoc.Root.Element(subNode);
 
                 switch (MstType)

@@ -47,6 +47,7 @@ namespace RBIXMLMasters
             {
                 ClsLogger objLogger = new ClsLogger();
                 objLogger.fnLogErrorInDB(ex.Message.ToString(), "DataLayer - UploadMasters", ex);
+                throw;
             }
             finally
             {
@@ -82,6 +83,7 @@ namespace RBIXMLMasters
             {
                 ClsLogger objLogger = new ClsLogger();
                 objLogger.fnLogErrorInDB(ex.Message.ToString(), "DataLayer - DeleteMasters", ex);
+                throw;
             }
             finally
             {

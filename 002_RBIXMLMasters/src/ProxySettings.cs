@@ -1,5 +1,6 @@
 using System;
 using System.Configuration;
+using System.Security;
 using System.Xml.Linq;
 
 namespace RBIXMLMasters
@@ -53,7 +54,7 @@ namespace RBIXMLMasters
         public static void SaveProxy(ProxySettings setproxy)
         {
             string xmlDoc = "<Proxy>";
-            xmlDoc = xmlDoc + "<ProxySettings Server='" + setproxy.server + "' Port='" + setproxy.port.ToString() + "' Username='" + setproxy.Username + "' Password='" + setproxy.Password + "' Domain='" + setproxy.Domain + "' useproxy='" + setproxy.UseProxy.ToString() + "'/>";
+            xmlDoc = xmlDoc + "<ProxySettings Server='" + SecurityElement.Escape(setproxy.server) + "' Port='" + setproxy.port.ToString() + "' Username='" + SecurityElement.Escape(setproxy.Username) + "' Password='" + SecurityElement.Escape(setproxy.Password) + "' Domain='" + SecurityElement.Escape(setproxy.Domain) + "' useproxy='" + setproxy.UseProxy.ToString() + "'/>";
             xmlDoc = xmlDoc + "</Proxy>";
             XDocument Xdoc = XDocument.Parse(xmlDoc);
             Xdoc.Save(ProxyPath);

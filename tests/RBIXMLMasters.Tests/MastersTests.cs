@@ -63,6 +63,7 @@ namespace RBIXMLMasters.Tests
             File.WriteAllText(Path.Combine(Repo, "Upload.txt"), "G1;FIRST GROUP" + Environment.NewLine + "G2;SECOND GROUP");
             new DataLayer().UploadMasters(Repo + "\\Upload.txt", "groupmaster");
             Assert.Equal("G1;FIRST GROUP|G2;SECOND GROUP", Rows("groupmaster"));
+            Assert.ThrowsAny<Exception>(() => new DataLayer().UploadMasters(Repo + "\\Missing.txt", "groupmaster"));
         }
 
         [Fact]
@@ -95,6 +96,11 @@ namespace RBIXMLMasters.Tests
             XElement root = XDocument.Load(path).Root;
             Assert.Equal("G1 G2", string.Join(" ", root.Element("GroupMaster").Elements("Row").Select(r => (string)r.Attribute("Code"))));
             Assert.Single(root.Element("ExternalRating").Elements("Row"));
+            // AddElements of another master, with no RemoveElements of its own, goes under that master's node.
+            xml.AddElements(new List<CommonAttributes> { new CommonAttributes { Rating = "BBB" } }, (int)AddRemoveXMLElements.MasterNodes.ExternalRating);
+            root = XDocument.Load(path).Root;
+            Assert.Equal("AAA BBB", string.Join(" ", root.Element("ExternalRating").Elements("Row").Select(r => (string)r.Attribute("Rating"))));
+            Assert.Equal(2, root.Element("GroupMaster").Elements("Row").Count());
         }
 
         [Fact]
@@ -104,6 +110,13 @@ namespace RBIXMLMasters.Tests
             WebProxy proxy = (WebProxy)MasterDetails.GetWebServiceInstance().Proxy;
             NetworkCredential credential = (NetworkCredential)proxy.Credentials;
             Assert.Equal("http://proxy.bank.local:3128/ user1 secret BANK", proxy.Address + " " + credential.UserName + " " + credential.Password + " " + credential.Domain);
+
+            // A password with a quote and an ampersand is saved and read back as typed.
+            Type settings = typeof(DataLayer).Assembly.GetType("RBIXMLMasters.ProxySettings");
+            object saved = settings.GetMethod("GetProxySettings").Invoke(null, null);
+            settings.GetProperty("Password").SetValue(saved, "p'w&d");
+            settings.GetMethod("SaveProxy").Invoke(null, new[] { saved });
+            Assert.Equal("p'w&d", ((NetworkCredential)MasterDetails.GetWebServiceInstance().Proxy.Credentials).Password);
         }
     }
 }
