@@ -348,7 +348,7 @@ namespace LorriRio
 
                 #region  General Information
 
-                Excelws = new Excel.Worksheet();
+                Excelws = null;
 
                 // Facts whose contextRef gives no counted parts after the dates are the
                 // return-level facts. Only these fill General Information and Authorised
@@ -1075,18 +1075,18 @@ namespace LorriRio
                                 objStrTableArray[colIndex, 17] = objSubmission.PropPubStrValue;
                                 break;
                             case constNPADueToForeignCountryRegulation:
-                                objStrTableArray[colIndex, 18] = objSubmission.PropPubStrValue;
+                                objStrTableArray[colIndex, 21] = objSubmission.PropPubStrValue;
                                 break;
                             case constDateOfClassificationAsWilfulDefault:
-                                objStrTableArray[colIndex, 19] = objSubmission.PropPubStrValue;
+                                objStrTableArray[colIndex, 18] = objSubmission.PropPubStrValue;
                                 break;
 
                             case constWhetherClassifiedAsRFAOrFraud:
-                                objStrTableArray[colIndex, 20] = objSubmission.PropPubStrValue;
+                                objStrTableArray[colIndex, 19] = objSubmission.PropPubStrValue;
                                 break;
 
                             case constDateOfClassificationAsRFAOrFraud:
-                                objStrTableArray[colIndex, 21] = objSubmission.PropPubStrValue;
+                                objStrTableArray[colIndex, 20] = objSubmission.PropPubStrValue;
                                 break;
 
                             case constTypeOfSMAMaster:
@@ -1853,8 +1853,8 @@ namespace LorriRio
                 else
                     objBook.SaveAs(ConfigurationSettings.AppSettings["RepositoryPath"] + ConfigurationSettings.AppSettings["RenderPath"] + IntReturnId.ToString()+@"\" + Excelpath);
                                                 
-                // The success path closes and releases the workbook and application here and sets
-                // both to null. The finally block then finds them null and skips its own cleanup,
+                // The success path closes the workbook, quits Excel and releases both here, setting
+                // them to null. The finally block then finds them null and skips its own cleanup,
                 // including ExcelKiller.
                 if (objBook != null)
                 {
@@ -1864,6 +1864,7 @@ namespace LorriRio
                 }
                 if (ObjExcel != null)
                 {
+                    ObjExcel.Quit();
                     Marshal.ReleaseComObject(ObjExcel);
                     ObjExcel = null;
                 }
@@ -1963,6 +1964,7 @@ namespace LorriRio
             }
             catch (FileNotFoundException e)
             {
+                throw;
             }
             
             // Only direct children of the root are scanned. Contexts are matched by local name
@@ -2057,7 +2059,7 @@ namespace LorriRio
         {
             // Builds one ClsContextRef per fact, meaning each root child that has a contextRef
             // attribute. Dimensions are read from the parts of the contextRef string, not from the
-            // context element. Any exception raised in this method makes it return null.
+            // context element. Any exception raised in this method reaches the caller.
             try
             {
                 XDocument xmldocSchema = null;
@@ -2071,6 +2073,7 @@ namespace LorriRio
                 }                
                 catch (FileNotFoundException e)
                 {
+                    throw;
                 }                                
                 // Facts nested below other elements are not seen, and root children without
                 // contextRef, such as contexts and units, are skipped.
@@ -2146,7 +2149,7 @@ namespace LorriRio
             }
             catch (Exception e)
             {
-                return null;
+                throw;
             }
         }
 

@@ -338,7 +338,7 @@ namespace LorriRio
                 // HDR=NO makes the provider treat the first row of the range as data, so the range
                 // must leave out any heading row. IMEX=1 reads mixed-type columns as text, so
                 // numbers and dates reach the file in their cell text form.
-                string sEXLConStr = "Provider=Microsoft.ACE.OLEDB.12.0;Data Source=" + PropPubstrInputFilePath + ";Excel 12.0 Xml;HDR=NO;IMEX=1";
+                string sEXLConStr = "Provider=Microsoft.ACE.OLEDB.12.0;Data Source=" + PropPubstrInputFilePath + ";Extended Properties=\"Excel 12.0 Xml;HDR=NO;IMEX=1\"";
 
                 using (OleDbConnection objOleDbConn = new OleDbConnection(sEXLConStr))
                 {
@@ -388,10 +388,10 @@ namespace LorriRio
                         }
                     }
 
+                    sMySql = ConfigurationManager.AppSettings["MySqlConnStr"];
                     using (OleDbDataReader objOleDbReader = objOleDbCmd.ExecuteReader())
+                    using (MySqlConnection con = new MySqlConnection(sMySql))
                     {
-                        sMySql = ConfigurationManager.AppSettings["MySqlConnStr"];
-                        MySqlConnection con = new MySqlConnection(sMySql);
                         con.Open();
                         // The text file has no heading line, so no lines are skipped. The
                         // terminator is the line end StreamWriter.WriteLine writes. Replace
@@ -833,7 +833,7 @@ namespace LorriRio
                 OleDbCommand objOleDbCmd = null;
                 string sMySql = null;
 
-                string sEXLConStr = "Provider=Microsoft.ACE.OLEDB.12.0;Data Source=" + PropPubstrInputFilePath + ";Excel 12.0 Xml;HDR=NO;IMEX=1";
+                string sEXLConStr = "Provider=Microsoft.ACE.OLEDB.12.0;Data Source=" + PropPubstrInputFilePath + ";Extended Properties=\"Excel 12.0 Xml;HDR=NO;IMEX=1\"";
 
                 using (OleDbConnection objOleDbConn = new OleDbConnection(sEXLConStr))
                 {
@@ -887,10 +887,10 @@ namespace LorriRio
                         }
                     }
 
+                    sMySql = ConfigurationManager.AppSettings["MySqlConnStr"];
                     using (OleDbDataReader objOleDbReader = objOleDbCmd.ExecuteReader())
+                    using (MySqlConnection con = new MySqlConnection(sMySql))
                     {
-                        sMySql = ConfigurationManager.AppSettings["MySqlConnStr"];
-                        MySqlConnection con = new MySqlConnection(sMySql);
                         con.Open();
                         MySqlBulkLoader bulk = new MySqlBulkLoader(con)
                         {

@@ -35,7 +35,7 @@ namespace LorriRio
                 Excel.Range Rng;
                 foreach (ClsPreLnkBase objpge in selectedForm)
                 {
-                    Excel.Worksheet sheetObj = new Excel.Worksheet();
+                    Excel.Worksheet sheetObj = null;
                     switch (objpge.PropPubIntId)
                     {
                         case 1:
@@ -376,7 +376,7 @@ namespace LorriRio
                                     }
                                     ++f;
                                 }
-                                Rng = sheetObj.get_Range("AA20", "BM20");
+                                Rng = sheetObj.get_Range("AA20", "BN" + (total9 + 19));
                                 Rng.Value2 = Section9Values;
                             }
                             break;

@@ -330,7 +330,7 @@ table.gridtable td {
 
     if(tId>0)
      {
-          var i=tId;
+          var i=tId-1;
 
 
       
@@ -429,6 +429,7 @@ table.gridtable td {
                                 // error and warning Ids must all differ for each link to show its
                                 // own table.
                                 HtmlContent.AppendLine("<ul><li background-color:blue;><a href=# onclick=toggle_visibility(" + sup1.Attribute("Id").Value + ");>" + count.ToString() + ". " + WebUtility.HtmlEncode(sup1.Attribute("Rule").Value) + "</a></li></ul>");
+                                count = count + 1;
 
                             }
                         }
@@ -438,13 +439,12 @@ table.gridtable td {
                         // otherwise only the full export is offered.
                         if (PanErrorCount == true)
                         {
-                            // The second button exports one table by zero-based index, so
-                            // TableCount is read as a one-based table position and lowered by one.
-                            // For example, TableCount 5 exports tables[4], the fifth table in the
-                            // page, counting all error tables first and then the warning tables.
-                            // Only that table's first two columns reach the sheet. A TableCount of
-                            // 1 becomes 0, which the script takes as "export every table".
-                            TableCount--;
+                            // The second button passes TableCount, a one-based table position,
+                            // and the script lowers it by one. For example, TableCount 5 exports
+                            // tables[4], the fifth table in the page, counting all error tables
+                            // first and then the warning tables. Only that table's first two
+                            // columns reach the sheet. 0, passed by the first button, exports
+                            // every table.
                             HtmlContent.AppendLine("<div class=vld-content><div class=table-main style=''><div class=button-main>  <button class=button-new onclick=tablesToExcel('','','',0); style=float:right;>Export To Excel</button> <button class=button-new onclick=tablesToExcel('','',''," + TableCount + "); style=float:right >Export PAN(NSDL)</button>  </div>");
                         }
                         else

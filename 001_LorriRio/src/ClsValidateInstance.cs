@@ -31,7 +31,7 @@ namespace LorriRio
                 Process proc = new Process();
                 proc.StartInfo = new ProcessStartInfo(jarpath, "\"" + instancePath + "\"" + " " + switches + " " + confpath);
                 proc.StartInfo.UseShellExecute = false;
-                proc.StartInfo.RedirectStandardOutput = true;
+                proc.StartInfo.RedirectStandardOutput = false;
                 proc.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;
                 proc.StartInfo.CreateNoWindow = true;
                 proc.Start();
@@ -51,6 +51,7 @@ namespace LorriRio
                 }
                 catch
                 { }
+                proc.Close();
                 string errorfilepath = ConfigurationSettings.AppSettings["RepositoryPath"] + ConfigurationSettings.AppSettings["InstancePath"] + FormId.ToString() + "\\Error.xml";
                 string destErrorFilename = ConfigurationSettings.AppSettings["RepositoryPath"] + ConfigurationSettings.AppSettings["InstancePath"] + FormId.ToString() + "\\" + System.IO.Path.GetFileName(instancePath).Replace("Instance", "XBRLError");
 

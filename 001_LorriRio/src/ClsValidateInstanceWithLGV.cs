@@ -60,9 +60,9 @@ namespace LorriRio
                     validatorprocess.StartInfo.FileName = xbrlvalidatorexelocationcsv;
                     // Quotes are stripped from instancePath so the quotes wrapped around it stay
                     // balanced. The schema location is passed with forward slashes.
-                    validatorprocess.StartInfo.Arguments = "\"" + instancePath.Replace("\"", "") + "\"" + " -sp " + formulaexeargument + " -u " + "\"" + xbrlSchemaloc.Replace("\\", "/") + "\"" + " -o " + "\"" + xbrlvalidatorexeoutputpath + "\"" + " -x";
+                    validatorprocess.StartInfo.Arguments = "\"" + instancePath.Replace("\"", "") + "\"" + " -sp " + formulaexeargument + " -u " + "\"" + xbrlSchemaloc.Replace("\\", "/") + "\"" + " -o " + "\"" + xbrlvalidatorexeoutputpath.TrimEnd('\\') + "\"" + " -x";
                     validatorprocess.StartInfo.UseShellExecute = false;
-                    validatorprocess.StartInfo.RedirectStandardOutput = true;
+                    validatorprocess.StartInfo.RedirectStandardOutput = false;
                     validatorprocess.StartInfo.WindowStyle = System.Diagnostics.ProcessWindowStyle.Hidden;
                     validatorprocess.StartInfo.CreateNoWindow = true;
                     validatorprocess.Start();
@@ -161,7 +161,7 @@ namespace LorriRio
                     catch
                     {
                     }
-
+                    validatorprocess.Close();
 
 
                     return FunPubErrorToHTML(instancePath, xbrlErrorCSV, schemaerrorCSV, formulaErrorCSV, formulaoutErrorCSV, FormId, isSchemaEnabled, IsFormulaEnabled);
@@ -323,11 +323,11 @@ namespace LorriRio
         {
                 foreach (string d in Directory.GetFiles(sDir))
                 {
-                    if (d.EndsWith(StrFileName))
+                    if (d.EndsWith("\\" + StrFileName) || d.EndsWith("/" + StrFileName))
                     {
                         // Leaves the folder path with its trailing separator, for example
                         // "C:\tax\a.xsd" gives "C:\tax\".
-                        StrPath = d.Replace(StrFileName, "");
+                        StrPath = d.Substring(0, d.Length - StrFileName.Length);
                         break;
                     }
                 }

@@ -201,8 +201,11 @@ namespace LorriRio
                 int iStagPID = Convert.ToInt32(xStag.Attribute("PreLnkBaseId").Value);
 
                 // Expects rows with Code 1000 and Code 1001 in the staging document, and a Code
-                // attribute on every row. A blank Code 1001 value counts as 0.
-                dTotalCount = Convert.ToDecimal(xRec.Where(dr => dr.Attribute("Code").Value == "1000").Attributes("Value").FirstOrDefault().Value);
+                // attribute on every row. A blank Code 1000 or 1001 value counts as 0.
+                if (xRec.Where(dr => dr.Attribute("Code").Value == "1000").Attributes("Value").FirstOrDefault().Value != "")
+                {
+                    dTotalCount = Convert.ToDecimal(xRec.Where(dr => dr.Attribute("Code").Value == "1000").Attributes("Value").FirstOrDefault().Value);
+                }
                 if (xRec.Where(dr => dr.Attribute("Code").Value == "1001").Attributes("Value").FirstOrDefault().Value != "")
                 {
                     dTotalBankingCount = Convert.ToDecimal(xRec.Where(dr => dr.Attribute("Code").Value == "1001").Attributes("Value").FirstOrDefault().Value);
@@ -233,11 +236,12 @@ namespace LorriRio
                             {
                                 decimal dTotalExposure = 0;
                                 // Searches the row's XML text. TOTALEXPOSURE takes precedence over
-                                // TOTEXP, and a row with neither gives an exposure of 0.
+                                // TOTEXP, and a row with neither, or with a blank value, gives
+                                // an exposure of 0.
                                 if (xStag.ToString().Contains("TOTALEXPOSURE"))
-                                    dTotalExposure = Convert.ToDecimal(xStag.Attributes("TOTALEXPOSURE").FirstOrDefault().Value);
+                                    dTotalExposure = xStag.Attributes("TOTALEXPOSURE").FirstOrDefault().Value != "" ? Convert.ToDecimal(xStag.Attributes("TOTALEXPOSURE").FirstOrDefault().Value) : 0;
                                 else if (xStag.ToString().Contains("TOTEXP"))
-                                    dTotalExposure = Convert.ToDecimal(xStag.Attributes("TOTEXP").FirstOrDefault().Value);
+                                    dTotalExposure = xStag.Attributes("TOTEXP").FirstOrDefault().Value != "" ? Convert.ToDecimal(xStag.Attributes("TOTEXP").FirstOrDefault().Value) : 0;
 
                                 // The division is decimal, and both sides are rounded to 4 places
                                 // with the default to-even rounding. Example: exposure 250 with
@@ -1048,9 +1052,9 @@ namespace LorriRio
                         foreach (XElement xrRow14 in xRec.Where(q => q.Attribute("PreLnkBaseId").Value == PLinkBasedGrp.ToString()))
                         {
                             string sGrpPanNo = xrRow14.Attribute("GROUPPANNO").Value;
-                            // The group-wise value goes through Convert.ToDecimal, so every listed
-                            // column on a section 14 row must hold a number.
-                            dsGrpTOT = Convert.ToDecimal(xrRow14.Attribute(sCol.Trim()).Value);
+                            // A blank group-wise value counts as 0, as blank section 4 values are
+                            // skipped below.
+                            dsGrpTOT = xrRow14.Attribute(sCol.Trim()).Value != "" ? Convert.ToDecimal(xrRow14.Attribute(sCol.Trim()).Value) : 0;
                             // Each group-wise row (section 14) must equal the sum of section 4
                             // rows with the same GROUPPANNO, matched exactly. Blank section 4
                             // values are skipped. Example: group total 900 against rows 400 and

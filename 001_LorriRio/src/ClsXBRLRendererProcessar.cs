@@ -248,15 +248,16 @@ namespace LorriRio
             lstStrQuery.Add("SELECT * FROM [Non-Resident Deposit$A3:H38000]");
             lstStrQuery.Add("SELECT * FROM [GeneralInfo$A2:B8]");
             lstStrQuery.Add("SELECT * FROM [SignInfo$A2:B6]");
+            System.Data.OleDb.OleDbConnection dbconn = null;
             try
             {
                 String connectionString = "";
                 String _extension = Path.GetExtension(strFilePath);
-                if (_extension.ToUpper() == "XLS")
+                if (_extension.ToUpper() == ".XLS")
                     connectionString = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=" + strFilePath + ";Extended Properties= 'Excel 8.0;HDR=Yes;IMEX=1'";
                 else
                     connectionString = "Provider=Microsoft.ACE.OLEDB.12.0;Data Source=" + strFilePath + ";Extended Properties= 'Excel 8.0;HDR=Yes;IMEX=1'";
-                System.Data.OleDb.OleDbConnection dbconn = new System.Data.OleDb.OleDbConnection(connectionString);
+                dbconn = new System.Data.OleDb.OleDbConnection(connectionString);
                 dbconn.Open();
 
                 DataSet dsExcelFileData = new DataSet();
@@ -283,6 +284,8 @@ namespace LorriRio
             }
             finally
             {
+                if (dbconn != null)
+                    dbconn.Dispose();
             }
         }
      }

@@ -101,11 +101,14 @@ namespace LorriRio
                 }
                 catch (Exception exRollback)
                 {
-                    throw new Exception(exRollback.Message + exRollback.StackTrace);
+                    throw new Exception(ex.Message + ex.StackTrace, exRollback);
                 }
                 throw new Exception(ex.Message + ex.StackTrace);
             }
-            if (conn.State == ConnectionState.Open) conn.Close();
+            finally
+            {
+                if (conn.State == ConnectionState.Open) conn.Close();
+            }
          
         }
 
@@ -119,13 +122,15 @@ namespace LorriRio
             System.Data.OleDb.OleDbCommand excelcmd = new OleDbCommand();
             System.Data.OleDb.OleDbDataAdapter excelda = new OleDbDataAdapter();
             String strfilelocation = @"Provider=Microsoft.Jet.OLEDB.4.0; Data Source=" + filelocation + "; Extended Properties =Excel 8.0;";
-            OleDbConnection part1cn = new OleDbConnection(strfilelocation);
-            part1cn.Open();
-            DataSet ds1 = new DataSet();
-            excelcmd = new System.Data.OleDb.OleDbCommand("SELECT *  from [Pan_Details$]", part1cn);
-            excelda.SelectCommand = excelcmd;
-            excelda.Fill(ds1);
-            return ds1;
+            using (OleDbConnection part1cn = new OleDbConnection(strfilelocation))
+            {
+                part1cn.Open();
+                DataSet ds1 = new DataSet();
+                excelcmd = new System.Data.OleDb.OleDbCommand("SELECT *  from [Pan_Details$]", part1cn);
+                excelda.SelectCommand = excelcmd;
+                excelda.Fill(ds1);
+                return ds1;
+            }
         }
 
         private void button1_Click(object sender, EventArgs e)

@@ -151,6 +151,7 @@ namespace LorriRio
                 }
                 catch (Exception ex)
                 {
+                    retBool = false;
                     MessageBox.Show("Can not open connection EXCEL. " + ex.ToString());
 
                 }
@@ -323,11 +324,14 @@ namespace LorriRio
 
                 if (strQuery.Contains("WHERE"))
                 {
-                    // Replace changes every "WHERE" in the text, including any inside subqueries.
-                    // Contains and Replace are case-sensitive, so a lower-case "where" falls
-                    // through to the branches below. Example: "SELECT * FROM t WHERE x=1" becomes
-                    // "SELECT * FROM t WHERE RptDt='<date>' and  x=1".
-                    return strQuery.Replace("WHERE", "WHERE " + FilterPredicats + " and ");
+                    // The query's own condition, from the first "WHERE" up to a GROUP BY or ORDER
+                    // BY, is put in brackets, so that an OR in it stays under the predicate.
+                    // Contains is case-sensitive, so a lower-case "where" falls through to the
+                    // branches below. Example: "SELECT * FROM t WHERE x=1 OR y=2" becomes
+                    // "SELECT * FROM t WHERE RptDt='<date>' and ( x=1 OR y=2)".
+                    int intWhere = strQuery.IndexOf("WHERE") + "WHERE".Length;
+                    int intEnd = new[] { strQuery.IndexOf("GROUP BY", intWhere), strQuery.IndexOf("ORDER BY", intWhere), strQuery.Length }.Where(i => i >= 0).Min();
+                    return strQuery.Substring(0, intWhere) + " " + FilterPredicats + " and (" + strQuery.Substring(intWhere, intEnd - intWhere) + ")" + strQuery.Substring(intEnd);
                 }
                 else
                 {
@@ -359,6 +363,11 @@ namespace LorriRio
 
         private void btnGenerateInstance_Click(object sender, EventArgs e)
         {
+            // A click while a run is still busy is ignored.
+            if (BGWorker.IsBusy)
+            {
+                return;
+            }
             // ISNillReporting is the text "true" or "false"; without nil reporting an input file
             // is required.
             if (ISNillReporting == "false")
@@ -519,8 +528,6 @@ namespace LorriRio
                             objSignInfo.EmailId = txtEmailId.Text;
                             objSignInfo.FunPubUpdate(FrmLogin.UserId);
 
-                            // RunWorkerAsync throws InvalidOperationException while an earlier run
-                            // is still busy.
                             BGWorker.RunWorkerAsync();
                         }
                     }
@@ -1097,6 +1104,7 @@ namespace LorriRio
                     {
                         new ClsInstanceLog().FunPubUpdateStatus(3, objInstlog.FormId, objInstlog.DTC, "No queries present for selected Form");
                         objInstlog = objInstlog.Select(objInstlog.FormId, objInstlog.DTC, objInstlog.UserId);
+                        return;
                     }
                     new ClsInstanceLog().FunPubUpdateStatus(2, objInstlog.FormId, objInstlog.DTC, null);
 
@@ -1159,7 +1167,7 @@ namespace LorriRio
                                         // IndexOutOfRangeException.
                                         var SelectedFields = MappedFields.Where(a => a.Split('~')[1].Trim().ToUpper() == Dc.ColumnName.ToUpper());
 
-                                        string clmnIntMapping = string.Empty;
+                                        string clmnIntMapping = SelectedFields.FirstOrDefault() ?? string.Empty;
                                         if (SelectedFields.Count() > 0 && clmnIntMapping.Split('~')[0].Trim().ToUpper() != "PRELNKBASEID")
                                         {
                                             clmnIntMapping = SelectedFields.First();
@@ -1576,7 +1584,7 @@ namespace LorriRio
                 string strMySqlCon = null;
                 // The ACE provider reads both .xls and .xlsx. HDR=NO makes the first row of the
                 // range data, and IMEX=1 reads mixed-type columns as text.
-                string strCon = @"Provider=Microsoft.ACE.OLEDB.12.0;Data Source=" + txtUploadFile.Text.Trim() + ";Excel 12.0 Xml;HDR=NO;IMEX=1";
+                string strCon = @"Provider=Microsoft.ACE.OLEDB.12.0;Data Source=" + txtUploadFile.Text.Trim() + ";Extended Properties=\"Excel 12.0 Xml;HDR=NO;IMEX=1\"";
 
                 using (OleDbConnection oCon = new OleDbConnection(strCon))
                 {
@@ -1620,10 +1628,10 @@ namespace LorriRio
 
 
 
+                    strMySqlCon = System.Configuration.ConfigurationManager.AppSettings["MySqlConnStr"];
                     using (DbDataReader dre = oCmd.ExecuteReader())
+                    using (MySqlConnection MySqlCon1 = new MySqlConnection(strMySqlCon))
                     {
-                        strMySqlCon = System.Configuration.ConfigurationManager.AppSettings["MySqlConnStr"];
-                        MySqlConnection MySqlCon1 = new MySqlConnection(strMySqlCon);
                         MySqlCon1.Open();
 
                         MySqlBulkLoader bl = new MySqlBulkLoader(MySqlCon1);

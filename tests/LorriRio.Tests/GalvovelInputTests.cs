@@ -47,7 +47,17 @@ namespace LorriRio.Tests
         public void Job9_SampleIsRenderedInSec2AndABadPanGivesErrorXml()
         {
             Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
-            Assert.Equal("Instance generated successfully", Generate(Path.GetFullPath("Repository/Sample Files/GALVOVEL_Input File.xls")).Last());
+            // The query also gives its template id as a column mapped to PreLnkBaseId, which the row takes from the query.
+            string queries = "Repository/XmlDataBase/1009/XML_Query.xml", shipped = File.ReadAllText(queries);
+            File.WriteAllText(queries, shipped.Replace(" FROM GALVOVEL_WRITEOFF", ", 3 AS TemplateId FROM GALVOVEL_WRITEOFF").Replace("Remarks~Remarks", "Remarks~Remarks|PreLnkBaseId~TemplateId"));
+            try
+            {
+                Assert.Equal("Instance generated successfully", Generate(Path.GetFullPath("Repository/Sample Files/GALVOVEL_Input File.xls")).Last());
+            }
+            finally
+            {
+                File.WriteAllText(queries, shipped);
+            }
             XElement log = XDocument.Load("Repository/XmlDataBase/InstanceLog.xml").Root.Elements("Row").Last(r => (string)r.Attribute("FormId") == "1009");
             using (XLWorkbook book = new XLWorkbook("Repository/Instance/1009/" + (string)log.Attribute("RenderedExcel")))
             {
@@ -67,6 +77,23 @@ namespace LorriRio.Tests
             Assert.Equal("The input file has Validation Errors on it.Please select folder to save error file.", Generate(bad).Last());
             XElement error = XDocument.Load(Directory.GetFiles("Repository/Instance/1009", "*Error.xml").Single()).Root.Elements().Single();
             Assert.Equal("Error Sec-2 WriteOff PAN AAAP1234A", string.Join(" ", error.Name, (string)error.Attribute("SheetName"), (string)error.Attribute("Column"), (string)error.Attribute("Value")));
+        }
+
+        [Fact]
+        public void Renderer_WritesEveryRowAndAllFortyValuesOfTheSec1Totals()
+        {
+            Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
+            foreach (string folder in new[] { "XmlDataBase", "BaseRenderer", "Instance" })
+                Directory.CreateDirectory("Repository/" + folder + "/9997");
+            File.Copy("Repository/BaseRenderer/1009/RenderingTemp.xlsx", "Repository/BaseRenderer/9997/RenderingTemp.xlsx", true);
+            XDocument pages = XDocument.Load("Repository/XmlDataBase/PreLnkBase.xml");
+            pages.Root.Add(new XElement("Row", new XAttribute("ReturnId", 9997), new XAttribute("Id", 9), new XAttribute("Name", "Tot Sec-1"), new XAttribute("IsClmnMap", false)));
+            pages.Save("Repository/XmlDataBase/PreLnkBase.xml");
+            new XDocument(new XElement("Document", new[] { 1, 2 }.Select(r => new XElement("Row", Enumerable.Range(0, 40).Select(c => new XAttribute("V" + c, r * 100 + c)), new XAttribute("PreLnkBaseId", 9)))))
+                .Save("Repository/XmlDataBase/9997/Staging.xml");
+            string rendered = (string)Call(Activator.CreateInstance(typeof(FrmCreateInstance).Assembly.GetType("LorriRio.ClsRenderer")), "FunPriGetRender", 9997, "T_Instance.xml");
+            using (XLWorkbook book = new XLWorkbook("Repository/Instance/9997/" + rendered))
+                Assert.Equal("139|200|239", string.Join("|", new[] { "BN20", "AA21", "BN21" }.Select(c => book.Worksheet("Sec-1 Exp_LargeBorr").Cell(c).GetString())));
         }
     }
 }

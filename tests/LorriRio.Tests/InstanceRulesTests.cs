@@ -17,7 +17,8 @@ namespace LorriRio.Tests
             FrmCreateInstance f = new FrmCreateInstance();
             Func<string, string, string> filter = (query, column) => (string)Call(f, "FunPriAddDateFilter", query, new DateTime(2026, 11, 30), column);
             Assert.Equal("SELECT a FROM t", filter("SELECT a FROM t", " "));
-            Assert.Equal("SELECT a FROM t WHERE RptDt='30-Nov-2026' and  x=1", filter("SELECT a FROM t WHERE x=1", "RptDt"));
+            Assert.Equal("SELECT a FROM t WHERE RptDt='30-Nov-2026' and ( x=1 OR y=2)", filter("SELECT a FROM t WHERE x=1 OR y=2", "RptDt"));
+            Assert.Equal("SELECT a FROM t WHERE RptDt='30-Nov-2026' and ( x=1 OR y=2 )ORDER BY a", filter("SELECT a FROM t WHERE x=1 OR y=2 ORDER BY a", "RptDt"));
             Assert.Equal("SELECT a FROM t  WHERE RptDt='30-Nov-2026' GROUP BY  a ORDER BY a", filter("SELECT a FROM t GROUP BY a ORDER BY a", "RptDt"));
             Assert.Equal("SELECT a FROM t  WHERE RptDt='30-Nov-2026' ORDER BY  a", filter("SELECT a FROM t ORDER BY a", "RptDt"));
             Assert.Equal("SELECT a FROM t WHERE RptDt='30-Nov-2026'", filter("SELECT a FROM t", "RptDt"));

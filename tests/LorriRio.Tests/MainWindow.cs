@@ -50,10 +50,17 @@ namespace LorriRio.Tests
         /// <summary>Clicks Generate Instance and waits for the run, answering a folder dialog with "Saved" in the test output; returns the messages shown.</summary>
         public static List<string> Generate(FrmCreateInstance f, params DialogResult[] answers)
         {
+            return Generate(f, () => { }, answers);
+        }
+
+        /// <summary>As Generate, with whileBusy done right after the click, while the run is busy.</summary>
+        public static List<string> Generate(FrmCreateInstance f, Action whileBusy, params DialogResult[] answers)
+        {
             BackgroundWorker worker = Get<BackgroundWorker>(f, "BGWorker");
             return Answer(() =>
             {
                 Call(f, "btnGenerateInstance_Click", null, EventArgs.Empty);
+                whileBusy();
                 while (worker.IsBusy) { Application.DoEvents(); Thread.Sleep(50); }
             }, Directory.CreateDirectory("Saved").FullName, answers);
         }

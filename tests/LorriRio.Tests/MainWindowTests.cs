@@ -156,11 +156,15 @@ namespace LorriRio.Tests
         [Fact]
         public void Job8_NilReportingGeneratesValidatesAndRendersEachReturn()
         {
+            // A schema whose file name merely ends with CRILC.xsd is not taken for it.
+            Directory.CreateDirectory("Repository/XBRLValidatorConf/old");
+            File.Copy("Repository/XBRLValidatorConf/CRILC.xsd", "Repository/XBRLValidatorConf/old/OLDCRILC.xsd", true);
             foreach (var run in new[] { Tuple.Create(1011, new DateTime(2026, 11, 30)), Tuple.Create(1009, new DateTime(2026, 9, 30)) })
             {
                 FrmCreateInstance f = Open();
                 Fill(f, run.Item1, run.Item2);
-                List<string> texts = Generate(f, DialogResult.Yes);
+                // A second click while the run is busy is ignored.
+                List<string> texts = Generate(f, () => Call(f, "btnGenerateInstance_Click", null, EventArgs.Empty), DialogResult.Yes);
                 Assert.Equal("Instance generated successfully", texts.Last());
                 XElement log = XDocument.Load("Repository/XmlDataBase/InstanceLog.xml").Root.Elements("Row").Last(r => (string)r.Attribute("FormId") == run.Item1.ToString());
                 Assert.Equal("11", (string)log.Attribute("Status"));
@@ -174,6 +178,7 @@ namespace LorriRio.Tests
                 }
                 f.Close();
             }
+            Directory.Delete("Repository/XBRLValidatorConf/old", true);
         }
     }
 }
