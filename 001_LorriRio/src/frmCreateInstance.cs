@@ -1170,7 +1170,6 @@ namespace LorriRio
                                         string clmnIntMapping = SelectedFields.FirstOrDefault() ?? string.Empty;
                                         if (SelectedFields.Count() > 0 && clmnIntMapping.Split('~')[0].Trim().ToUpper() != "PRELNKBASEID")
                                         {
-                                            clmnIntMapping = SelectedFields.First();
                                             // The text before '~' becomes the attribute name, and
                                             // the value comes from the mapped source column.
                                             // XElement throws if that name is not a valid XML
