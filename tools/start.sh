@@ -4,7 +4,7 @@
 set -e
 cd "$(dirname "$0")/.."
 bash tools/db.sh
-[ -f 001_LorriRio/bin/Debug/net48/LorriRio.exe ] || dotnet build LorriRio.slnx
-cd 001_LorriRio/bin/Debug/net48
+[ -f LorriRio/bin/Debug/net48/LorriRio.exe ] || dotnet build LorriRio.slnx
+cd LorriRio/bin/Debug/net48
 export MONO_IOMAP=all
 if [ -z "$DISPLAY" ]; then exec xvfb-run -a mono LorriRio.exe; else exec mono LorriRio.exe; fi
