@@ -302,7 +302,7 @@ namespace LorriRio
             int colIndex;
             List<ClsContext> FilterSegment;
             int count;
-            string[,] objStrHeaderArray;
+            string[,] objStrNonCoopArray;
             int colindex;
             List<ClsContext> LstctxContext1;
             int Index;
@@ -312,7 +312,7 @@ namespace LorriRio
             int col;
             List<ClsContext> FilterContext3;
             int count1;
-            int col1;
+            int rowCount;
             List<string> objListContext;
             List<ClsContext> LstObjContext;
             string Excelpath = null;
@@ -373,19 +373,19 @@ namespace LorriRio
                             Excelws = objBook.Sheets["General Information"] as Excel.Worksheet;
                             Excelws.Activate();
                             objRange = Excelws.get_Range("B4", "B4");//;"ReturnName";
-                            objRange.Value2 = (object)objContextRef.PropPubStrValue;
+                            objRange.Value2 = objContextRef.PropPubStrValue;
                             break;
                         case constReturnCode:
                             Excelws = objBook.Sheets["General Information"] as Excel.Worksheet;
                             Excelws.Activate();
                             objRange = Excelws.get_Range("B5", "B5");//;"ReturnCode";
-                            objRange.Value2 = (object)objContextRef.PropPubStrValue;
+                            objRange.Value2 = objContextRef.PropPubStrValue;
                             break;
                         case constNameOfReportingInstitution:
                             Excelws = objBook.Sheets["General Information"] as Excel.Worksheet;
                             Excelws.Activate();
                             objRange = Excelws.get_Range("B6", "B6");//;"NameOfReportingInstitution";
-                            objRange.Value2 = (object)objContextRef.PropPubStrValue;
+                            objRange.Value2 = objContextRef.PropPubStrValue;
                             break;
                         // ValidationStatus, PlaceOfSignature and DateOfDocumentAuthorisation are
                         // recognised but write no cell.
@@ -395,43 +395,43 @@ namespace LorriRio
                             Excelws = objBook.Sheets["General Information"] as Excel.Worksheet;
                             Excelws.Activate();
                             objRange = Excelws.get_Range("B7", "B7");//;"BankCode"
-                            objRange.Value2 = (object)objContextRef.PropPubStrValue;
+                            objRange.Value2 = objContextRef.PropPubStrValue;
                             break;
                         case constReportStatus:
                             Excelws = objBook.Sheets["General Information"] as Excel.Worksheet;
                             Excelws.Activate();
                             objRange = Excelws.get_Range("B10", "B10");//;"ReportStatus"
-                            objRange.Value2 = (object)objContextRef.PropPubStrValue;
+                            objRange.Value2 = objContextRef.PropPubStrValue;
                             break;
                         case constReportingPeriodStartDate:
                             Excelws = objBook.Sheets["General Information"] as Excel.Worksheet;
                             Excelws.Activate();
                             objRange = Excelws.get_Range("B15", "B15");//;"ReportingPeriodStartDate"
-                            objRange.Value2 = (object)objContextRef.PropPubStrValue;
+                            objRange.Value2 = objContextRef.PropPubStrValue;
                             break;
                         case constReportForThePeriodEnded:
                             Excelws = objBook.Sheets["General Information"] as Excel.Worksheet;
                             Excelws.Activate();
                             objRange = Excelws.get_Range("B8", "B8");//col_ReportForThePeriodEnded
-                            objRange.Value2 = (object)objContextRef.PropPubStrValue;
+                            objRange.Value2 = objContextRef.PropPubStrValue;
                             break;
                         case constReportingFrequency:
                             Excelws = objBook.Sheets["General Information"] as Excel.Worksheet;
                             Excelws.Activate();
                             objRange = Excelws.get_Range("B9", "B9");//;"ReportingFrequency"
-                            objRange.Value2 = (object)objContextRef.PropPubStrValue;
+                            objRange.Value2 = objContextRef.PropPubStrValue;
                             break;
                         case constDateOfAudit:
                             Excelws = objBook.Sheets["General Information"] as Excel.Worksheet;
                             Excelws.Activate();
                             objRange = Excelws.get_Range("B11", "B11");//;"DateOfAudit"
-                            objRange.Value2 = (object)objContextRef.PropPubStrValue;
+                            objRange.Value2 = objContextRef.PropPubStrValue;
                             break;
                         case constReturnVersion:
                             Excelws = objBook.Sheets["General Information"] as Excel.Worksheet;
                             Excelws.Activate();
                             objRange = Excelws.get_Range("B12", "B12");//;"ReturnVersion"
-                            objRange.Value2 = (object)objContextRef.PropPubStrValue;
+                            objRange.Value2 = objContextRef.PropPubStrValue;
                             break;
                         case constDateOfReport:
                             Excelws = objBook.Sheets["General Information"] as Excel.Worksheet;
@@ -441,7 +441,7 @@ namespace LorriRio
                             Excelws = objBook.Sheets["General Information"] as Excel.Worksheet;
                             Excelws.Activate();
                              objRange = Excelws.get_Range("B13", "B13");//;"WhetherNilReporting"
-                            objRange.Value2 = (object)objContextRef.PropPubStrValue;
+                            objRange.Value2 = objContextRef.PropPubStrValue;
                             break;
                         // Authorised Signatory takes the name in B4, designation B5, mobile number
                         // B6, e-mail B7 and landline B8.
@@ -449,13 +449,13 @@ namespace LorriRio
                             Excelws = objBook.Sheets["Authorised Signatory"] as Excel.Worksheet;
                             Excelws.Activate();
                             objRange = Excelws.get_Range("B4", "B4");//;"NameOfSignatory"
-                            objRange.Value2 = (object)objContextRef.PropPubStrValue;
+                            objRange.Value2 = objContextRef.PropPubStrValue;
                             break;
                         case constDesignationOfSignatory:
                             Excelws = objBook.Sheets["Authorised Signatory"] as Excel.Worksheet;
                             Excelws.Activate();
                             objRange = Excelws.get_Range("B5", "B5");//;"DesignationOfSignatory"
-                            objRange.Value2 = (object)objContextRef.PropPubStrValue;
+                            objRange.Value2 = objContextRef.PropPubStrValue;
                             break;
                         case constPlaceOfSignature:
                             break;
@@ -465,30 +465,28 @@ namespace LorriRio
                             Excelws = objBook.Sheets["Authorised Signatory"] as Excel.Worksheet;
                             Excelws.Activate();
                              objRange = Excelws.get_Range("B6", "B6");
-                            objRange.Value2 = (object)objContextRef.PropPubStrValue;
+                            objRange.Value2 = objContextRef.PropPubStrValue;
                             break;
                         case constEMailIDOfAuthorisedReportingOfficial:
                             Excelws = objBook.Sheets["Authorised Signatory"] as Excel.Worksheet;
                             Excelws.Activate();
                             objRange = Excelws.get_Range("B7", "B7");
-                            objRange.Value2 = (object)objContextRef.PropPubStrValue;
+                            objRange.Value2 = objContextRef.PropPubStrValue;
                             break;
                         case constAuthorisedSignatoryLandlineNumber:
                             Excelws = objBook.Sheets["Authorised Signatory"] as Excel.Worksheet;
                             Excelws.Activate();
                             objRange = Excelws.get_Range("B8", "B8");
-                            objRange.Value2 = (object)objContextRef.PropPubStrValue;
+                            objRange.Value2 = objContextRef.PropPubStrValue;
                             break;
 
                     }
                 }
                 #endregion
                 // Facts are chosen by the ending of the element's local name, not by code, so any
-                // local name ending with RegulatoryCapital is taken. Whatever the variable names
-                // say, this list holds RegulatoryCapital facts and the next holds CapitalInfusion
-                // facts.
-                var AssetClassificationMember =   LstRenderer.Where(x => x.PropPubStrPrimaryElement.EndsWith("RegulatoryCapital")).ToList();
-                var NPDueToForeignCountryMember = LstRenderer.Where(x => x.PropPubStrPrimaryElement.EndsWith("CapitalInfusion")).ToList();
+                // local name ending with RegulatoryCapital or CapitalInfusion is taken.
+                var LstRegulatoryCapital = LstRenderer.Where(x => x.PropPubStrPrimaryElement.EndsWith("RegulatoryCapital")).ToList();
+                var LstCapitalInfusion = LstRenderer.Where(x => x.PropPubStrPrimaryElement.EndsWith("CapitalInfusion")).ToList();
 
                 #region Asset Classification
 
@@ -497,7 +495,7 @@ namespace LorriRio
                 // A RegulatoryCapital fact without counted contextRef parts goes to G7; one with
                 // parts goes to G9. These cells receive a scaled double, not a string. With
                 // several dimensioned facts, only the value read last remains in G9.
-                foreach (var objContextRef in AssetClassificationMember)
+                foreach (var objContextRef in LstRegulatoryCapital)
                 {
                     if (objContextRef.PropPubLstDimDom.Count == 0)
                     {
@@ -520,7 +518,7 @@ namespace LorriRio
                 #region Non Funded Credit Exposure
 
                 // CapitalInfusion follows the same split: G8 without counted parts, G10 with them.
-                foreach (var objContextRef in NPDueToForeignCountryMember)
+                foreach (var objContextRef in LstCapitalInfusion)
                 {
                     if (objContextRef.PropPubLstDimDom.Count == 0)
                     {
@@ -586,11 +584,9 @@ namespace LorriRio
                     // facts map to the same column, the one read later overwrites the earlier one.
                     FilterContextSumission = LstRenderer.Where(x => x.PropPubStrContextRef.EndsWith(cText)).ToList();
 
-                    var FilterSegment1 = LstctxContext.Where(x => x.PropPubStrContextID.EndsWith(cText));
-
                     // First() cannot fail here. The suffix was cut from a context id in this same
                     // list, so that context's id always ends with it.
-                    var Filtercontext_ = FilterSegment1.First();
+                    var Filtercontext_ = LstctxContext.Where(x => x.PropPubStrContextID.EndsWith(cText)).First();
                     // The serial number is 1-based, so the first borrower row shows "1".
                     objStrTableArray[colIndex, 0] = Convert.ToString(colIndex + 1);
                     foreach (var Segment in Filtercontext_.PropPubLstTypedDimDom)
@@ -1746,7 +1742,7 @@ namespace LorriRio
                 // "ReportingOfNonCooperativeBorrowersMember". "asof_" contexts are taken with two
                 // or three typed members; "fromto_" contexts only with three.
                 LstctxContext1 = LstctxContext.Where(x => x.PropPubLstDimDom != null && (x.PropPubLstTypedDimDom.Count() == 2 || x.PropPubLstTypedDimDom.Count() == 3)).ToList();
-                col1 = 0;
+                rowCount = 0;
                 if (LstctxContext1.Count() > 0)
                 {
                     foreach (var item in LstctxContext1.Where(x => x.PropPubLstDimDom.Count() == 1 && x.PropPubStrContextID.Contains("ReportingOfNonCooperativeBorrowersMember")))
@@ -1754,7 +1750,7 @@ namespace LorriRio
                         if (item.PropPubStrContextID.StartsWith("asof_"))
                         {
                             objListContext.Add(item.PropPubStrContextID.Remove(0, 5));
-                            col1 = col1 + 1;
+                            rowCount = rowCount + 1;
                         }
                       
                        else if (item.PropPubStrContextID.StartsWith("fromto_") && item.PropPubLstTypedDimDom.Count() == 3)
@@ -1762,7 +1758,7 @@ namespace LorriRio
                             // "fromto_" is seven characters. The remaining suffix is matched
                             // against fact contextRefs in the same way as the "asof_" suffixes.
                             objListContext.Add(item.PropPubStrContextID.Remove(0, 7));
-                            col1 = col1 + 1;
+                            rowCount = rowCount + 1;
                         }
 
                         
@@ -1774,7 +1770,7 @@ namespace LorriRio
                 // No serial column here: column 0 is PAN, 1 name, 2 aggregate exposure, 3
                 // aggregate amount outstanding, 4 reasons, 5 director name, 6 DIN and 7 director
                 // status.
-                objStrHeaderArray = new string[col1, 8];
+                objStrNonCoopArray = new string[rowCount, 8];
                 colindex = 0;
 
                 foreach (var item in objListContext)
@@ -1790,15 +1786,15 @@ namespace LorriRio
                         {
 
                             case constCustomerPermanentAccountNumberAxis:
-                                objStrHeaderArray[colindex, 0] = Segment.PropPubStrDomain;
+                                objStrNonCoopArray[colindex, 0] = Segment.PropPubStrDomain;
                                 break;
                             case constCustomerNameAxis:
-                                objStrHeaderArray[colindex, 1] = Segment.PropPubStrDomain;
+                                objStrNonCoopArray[colindex, 1] = Segment.PropPubStrDomain;
                                 break;
                             case constNameOfDirectorAxis:
                                 // The director name comes from the typed member value, while DIN
                                 // and status come from facts in the same context.
-                                objStrHeaderArray[colindex, 5] = Segment.PropPubStrDomain;
+                                objStrNonCoopArray[colindex, 5] = Segment.PropPubStrDomain;
                                 break;
                         }
                     }
@@ -1809,21 +1805,21 @@ namespace LorriRio
                         {
 
                             case constAggregateExposure:
-                                objStrHeaderArray[colindex, 2] = ValueAfterDivision(objRenderer.PropPubStrValue, intprecision).ToString();
+                                objStrNonCoopArray[colindex, 2] = ValueAfterDivision(objRenderer.PropPubStrValue, intprecision).ToString();
                                 break;
 
                             case constAggregateAmountOutstanding:
-                                objStrHeaderArray[colindex, 3] = ValueAfterDivision(objRenderer.PropPubStrValue, intprecision).ToString();
+                                objStrNonCoopArray[colindex, 3] = ValueAfterDivision(objRenderer.PropPubStrValue, intprecision).ToString();
                                 break;
 
                             case constReasonsForCategorisingAsNonCooperativeBorrower:
-                                objStrHeaderArray[colindex, 4] = objRenderer.PropPubStrValue;
+                                objStrNonCoopArray[colindex, 4] = objRenderer.PropPubStrValue;
                                 break;
                             case constDirectorIdentificationNumber:
-                                objStrHeaderArray[colindex, 6] = objRenderer.PropPubStrValue;
+                                objStrNonCoopArray[colindex, 6] = objRenderer.PropPubStrValue;
                                 break;
                             case constStatusOfDirectorMaster:
-                                objStrHeaderArray[colindex, 7] = objRenderer.PropPubStrValue;
+                                objStrNonCoopArray[colindex, 7] = objRenderer.PropPubStrValue;
                                 break;
                                 
                         }
@@ -1834,7 +1830,7 @@ namespace LorriRio
                 Excelws.Activate();
                 // Rows start at 7, so two non-cooperative borrowers fill A7:H8.
                 objRange = Excelws.get_Range("A7", "H" + (colindex + 6));
-                objRange.Value2 = objStrHeaderArray;
+                objRange.Value2 = objStrNonCoopArray;
 
 
                 // The output name comes from the instance file name: "Bank_Instance.xml" becomes
@@ -1917,7 +1913,7 @@ namespace LorriRio
             uint excelProcessId;
             Process[] excelProc;
             // Hwnd is an int in the interop type. It is widened to IntPtr for the Win32 call.
-            IntPtr hwnd = (System.IntPtr)(int)eobj.Hwnd;
+            IntPtr hwnd = (System.IntPtr)eobj.Hwnd;
             // Fills excelProcessId with the id of the process that created the window. The
             // returned thread id is not used.
             GetWindowThreadProcessId(hwnd, out excelProcessId);
@@ -1926,12 +1922,11 @@ namespace LorriRio
                 if (p.Id == excelProcessId) p.Kill();
         }
 
-        private double ValueAfterDivision(string PropPubStrValue, int divider)
+        private double ValueAfterDivision(string StrValue, int divider)
         {
             // The int divider is widened to double, so fractions survive: "150000" divided by
             // 100000 gives 1.5, not 1.
-            double intcalculated = Convert.ToDouble(PropPubStrValue) / divider;            
-            return intcalculated;
+            return Convert.ToDouble(StrValue) / divider;
         }
 
         /// <summary>
@@ -1950,7 +1945,7 @@ namespace LorriRio
             // Builds one ClsContext per context element under the root. Both dimension lists are
             // assigned only when a segment is found. Callers read a null PropPubLstDimDom as "no
             // segment" and exclude those contexts from every table.
-            XDocument parantdoc = null; ;
+            XDocument parantdoc = null;
                      
             try
             {
