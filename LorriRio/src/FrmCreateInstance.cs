@@ -94,10 +94,8 @@ namespace LorriRio
         bool fn_ValidateExcel()
         {
             bool retBool = true;
-            string str;
             DataTable DT = new DataTable();
 
-            str = txtUploadFile.Text.Trim();
             Microsoft.Office.Interop.Excel.Application excelApp = null;
             Microsoft.Office.Interop.Excel.Workbook excelWorkBook = null;
 
@@ -111,8 +109,7 @@ namespace LorriRio
                 try
                 {
                     MySqlCon.Open();
-                    MySqlCommand MySqlCmd = new MySqlCommand();
-                    MySqlCmd = new MySqlCommand("SELECT  distinct(ExcelSheetName) FROM configuration_m  where ExcelName=@ExcelName;", MySqlCon);
+                    MySqlCommand MySqlCmd = new MySqlCommand("SELECT  distinct(ExcelSheetName) FROM configuration_m  where ExcelName=@ExcelName;", MySqlCon);
                     MySqlCmd.Parameters.AddWithValue("@ExcelName", ReturnName);
                     MySqlDataAdapter DA = new MySqlDataAdapter(MySqlCmd);
                     DA.Fill(DT);
@@ -124,19 +121,19 @@ namespace LorriRio
 
                     // The array is sized from the sheet count and filled from index 0, although
                     // the COM collection itself is 1-based.
-                    string[] strArray = new string[excelWorkBook.Worksheets.Count];
-                    int var = 0;
+                    string[] strSheetNames = new string[excelWorkBook.Worksheets.Count];
+                    int intSheetIndex = 0;
                     foreach (Microsoft.Office.Interop.Excel.Worksheet sheet in excelWorkBook.Worksheets)
                     {
-                        strArray[var] = sheet.Name;
-                        var++;
+                        strSheetNames[intSheetIndex] = sheet.Name;
+                        intSheetIndex++;
                     }
 
 
                     int Count = 0;
                     foreach (DataRow dr in DT.Rows)
                     {
-                        if (strArray.Contains(dr[0].ToString())) { Count = Count + 1; }
+                        if (strSheetNames.Contains(dr[0].ToString())) { Count = Count + 1; }
                         else
                         {
                             sb.Append("\n" + dr[0].ToString());
@@ -1224,23 +1221,23 @@ namespace LorriRio
                         }
                     }
 
-                    foreach (var drClam in param)
+                    foreach (var oneParam in param)
                     {
                         // The code prefix decides the template. Codes starting "50" (bank and
                         // return details) go under PreLnkBaseId 1, codes starting "60" (signatory
                         // details) under 2, and any other code is dropped.
-                        if (drClam.PropPubStrCode == "" || (drClam.PropPubStrCode) == null)
+                        if (oneParam.PropPubStrCode == "" || (oneParam.PropPubStrCode) == null)
                         {
                             continue;
                         }
-                        else if (drClam.PropPubStrCode.StartsWith("50"))
-                            xmlDoc.Element("Document").Add(new XElement("Row", new XAttribute("Code", drClam.PropPubStrCode),
-                       new XAttribute("CodeDescription", drClam.PropPubStrKey),
-                       new XAttribute("Value", drClam.PropPubStrValue != string.Empty ? drClam.PropPubStrValue : ""), new XAttribute("PreLnkBaseId", 1)));
-                        else if (drClam.PropPubStrCode.StartsWith("60"))
-                            xmlDoc.Element("Document").Add(new XElement("Row", new XAttribute("Code", drClam.PropPubStrCode),
-                       new XAttribute("CodeDescription", drClam.PropPubStrKey),
-                       new XAttribute("Value", drClam.PropPubStrValue), new XAttribute("PreLnkBaseId", 2)));
+                        else if (oneParam.PropPubStrCode.StartsWith("50"))
+                            xmlDoc.Element("Document").Add(new XElement("Row", new XAttribute("Code", oneParam.PropPubStrCode),
+                       new XAttribute("CodeDescription", oneParam.PropPubStrKey),
+                       new XAttribute("Value", oneParam.PropPubStrValue != string.Empty ? oneParam.PropPubStrValue : ""), new XAttribute("PreLnkBaseId", 1)));
+                        else if (oneParam.PropPubStrCode.StartsWith("60"))
+                            xmlDoc.Element("Document").Add(new XElement("Row", new XAttribute("Code", oneParam.PropPubStrCode),
+                       new XAttribute("CodeDescription", oneParam.PropPubStrKey),
+                       new XAttribute("Value", oneParam.PropPubStrValue), new XAttribute("PreLnkBaseId", 2)));
                     }
 
                     // Staging.xml lives at <RepositoryPath><XmlDataBasePath>\<return id>\. That
@@ -1306,10 +1303,9 @@ namespace LorriRio
 
                     #region XBRL VALIDATION
 
-                    ClsValidationReturnStatus RetStatus = new ClsValidationReturnStatus();
                     // Validation reads the file just written, from the same folder
                     // GenerateInstance used.
-                    RetStatus = new ClsValidateInstanceWithLGV().FunPubValidateInstance(System.Configuration.ConfigurationSettings.AppSettings["RepositoryPath"] + System.Configuration.ConfigurationSettings.AppSettings["InstancePath"] + FormId.ToString() + "\\" + InstFileName, FormId.ToString(), true, true, objReturn.PropPubStrHref);
+                    ClsValidationReturnStatus RetStatus = new ClsValidateInstanceWithLGV().FunPubValidateInstance(System.Configuration.ConfigurationSettings.AppSettings["RepositoryPath"] + System.Configuration.ConfigurationSettings.AppSettings["InstancePath"] + FormId.ToString() + "\\" + InstFileName, FormId.ToString(), true, true, objReturn.PropPubStrHref);
 
                     // On validation errors the instance file stays on disk, and status 5 records
                     // the validation error file.
@@ -1599,15 +1595,15 @@ namespace LorriRio
                     // The file name starts with a space after the backslash: "<folder>\
                     // <sheet><yyyy_MM_dd>.txt". There is one file per sheet per day, and an old
                     // one from an earlier run that day is deleted first.
-                    string path1 = System.Configuration.ConfigurationSettings.AppSettings["RepositoryPath"] + System.Configuration.ConfigurationSettings.AppSettings["InstancePath"] + FormId.ToString() + "\\ " +
+                    string strTxtFilePath = System.Configuration.ConfigurationSettings.AppSettings["RepositoryPath"] + System.Configuration.ConfigurationSettings.AppSettings["InstancePath"] + FormId.ToString() + "\\ " +
                     sExcelSheet + DateTime.Now.Date.ToString("yyyy_MM_dd") + ".txt";
-                    if (File.Exists(path1))
+                    if (File.Exists(strTxtFilePath))
                     {
-                        File.Delete(path1);
+                        File.Delete(strTxtFilePath);
                     }
 
 
-                    using (StreamWriter swout = new StreamWriter(path1))
+                    using (StreamWriter swout = new StreamWriter(strTxtFilePath))
                     {
                         foreach (DataRow dr in ds.Rows)
                         {
@@ -1640,7 +1636,7 @@ namespace LorriRio
                         // WriteLine writes Environment.NewLine, the terminator set here.
                         bl.LineTerminator = Environment.NewLine;
                         bl.Local = true;
-                        bl.FileName = path1.Replace("\\", "/");
+                        bl.FileName = strTxtFilePath.Replace("\\", "/");
                         // No line is skipped, because no header row is written to the file.
                         bl.NumberOfLinesToSkip = 0;
                         bl.Timeout = 120;
@@ -1662,9 +1658,9 @@ namespace LorriRio
                     System.GC.Collect();
 
                     // The temporary text file is removed once its rows are in MySQL.
-                    if (File.Exists(path1))
+                    if (File.Exists(strTxtFilePath))
                     {
-                        File.Delete(path1);
+                        File.Delete(strTxtFilePath);
                     }
                 }
             }
