@@ -332,9 +332,6 @@ namespace LorriRio
         {
             try
             {
-                OleDbCommand objOleDbCmd = null;
-                string sMySql = null;
-
                 // HDR=NO makes the provider treat the first row of the range as data, so the range
                 // must leave out any heading row. IMEX=1 reads mixed-type columns as text, so
                 // numbers and dates reach the file in their cell text form.
@@ -344,20 +341,18 @@ namespace LorriRio
                 {
                     // The sheet name and cell range go straight into the query text. For sheet
                     // Data, start A2 and end M500 the query reads "Select * FROM [Data$A2:M500]".
-                    objOleDbCmd = new OleDbCommand("Select * FROM [" + sExcelSheet + "$" + sStartIndx + ":" + sEndIndx + "]", objOleDbConn);
+                    OleDbCommand objOleDbCmd = new OleDbCommand("Select * FROM [" + sExcelSheet + "$" + sStartIndx + ":" + sEndIndx + "]", objOleDbConn);
 
                     objOleDbConn.Open();
                     OleDbDataAdapter dataAdapter = new OleDbDataAdapter(objOleDbCmd);
                     System.Data.DataTable dtTable = new System.Data.DataTable();
                     dataAdapter.Fill(dtTable);
 
-                    string sExcelData = sExcelSheet + ".txt";
                     string path = ConfigurationSettings.AppSettings["RepositoryPath"];
-                    string path2 = sExcelSheet;
                     // RepositoryPath is joined with no separator, so the setting must end with a
                     // backslash. The name holds only the sheet and today's date as yyyy_MM_dd, so
                     // two loads of the same sheet on one day use the same file.
-                    string FileName = path + path2 + DateTime.Now.Date.ToString("yyyy_MM_dd")+".txt";
+                    string FileName = path + sExcelSheet + DateTime.Now.Date.ToString("yyyy_MM_dd")+".txt";
 
 
                     // A file left by an earlier failed load of the same sheet on the same day is
@@ -388,9 +383,9 @@ namespace LorriRio
                         }
                     }
 
-                    sMySql = ConfigurationManager.AppSettings["MySqlConnStr"];
+                    string sMySqlCon = ConfigurationManager.AppSettings["MySqlConnStr"];
                     using (OleDbDataReader objOleDbReader = objOleDbCmd.ExecuteReader())
-                    using (MySqlConnection con = new MySqlConnection(sMySql))
+                    using (MySqlConnection con = new MySqlConnection(sMySqlCon))
                     {
                         con.Open();
                         // The text file has no heading line, so no lines are skipped. The
@@ -473,7 +468,7 @@ namespace LorriRio
         /// </summary>
         public System.Data.DataTable fn_GetValidationStatus()
         {
-            var dtConfig = new System.Data.DataTable();
+            var dtResult = new System.Data.DataTable();
             try
             {
                 string sMySqlCon = ConfigurationManager.AppSettings["MySqlConnStr"];
@@ -483,7 +478,7 @@ namespace LorriRio
                     using (MySqlCommand objMySqlCmd = new MySqlCommand("SELECT * FROM crilc_validationstatus  order by QuarterDate DESC limit 4;", objMySqlConn))
                     {
                         MySqlDataAdapter objMySqlAdp = new MySqlDataAdapter(objMySqlCmd);
-                        objMySqlAdp.Fill(dtConfig);
+                        objMySqlAdp.Fill(dtResult);
                     }
                 }
             }
@@ -491,7 +486,7 @@ namespace LorriRio
             {
                 throw ex;
             }
-            return dtConfig;
+            return dtResult;
         }
 
         public void fn_AutoPopulate()
@@ -830,24 +825,19 @@ namespace LorriRio
         {
             try
             {
-                OleDbCommand objOleDbCmd = null;
-                string sMySql = null;
-
                 string sEXLConStr = "Provider=Microsoft.ACE.OLEDB.12.0;Data Source=" + PropPubstrInputFilePath + ";Extended Properties=\"Excel 12.0 Xml;HDR=NO;IMEX=1\"";
 
                 using (OleDbConnection objOleDbConn = new OleDbConnection(sEXLConStr))
                 {
-                    objOleDbCmd = new OleDbCommand("Select * FROM [" + sExcelSheet + "$" + sStartIndx + ":" + sEndIndx + "]", objOleDbConn);
+                    OleDbCommand objOleDbCmd = new OleDbCommand("Select * FROM [" + sExcelSheet + "$" + sStartIndx + ":" + sEndIndx + "]", objOleDbConn);
 
                     objOleDbConn.Open();
                     OleDbDataAdapter dataAdapter = new OleDbDataAdapter(objOleDbCmd);
                     System.Data.DataTable dtTable = new System.Data.DataTable();
                     dataAdapter.Fill(dtTable);
 
-                    string sExcelData = sExcelSheet + ".txt";
                     string path = ConfigurationSettings.AppSettings["RepositoryPath"];
-                    string path2 = sExcelSheet;
-                    string FileName = path + path2 + DateTime.Now.Date.ToString("yyyy_MM_dd") + ".txt";
+                    string FileName = path + sExcelSheet + DateTime.Now.Date.ToString("yyyy_MM_dd") + ".txt";
 
                     if (File.Exists(FileName))
                     {
@@ -887,9 +877,9 @@ namespace LorriRio
                         }
                     }
 
-                    sMySql = ConfigurationManager.AppSettings["MySqlConnStr"];
+                    string sMySqlCon = ConfigurationManager.AppSettings["MySqlConnStr"];
                     using (OleDbDataReader objOleDbReader = objOleDbCmd.ExecuteReader())
-                    using (MySqlConnection con = new MySqlConnection(sMySql))
+                    using (MySqlConnection con = new MySqlConnection(sMySqlCon))
                     {
                         con.Open();
                         MySqlBulkLoader bulk = new MySqlBulkLoader(con)
@@ -1326,7 +1316,7 @@ namespace LorriRio
                                 , string ReportingDate, string BorrowerName, string TotalLimitSactioned
                                 , string AmountOutstanding, string SecuredAmount, string WhetherTheBorrowerWasClassifiedAsSMA1, string Remarks)
         {
-            int i = 0;
+            int irows = 0;
             try
             {
                 string sMySqlCon = ConfigurationManager.AppSettings["MySqlConnStr"];
@@ -1355,14 +1345,14 @@ namespace LorriRio
                         objMySqlCmd.Parameters.AddWithValue("@WhetherTheBorrowerWasClassifiedAsSMA1_P", WhetherTheBorrowerWasClassifiedAsSMA1);
                         objMySqlCmd.Parameters.AddWithValue("@Remarks_P", Remarks);
                         objMySqlCmd.CommandTimeout = 6000;
-                        i = objMySqlCmd.ExecuteNonQuery();
+                        irows = objMySqlCmd.ExecuteNonQuery();
                         objMySqlCmd.Dispose();
                     }
 
                     objMySqlConn.Close();
                     objMySqlConn.Dispose();
                 }
-                return i;
+                return irows;
             }
             catch (Exception ex)
             {
@@ -1374,7 +1364,7 @@ namespace LorriRio
                             string ReportingDate, string BorrowerName, string TotalAmountOutstanding, string TotalExposer, string Remarks, string CheckedBankingArrangement)
 
         {
-            int i = 0;
+            int irows = 0;
             try
             {
                 string sMySqlCon = ConfigurationManager.AppSettings["MySqlConnStr"];
@@ -1405,14 +1395,14 @@ namespace LorriRio
                         objMySqlCmd.Parameters.AddWithValue("@Remarks_P", Remarks);
                         objMySqlCmd.Parameters.AddWithValue("@CheckedBankingArrangement_P", CheckedBankingArrangement);
                         objMySqlCmd.CommandTimeout = 6000;
-                        i = objMySqlCmd.ExecuteNonQuery();
+                        irows = objMySqlCmd.ExecuteNonQuery();
                         objMySqlCmd.Dispose();
                     }
 
                     objMySqlConn.Close();
                     objMySqlConn.Dispose();
                 }
-                return i;
+                return irows;
             }
             catch (Exception ex)
             {
@@ -1425,7 +1415,7 @@ namespace LorriRio
                             string TotalAmountOutstanding, string Remarks_Modify)
 
         {
-            int i = 0;
+            int irows = 0;
             try
             {
                 string sMySqlCon = ConfigurationManager.AppSettings["MySqlConnStr"];
@@ -1449,14 +1439,14 @@ namespace LorriRio
                         objMySqlCmd.Parameters.AddWithValue("@TotalAmountOutstanding_P", TotalAmountOutstanding);
                         objMySqlCmd.Parameters.AddWithValue("@Remarks_Modify_P", Remarks_Modify);
                         objMySqlCmd.CommandTimeout = 6000;
-                        i = objMySqlCmd.ExecuteNonQuery();
+                        irows = objMySqlCmd.ExecuteNonQuery();
                         objMySqlCmd.Dispose();
                     }
 
                     objMySqlConn.Close();
                     objMySqlConn.Dispose();
                 }
-                return i;
+                return irows;
             }
             catch (Exception ex)
             {
@@ -1552,12 +1542,11 @@ namespace LorriRio
         /// ignored and queries 1001, 1002, 1004 and 1005 are switched on, leaving 1003 as it is. A
         /// QueryId2 of 0 means only QueryId1 is switched on.
         /// </summary>
-        public void FunUpdateQueryXml(int StrFormId, int QueryId1, int QueryId2, bool All)
+        public void FunUpdateQueryXml(int FormId, int QueryId1, int QueryId2, bool All)
         {
             try
             {
-                XDocument loaded = null;
-                loaded = FunPriLoadQueryXml(StrFormId);
+                XDocument loaded = FunPriLoadQueryXml(FormId);
 
                 if (All == false)
                 {
@@ -1567,41 +1556,41 @@ namespace LorriRio
                         // QueryId. A Row lacking either attribute, or holding a non-integer value,
                         // throws while the query runs. Every such throw comes before the save, so
                         // the file stays unchanged.
-                        var todoElements1 = from xml2 in loaded.Descendants("Row") where int.Parse(xml2.Attribute("FormId").Value) == StrFormId && int.Parse(xml2.Attribute("QueryId").Value) == QueryId1 select xml2;
-                        XElement todoElement5 = todoElements1.First();
+                        var rows1 = from xml2 in loaded.Descendants("Row") where int.Parse(xml2.Attribute("FormId").Value) == FormId && int.Parse(xml2.Attribute("QueryId").Value) == QueryId1 select xml2;
+                        XElement row1 = rows1.First();
                         // SetAttributeValue writes the bool as "true".
-                        todoElement5.SetAttributeValue("IsActive", true);
+                        row1.SetAttributeValue("IsActive", true);
                     }
                     else
                     {
-                        var todoElements1 = from xml2 in loaded.Descendants("Row") where int.Parse(xml2.Attribute("FormId").Value) == StrFormId && int.Parse(xml2.Attribute("QueryId").Value) == QueryId1 select xml2;
-                        var todoElements2 = from xml2 in loaded.Descendants("Row") where int.Parse(xml2.Attribute("FormId").Value) == StrFormId && int.Parse(xml2.Attribute("QueryId").Value) == QueryId2 select xml2;
-                        XElement todoElement4 = todoElements1.First();
-                        XElement todoElement5 = todoElements2.First();
-                        todoElement4.SetAttributeValue("IsActive", true);
-                        todoElement5.SetAttributeValue("IsActive", true);
+                        var rows1 = from xml2 in loaded.Descendants("Row") where int.Parse(xml2.Attribute("FormId").Value) == FormId && int.Parse(xml2.Attribute("QueryId").Value) == QueryId1 select xml2;
+                        var rows2 = from xml2 in loaded.Descendants("Row") where int.Parse(xml2.Attribute("FormId").Value) == FormId && int.Parse(xml2.Attribute("QueryId").Value) == QueryId2 select xml2;
+                        XElement row1 = rows1.First();
+                        XElement row2 = rows2.First();
+                        row1.SetAttributeValue("IsActive", true);
+                        row2.SetAttributeValue("IsActive", true);
                     }
                 }
 
                 else
                 {
-                    var todoElements11 = from xml2 in loaded.Descendants("Row") where int.Parse(xml2.Attribute("FormId").Value) == StrFormId && int.Parse(xml2.Attribute("QueryId").Value) == 1001 select xml2;
-                    var todoElements22 = from xml2 in loaded.Descendants("Row") where int.Parse(xml2.Attribute("FormId").Value) == StrFormId && int.Parse(xml2.Attribute("QueryId").Value) == 1002 select xml2;
-                    var todoElements44 = from xml2 in loaded.Descendants("Row") where int.Parse(xml2.Attribute("FormId").Value) == StrFormId && int.Parse(xml2.Attribute("QueryId").Value) == 1004 select xml2;
-                    var todoElements55 = from xml2 in loaded.Descendants("Row") where int.Parse(xml2.Attribute("FormId").Value) == StrFormId && int.Parse(xml2.Attribute("QueryId").Value) == 1005 select xml2;
+                    var rows1001 = from xml2 in loaded.Descendants("Row") where int.Parse(xml2.Attribute("FormId").Value) == FormId && int.Parse(xml2.Attribute("QueryId").Value) == 1001 select xml2;
+                    var rows1002 = from xml2 in loaded.Descendants("Row") where int.Parse(xml2.Attribute("FormId").Value) == FormId && int.Parse(xml2.Attribute("QueryId").Value) == 1002 select xml2;
+                    var rows1004 = from xml2 in loaded.Descendants("Row") where int.Parse(xml2.Attribute("FormId").Value) == FormId && int.Parse(xml2.Attribute("QueryId").Value) == 1004 select xml2;
+                    var rows1005 = from xml2 in loaded.Descendants("Row") where int.Parse(xml2.Attribute("FormId").Value) == FormId && int.Parse(xml2.Attribute("QueryId").Value) == 1005 select xml2;
 
-                    XElement todoElement511 = todoElements11.First();
-                    XElement todoElement522 = todoElements22.First();
-                    XElement todoElement544 = todoElements44.First();
-                    XElement todoElement555 = todoElements55.First();
+                    XElement row1001 = rows1001.First();
+                    XElement row1002 = rows1002.First();
+                    XElement row1004 = rows1004.First();
+                    XElement row1005 = rows1005.First();
 
-                    todoElement511.SetAttributeValue("IsActive", true);
-                    todoElement522.SetAttributeValue("IsActive", true);
-                    todoElement544.SetAttributeValue("IsActive", true);
-                    todoElement555.SetAttributeValue("IsActive", true);
+                    row1001.SetAttributeValue("IsActive", true);
+                    row1002.SetAttributeValue("IsActive", true);
+                    row1004.SetAttributeValue("IsActive", true);
+                    row1005.SetAttributeValue("IsActive", true);
                 }
                 // The document is written back only after every change above has succeeded.
-                FunPriSaveQueryXml(loaded, StrFormId);
+                FunPriSaveQueryXml(loaded, FormId);
             }
             catch (Exception ex)
             {
@@ -1613,21 +1602,20 @@ namespace LorriRio
         /// Sets IsActive to false on every Row of this form. Rows with another FormId in the same
         /// file keep their value.
         /// </summary>
-        public void FunUpdateQueryXmlAllFalse(int StrFormId)
+        public void FunUpdateQueryXmlAllFalse(int FormId)
         {
             try
             {
-                XDocument loaded = null;
-                loaded = FunPriLoadQueryXml(StrFormId);
+                XDocument loaded = FunPriLoadQueryXml(FormId);
 
 
-                var todoElements1 = from xml2 in loaded.Descendants("Row") where int.Parse(xml2.Attribute("FormId").Value) == StrFormId select xml2;
-                foreach (XElement el in todoElements1)
+                var rows = from xml2 in loaded.Descendants("Row") where int.Parse(xml2.Attribute("FormId").Value) == FormId select xml2;
+                foreach (XElement el in rows)
                 {
                     el.SetAttributeValue("IsActive", false);
                 }
 
-                FunPriSaveQueryXml(loaded, StrFormId);
+                FunPriSaveQueryXml(loaded, FormId);
             }
             catch (Exception ex)
             {
@@ -1641,25 +1629,22 @@ namespace LorriRio
         /// "&lt;RepositoryPath&gt;&lt;XmlDataBasePath&gt;1034\XML_Query.xml". Load throws if the
         /// file is missing or is not well-formed XML.
         /// </summary>
-        public XDocument FunPriLoadQueryXml(int StrFormId)
+        public XDocument FunPriLoadQueryXml(int FormId)
         {
-            XDocument xml = new XDocument();
-            xml = XDocument.Load(ConfigurationSettings.AppSettings["RepositoryPath"] +
+            return XDocument.Load(ConfigurationSettings.AppSettings["RepositoryPath"] +
                                                                ConfigurationSettings.AppSettings["XmlDataBasePath"] +
-                                                                StrFormId.ToString() + "\\" + "XML_Query.xml");
-
-            return xml;
+                                                                FormId.ToString() + "\\" + "XML_Query.xml");
         }
 
         /// <summary>
         /// Writes to the same path FunPriLoadQueryXml reads, replacing the file. Always returns
         /// true; a failed write throws rather than returning false.
         /// </summary>
-        public Boolean FunPriSaveQueryXml(XDocument XDoc, int StrFormId)
+        public Boolean FunPriSaveQueryXml(XDocument XDoc, int FormId)
         {
             XDoc.Save(ConfigurationSettings.AppSettings["RepositoryPath"] +
                                                                ConfigurationSettings.AppSettings["XmlDataBasePath"] +
-                                                                StrFormId.ToString() + "\\" + "XML_Query.xml");
+                                                                FormId.ToString() + "\\" + "XML_Query.xml");
             return true;
         }
         /// <summary>
