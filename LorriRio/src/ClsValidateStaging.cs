@@ -21,7 +21,7 @@ namespace LorriRio
         /// </summary>
         private enum SheetDetail
         { SectionA = 3, SectionB = 4, SectionCForeignBranch = 5, SectionCIndianBranch = 6, SectionCGlobalBranch = 7, SectionD = 8, SectionCForeignBranchTotal = 9, SectionATotal = 12, SectionBGroupWise = 14, SectionBGroupWiseGrpTotal = 15, SectionDTotal = 16, SectionCIndianBranchTotalFinal = 17, SectionCGlobalBranchTotalFinal = 18 };
-        public IEnumerable<XElement> FunPubSelectByPreLnkBaseIdForValidate(int ParamIntReturnId, int ParamStrPreLnkBaseId)
+        public IEnumerable<XElement> FunPubSelectByPreLnkBaseIdForValidate(int ParamIntReturnId, int ParamIntPreLnkBaseId)
         {
             // RepositoryPath and XmlDataBasePath are joined with no separator, so the settings
             // must carry their own trailing backslashes.
@@ -31,7 +31,7 @@ namespace LorriRio
                 // The query is deferred and runs against the loaded document each time it is
                 // enumerated. The id is matched as text, so the attribute must be written exactly
                 // as the integer's ToString.
-                return xmldocument.Descendants("Row").Where(dr => dr.Attribute("PreLnkBaseId").Value == ParamStrPreLnkBaseId.ToString());
+                return xmldocument.Descendants("Row").Where(dr => dr.Attribute("PreLnkBaseId").Value == ParamIntPreLnkBaseId.ToString());
             }
             else
             {
@@ -48,7 +48,7 @@ namespace LorriRio
         public bool FnValidateStagging(int FormId, DateTime DTC, string ErrorFileName, string ErrorFilePath, string ReportingDate)
         {
             Cursor.Current = Cursors.WaitCursor;
-            string ReturnType = Enum.GetName(typeof(SheetDetail), 3);
+            string ReturnType = Enum.GetName(typeof(SheetDetail), SheetDetail.SectionA);
             bool bValid = true;
             int ErrCount = 0;
             int WrnCount = 0;
@@ -62,8 +62,7 @@ namespace LorriRio
                 XDocument ObjXDocAutoPop = XDocument.Load(ConfigurationSettings.AppSettings["RepositoryPath"] + ConfigurationSettings.AppSettings["XmlDataBasePath"] + FormId.ToString() + "\\AutoPopulated.xml");
                 XDocument ObjXDocFilMaster = XDocument.Load(ConfigurationSettings.AppSettings["RepositoryPath"] + ConfigurationSettings.AppSettings["XmlDataBasePath"] + FormId.ToString() + "\\MasterFile.xml");
 
-                IEnumerable<XElement> dr1 = xSt.Descendants("Row");
-                foreach (XElement xStag in dr1)
+                foreach (XElement xStag in xSt.Descendants("Row"))
                 {
                     if (xStag.Attribute("PreLnkBaseId").Value == "8")
                     {
@@ -81,7 +80,7 @@ namespace LorriRio
                                     new XAttribute("Description", "Column INCASESMAOUNDERSMA Should be Mandatory."
                                     + "When SPECIALMENTIONACCOUNTSSMA = SMA-0"
                                     + "[Principal or interest payment not overdue for more than 30 days but account showing signs of incipient stress]"),
-                                    new XAttribute("Sheet", Enum.GetName(typeof(SheetDetail), 8)))
+                                    new XAttribute("Sheet", Enum.GetName(typeof(SheetDetail), SheetDetail.SectionD)))
                                                );
                                 // The report is saved after every added row, so the file holds
                                 // everything found up to any later exception.
@@ -100,7 +99,7 @@ namespace LorriRio
                                     new XAttribute("Description", "Column INCASESMAOUNDERSMA Should be disabled."
                                     + "When SPECIALMENTIONACCOUNTSSMA not equals SMA-0"
                                     + "[Principal or interest payment not overdue for more than 30 days but account showing signs of incipient stress]"),
-                                    new XAttribute("Sheet", Enum.GetName(typeof(SheetDetail), 8)))
+                                    new XAttribute("Sheet", Enum.GetName(typeof(SheetDetail), SheetDetail.SectionD)))
                                                );
                                 xmlRecordError.Save(ErrorFile);
                             }
@@ -126,7 +125,7 @@ namespace LorriRio
                                     new XAttribute("ColumnName", "Regulatory Capital (Tier-I and Tier-II Capital) of previous March"),
                                     new XAttribute("ReportedValue", d1000.ToString()),
                                     new XAttribute("Description", "Regulatory Capital (Tier-I and Tier-II Capital) of previous March can be negative but not zero And is mandatory"),
-                                    new XAttribute("Sheet", Enum.GetName(typeof(SheetDetail), 3)))
+                                    new XAttribute("Sheet", Enum.GetName(typeof(SheetDetail), SheetDetail.SectionA)))
                                );
                                 xmlRecordError.Save(ErrorFile);
                             }
@@ -580,12 +579,12 @@ namespace LorriRio
                         string[] sAutoPopRow = sToken.Split('&');
                         string sValueRef = "";
                         string sNewValue = "";
-                        string sOldValue = sAutoPopRow[0];
+                        string sTargetCol = sAutoPopRow[0];
                         string sNewCol = sAutoPopRow[1];
                         // This is a substring test on the element's serialized XML, not an
                         // attribute lookup. A name that appears inside another attribute name or
                         // inside any value also passes.
-                        if (xStag.ToString().Contains(sOldValue) && xStag.ToString().Contains(sFieldRefStaging))
+                        if (xStag.ToString().Contains(sTargetCol) && xStag.ToString().Contains(sFieldRefStaging))
                         {
 
                             sValueRef = xStag.Attributes(sFieldRefStaging).FirstOrDefault().Value.ToString();
@@ -601,7 +600,7 @@ namespace LorriRio
                                 if (xMasterRow.Count()> 0)
                                 {
                                     sNewValue = xMasterRow.First().Attribute(sNewCol).Value.ToString();
-                                    xStag.Attribute(sOldValue).Value = sNewValue;
+                                    xStag.Attribute(sTargetCol).Value = sNewValue;
                                     // Writes the whole staging document back to disk after each
                                     // fill. Filled values therefore persist even when later checks
                                     // report errors or throw.
@@ -649,10 +648,9 @@ namespace LorriRio
             try
             {
                 XDocument xmlCal = XDocument.Load(ConfigurationSettings.AppSettings["RepositoryPath"] + ConfigurationSettings.AppSettings["XmlDataBasePath"] + FormId.ToString() + "\\StaggingValidateMaster.xml");
-                IEnumerable<XElement> xCalRec = new List<XElement>();
                 int iStagPID = Convert.ToInt32(xStag.Attribute("PreLnkBaseId").Value);
 
-                xCalRec = xmlCal.Element("Document").Elements("Row").Where(q => q.Attribute("PlinkBased").Value == iStagPID.ToString()).Select(xRec => xRec);
+                IEnumerable<XElement> xCalRec = xmlCal.Element("Document").Elements("Row").Where(q => q.Attribute("PlinkBased").Value == iStagPID.ToString()).Select(xRec => xRec);
                 //Load the Calculation Detail where value of PreLinkBassId from the Staggin Form.
                 foreach (XElement xcalValR in xCalRec)
                 {
@@ -660,8 +658,7 @@ namespace LorriRio
                     // The detail file is read again for every staging row and every listed
                     // section.
                     XDocument xmlCalDet = XDocument.Load(ConfigurationSettings.AppSettings["RepositoryPath"] + ConfigurationSettings.AppSettings["XmlDataBasePath"] + FormId.ToString() + "\\StaggingValidateDetail.xml");
-                    IEnumerable<XElement> xCalDRec = new List<XElement>();
-                    xCalDRec = xmlCalDet.Element("Document").Elements("Row").Where(xRec => xRec.Attribute("PlinkBased").Value.ToUpper() == iPID.ToString());
+                    IEnumerable<XElement> xCalDRec = xmlCalDet.Element("Document").Elements("Row").Where(xRec => xRec.Attribute("PlinkBased").Value.ToUpper() == iPID.ToString());
                     foreach (XElement xCalDR in xCalDRec)
                     {
                         string sPLinkBased = xCalDR.Attribute("PlinkBased").Value;
@@ -908,8 +905,8 @@ namespace LorriRio
                             {
                                 if (sNoValueFieldStaggingfNo == sValueMatchFNo && sNoValueFieldStaggingsNo == sValueMatchSNo)
                                 {
-                                    string[] arrayDisabledField1 = sColMantadatory.Split('|');
-                                    foreach (string sF in arrayDisabledField1)
+                                    string[] arrayMandatoryField = sColMantadatory.Split('|');
+                                    foreach (string sF in arrayMandatoryField)
                                     {
                                         if (xStag.Attribute(sF).Value == "")
                                         {
@@ -992,8 +989,8 @@ namespace LorriRio
                             {
                                 if (sNoValueFieldStaggingfNo == sValueMatchFNo && sNoValueFieldStaggingsNo == sValueMatchSNo && sNoValueFieldStaggingtNo == sValueMatchTNo)
                                 {
-                                    string[] arrayDisabledField1 = sColMantadatory.Split('|');
-                                    foreach (string sF in arrayDisabledField1)
+                                    string[] arrayMandatoryField = sColMantadatory.Split('|');
+                                    foreach (string sF in arrayMandatoryField)
                                     {
                                         if (xStag.Attribute(sF).Value == "")
                                         {
@@ -1032,9 +1029,9 @@ namespace LorriRio
         {
             try
             {
-                int PLinkBased = 4;
-                int PLinkBasedGrp = 14;
-                int PLinkBasedGrpTotal = 15;
+                int PLinkBased = (int)SheetDetail.SectionB;
+                int PLinkBasedGrp = (int)SheetDetail.SectionBGroupWise;
+                int PLinkBasedGrpTotal = (int)SheetDetail.SectionBGroupWiseGrpTotal;
                 decimal dsGrpTOT = 0, dTotCalV = 0;
                 XDocument xmlRecordCalculation = XDocument.Load(ConfigurationSettings.AppSettings["RepositoryPath"] + ConfigurationSettings.AppSettings["XmlDataBasePath"] + FormId.ToString() + "\\CalculationValidate.xml");
 
@@ -1067,8 +1064,8 @@ namespace LorriRio
                                     new XAttribute("ErrorNo", iErrCount.ToString()),
                                     new XAttribute("ColumnName", sCol),
                                     new XAttribute("ReportedValue", dsGrpTOT),
-                                    new XAttribute("Description", "Total value of :-" + sGrpPanNo + " From " + Enum.GetName(typeof(SheetDetail), Convert.ToInt32(PLinkBasedGrp)) + " Does not match with the summation of "),
-                                    new XAttribute("Sheet", Enum.GetName(typeof(SheetDetail), Convert.ToInt32(PLinkBasedGrp))))
+                                    new XAttribute("Description", "Total value of :-" + sGrpPanNo + " From " + Enum.GetName(typeof(SheetDetail), PLinkBasedGrp) + " Does not match with the summation of "),
+                                    new XAttribute("Sheet", Enum.GetName(typeof(SheetDetail), PLinkBasedGrp)))
                             );
                                 xmlRecordError.Save(ErrorFile);
 
