@@ -27,7 +27,6 @@ namespace LorriRio
         {
 
             StringBuilder HtmlContent = new StringBuilder();
-            int mai = 1;
             string HtmlGeneratePath;
             // Quarter 1 selects the Current Quarter folder; any other value, including 0 or a
             // negative one, selects Whole Year. RepositoryPath comes from the application's config
@@ -61,7 +60,7 @@ namespace LorriRio
                     // throws InvalidOperationException when the file holds no Report element, so
                     // at least one Report is required. A Report without an Id attribute makes
                     // Attribute return null, and reading .Value then throws.
-                    string t = doc.Descendants("Report").First().Attribute("Id").Value;
+                    string firstId = doc.Descendants("Report").First().Attribute("Id").Value;
                     int count = 1;
 
                     HtmlContent.AppendLine("<html><head><title>Report Home</title>");
@@ -287,7 +286,7 @@ table.gridtable td {
                     // expression. Id 7 becomes toggle_visibility(7), and getElementById then looks
                     // up "7". A non-numeric Id would be read as a variable name rather than as
                     // text.
-                    HtmlContent.AppendLine(@"<script type='text/javascript'> window.onload = function() { toggle_visibility(" + t + ");};");
+                    HtmlContent.AppendLine(@"<script type='text/javascript'> window.onload = function() { toggle_visibility(" + firstId + ");};");
 
                     // Shows only the table whose id matches and hides every other table in the
                     // page, so exactly one result table is visible at a time. If no table has that
@@ -410,25 +409,25 @@ table.gridtable td {
 
 
                         HtmlContent.AppendLine(@"<body><div class=vld-header><h2>CRILC-SMA2 Data Analytic Solution<br/><span>VALIDATION REPORT</span></h2></div><div class=validwrap><div id=menu class=vld-sidebar><div class=menu>");
-                        foreach (XElement sup1 in errorList)
+                        foreach (XElement item in errorList)
                         {
                             // The onclick value is unquoted, so it ends at the first space or '>'.
                             // Ids must hold neither character, or the handler is cut short. count
                             // starts at 1, so the first entry reads "1. ".
-                            HtmlContent.AppendLine("<ul><li><a href=# onclick=toggle_visibility(" + sup1.Attribute("Id").Value + ");>" + count.ToString() + ". " + WebUtility.HtmlEncode(sup1.Attribute("Rule").Value) + "</a></li></ul>");
+                            HtmlContent.AppendLine("<ul><li><a href=# onclick=toggle_visibility(" + item.Attribute("Id").Value + ");>" + count.ToString() + ". " + WebUtility.HtmlEncode(item.Attribute("Rule").Value) + "</a></li></ul>");
                             count = count + 1;
 
                         }
 
                         if (warningList.Count() > 0)
                         {
-                            foreach (XElement sup1 in warningList)
+                            foreach (XElement item in warningList)
                             {
                                 // Warning links share one page with the error links.
                                 // getElementById returns the first element with a given id, so
                                 // error and warning Ids must all differ for each link to show its
                                 // own table.
-                                HtmlContent.AppendLine("<ul><li background-color:blue;><a href=# onclick=toggle_visibility(" + sup1.Attribute("Id").Value + ");>" + count.ToString() + ". " + WebUtility.HtmlEncode(sup1.Attribute("Rule").Value) + "</a></li></ul>");
+                                HtmlContent.AppendLine("<ul><li background-color:blue;><a href=# onclick=toggle_visibility(" + item.Attribute("Id").Value + ");>" + count.ToString() + ". " + WebUtility.HtmlEncode(item.Attribute("Rule").Value) + "</a></li></ul>");
                                 count = count + 1;
 
                             }
@@ -453,11 +452,11 @@ table.gridtable td {
                         }
                         foreach (XElement item in errorList)
                         {
-                            // flag makes the column-name row come from the first detail only.
+                            // headerWritten makes the column-name row come from the first detail only.
                             // Values are later placed under those names by position, so every
                             // detail of a Report is assumed to carry the same attributes in the
                             // same order.
-                            bool flag = false;
+                            bool headerWritten = false;
                             // The heading cell spans one column fewer than the first detail's
                             // attribute count, and the Type cell fills the last column, so the
                             // heading row is as wide as the data. For example, 4 attributes give
@@ -488,7 +487,7 @@ table.gridtable td {
 
                                 foreach (var cc in r)
                                 {
-                                    if (flag == false)
+                                    if (headerWritten == false)
                                     {
 
                                         if (tg == 0)
@@ -511,7 +510,7 @@ table.gridtable td {
                                     }
                                 }
 
-                                flag = true;
+                                headerWritten = true;
 
                                 foreach (var cc in r)
                                 {
@@ -545,7 +544,7 @@ table.gridtable td {
                         {
                             foreach (XElement item in warningList)
                             {
-                                bool flag = false;
+                                bool headerWritten = false;
                                 int ColNo = item.Descendants("detail").First().Attributes().Count() - 1;
 
                                 HtmlContent.AppendLine("<table id=" + item.Attribute("Id").Value + " class=gridtable>");
@@ -562,7 +561,7 @@ table.gridtable td {
 
                                     foreach (var cc in r)
                                     {
-                                        if (flag == false)
+                                        if (headerWritten == false)
                                         {
 
                                             if (tg == 0)
@@ -582,7 +581,7 @@ table.gridtable td {
                                         }
                                     }
 
-                                    flag = true;
+                                    headerWritten = true;
 
                                     foreach (var cc in r)
                                     {
@@ -638,7 +637,6 @@ table.gridtable td {
         {
 
             StringBuilder HtmlContent = new StringBuilder();
-            int mai = 1;
             string HtmlGeneratePath;
             if (Quarter == 1)
             {
@@ -656,10 +654,9 @@ table.gridtable td {
                 {
                     XDocument doc = XDocument.Load(xmlpath);
                     var errorList = doc.Descendants("Report");
-                    var warningList = doc.Descendants("Warning");
                     // The same rules as in XmlRender apply here: at least one Report is required,
                     // and the first Report's Id picks the table shown on load.
-                    string t = doc.Descendants("Report").First().Attribute("Id").Value;
+                    string firstId = doc.Descendants("Report").First().Attribute("Id").Value;
                     // count starts at 0 and each entry shows count + 1, so the numbering still
                     // begins at 1.
                     int count = 0;
@@ -883,7 +880,7 @@ table.gridtable td {
 </style>");
 
 
-                    HtmlContent.AppendLine(@"<script type='text/javascript'> window.onload = function() { toggle_visibility(" + t + ");};");
+                    HtmlContent.AppendLine(@"<script type='text/javascript'> window.onload = function() { toggle_visibility(" + firstId + ");};");
 
                     HtmlContent.AppendLine(@"function toggle_visibility(id) {
           var e = document.getElementById(id);  
@@ -977,9 +974,9 @@ table.gridtable td {
 
 
                         HtmlContent.AppendLine(@"<body><div class=vld-header><h2>CRILC-SMA2 Data Analytic Solution<br/><span>VALIDATION REPORT</span></h2></div><div class=validwrap><div id=menu class=vld-sidebar><div class=menu>");
-                        foreach (XElement sup1 in errorList)
+                        foreach (XElement item in errorList)
                         {
-                            HtmlContent.AppendLine("<ul><li><a href=# onclick=toggle_visibility(" + sup1.Attribute("Id").Value + ");>" + (count + 1).ToString() + ". " + WebUtility.HtmlEncode(sup1.Attribute("Description").Value) + "</a></li></ul>");
+                            HtmlContent.AppendLine("<ul><li><a href=# onclick=toggle_visibility(" + item.Attribute("Id").Value + ");>" + (count + 1).ToString() + ". " + WebUtility.HtmlEncode(item.Attribute("Description").Value) + "</a></li></ul>");
                             count = count + 1;
 
                         }
@@ -989,7 +986,7 @@ table.gridtable td {
                         HtmlContent.AppendLine("<div class=vld-content><div class=table-main style=''><div class=button-main> <button class=button-new onclick=tablesToExcel('','','') style=float:right;>Export To Excel</button></div>");
                         foreach (XElement item in errorList)
                         {
-                            bool flag = false;
+                            bool headerWritten = false;
                             // This uses the same span rule as XmlRender: the first detail's
                             // attribute count minus one, plus the Type cell. Each Report needs at
                             // least one detail element.
@@ -1007,7 +1004,7 @@ table.gridtable td {
                                 int j = 0;
                                 foreach (var cc in r)
                                 {
-                                    if (flag == false)
+                                    if (headerWritten == false)
                                     {
 
                                         if (tg == 0)
@@ -1027,7 +1024,7 @@ table.gridtable td {
                                     }
                                 }
 
-                                flag = true;
+                                headerWritten = true;
 
                                 foreach (var cc in r)
                                 {
@@ -1075,7 +1072,6 @@ table.gridtable td {
         {
 
             StringBuilder HtmlContent = new StringBuilder();
-            int mai = 1;
             string HtmlGeneratePath;
             if (Quarter == 1)
             {
@@ -1093,12 +1089,10 @@ table.gridtable td {
                 {
                     XDocument doc = XDocument.Load(xmlpath);
                     var errorList = doc.Descendants("Exception");
-                    var warningList = doc.Descendants("Warning");
                     // First() throws when the file has no Exception element. Each Exception needs
                     // SrNo, Description, PAN and Column attributes, because every one of them is
                     // read through .Value.
-                    string t = doc.Descendants("Exception").First().Attribute("SrNo").Value;
-                    int count = 0;
+                    string firstId = doc.Descendants("Exception").First().Attribute("SrNo").Value;
 
                     HtmlContent.AppendLine("<html><head><title>Report Home</title>");
                     HtmlContent.AppendLine(@"<style>
@@ -1359,7 +1353,7 @@ iframe { width:100%; height:500px; border:none; padding:0; margin:0}
 </style>");
 
 
-                    HtmlContent.AppendLine(@"<script type='text/javascript'> window.onload = function() { toggle_visibility(" + t + ");};");
+                    HtmlContent.AppendLine(@"<script type='text/javascript'> window.onload = function() { toggle_visibility(" + firstId + ");};");
                     HtmlContent.AppendLine(@"function toggle_visibility(id) {
           var e = document.getElementById(id);  
 		  var elements = document.getElementsByTagName('table');
@@ -1378,27 +1372,22 @@ iframe { width:100%; height:500px; border:none; padding:0; margin:0}
 
 
                         HtmlContent.AppendLine(@"<body><div class=vld-header><h2>CRILC-SMA2 Data Analytic Solution<br/><span>VALIDATION REPORT</span></h2></div><div class=validwrap><div id=menu class=vld-sidebar><div class=menu>");
-                        foreach (XElement sup1 in errorList)
+                        foreach (XElement item in errorList)
                         {
                             // Entries in this sidebar carry no number prefix.
-                            HtmlContent.AppendLine("<ul><li><a href=# onclick=toggle_visibility(" + sup1.Attribute("SrNo").Value + ");>" + WebUtility.HtmlEncode(sup1.Attribute("Description").Value) + "</a></li></ul>");
-                            count = count + 1;
+                            HtmlContent.AppendLine("<ul><li><a href=# onclick=toggle_visibility(" + item.Attribute("SrNo").Value + ");>" + WebUtility.HtmlEncode(item.Attribute("Description").Value) + "</a></li></ul>");
 
                         }
                         HtmlContent.AppendLine("</div> </div>");
 
                         foreach (XElement item in errorList)
                         {
-                            bool flag = false;
                             // The heading span is taken from the first Exception in the document,
                             // not from the current item, so every table gets the same colspan.
                             int ColNo = doc.Descendants("Exception").First().Attributes().Count();
 
                             HtmlContent.AppendLine("<table id=" + item.Attribute("SrNo").Value + " class=table>");
                             HtmlContent.AppendLine("<tr><th colspan=" + ColNo + ">" + WebUtility.HtmlEncode(item.Attribute("Description").Value) + "</th></tr>");
-                            int noofitems = item.Attributes().Count();
-                            int tg = 0;
-                            int j = 0;
                             // Name.ToString() writes a namespaced name as {uri}name; without a
                             // namespace it gives the bare names PAN and Column.
                             HtmlContent.AppendLine("<tr><th>" + item.Attribute("PAN").Name.ToString() + "</th><th>" + item.Attribute("Column").Name.ToString() + "</th></tr>");
@@ -1429,7 +1418,6 @@ iframe { width:100%; height:500px; border:none; padding:0; margin:0}
         {
 
             StringBuilder HtmlContent = new StringBuilder();
-            int mai = 1;
             // The path is used as given, so its folder must already exist and any file of that
             // name is replaced.
             string HtmlGeneratePath = HtmlErrorPath;
@@ -1442,10 +1430,9 @@ iframe { width:100%; height:500px; border:none; padding:0; margin:0}
                 {
                     XDocument doc = XDocument.Load(xmlpath);
                     var errorList = doc.Descendants("Report");
-                    var warningList = doc.Descendants("Warning");
                     // At least one Report is required here as well; its Id picks the table shown
                     // on load.
-                    string t = doc.Descendants("Report").First().Attribute("Id").Value;
+                    string firstId = doc.Descendants("Report").First().Attribute("Id").Value;
                     int count = 1;
 
                     HtmlContent.AppendLine("<html><head><title>Report Home</title>");
@@ -1667,7 +1654,7 @@ table.gridtable td {
 </style>");
 
 
-                    HtmlContent.AppendLine(@"<script type='text/javascript'> window.onload = function() { toggle_visibility(" + t + ");};");
+                    HtmlContent.AppendLine(@"<script type='text/javascript'> window.onload = function() { toggle_visibility(" + firstId + ");};");
 
                     HtmlContent.AppendLine(@"function toggle_visibility(id) {
           var e = document.getElementById(id);  
@@ -1787,9 +1774,9 @@ table.gridtable td {
 
 
                         HtmlContent.AppendLine(@"<body><div class=vld-header><h2>CRILC-SMA2 Data Analytic Solution<br/><span>VALIDATION REPORT</span></h2></div><div class=validwrap><div id=menu class=vld-sidebar><div class=menu>");
-                        foreach (XElement sup1 in errorList)
+                        foreach (XElement item in errorList)
                         {
-                            HtmlContent.AppendLine("<ul><li><a href=# onclick=toggle_visibility(" + sup1.Attribute("Id").Value + ");>" + count.ToString() + ". " + WebUtility.HtmlEncode(sup1.Attribute("Rule").Value) + "</a></li></ul>");
+                            HtmlContent.AppendLine("<ul><li><a href=# onclick=toggle_visibility(" + item.Attribute("Id").Value + ");>" + count.ToString() + ". " + WebUtility.HtmlEncode(item.Attribute("Rule").Value) + "</a></li></ul>");
                             count = count + 1;
 
                         }
@@ -1799,7 +1786,7 @@ table.gridtable td {
                         HtmlContent.AppendLine("<div class=vld-content><div class=table-main style=''><div class=button-main>  <button class=button-new onclick=tablesToExcel('','','',0); style=float:right;>Export To Excel</button>  </div>");
                         foreach (XElement item in errorList)
                         {
-                            bool flag = false;
+                            bool headerWritten = false;
                             int ColNo = item.Descendants("detail").First().Attributes().Count() - 1;
                             HtmlContent.AppendLine("<table id=" + item.Attribute("Id").Value + " class=gridtable>");
                             HtmlContent.AppendLine("<tr><th colspan=" + ColNo + ">" + WebUtility.HtmlEncode(item.Attribute("Rule").Value) + "</th><th>" + WebUtility.HtmlEncode(item.Attribute("Type").Value) + "</th></tr>");
@@ -1815,7 +1802,7 @@ table.gridtable td {
 
                                 foreach (var cc in r)
                                 {
-                                    if (flag == false)
+                                    if (headerWritten == false)
                                     {
 
                                         if (tg == 0)
@@ -1835,7 +1822,7 @@ table.gridtable td {
                                     }
                                 }
 
-                                flag = true;
+                                headerWritten = true;
 
                                 foreach (var cc in r)
                                 {
