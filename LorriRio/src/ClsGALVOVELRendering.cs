@@ -23,13 +23,13 @@ namespace LorriRio
             IEnumerable<ClsPreLnkBase> selectedForm = new ClsPreLnkBase().FunPubSelectByReturnId(intFormId);
 
             Excel.ApplicationClass eObj = null;
-            Excel.Workbook packages = null;
+            Excel.Workbook workbookObj = null;
 
             try
             {
 
                 eObj = new Microsoft.Office.Interop.Excel.ApplicationClass();
-                packages = eObj.Workbooks.Open(ConfigurationSettings.AppSettings["RepositoryPath"] + ConfigurationSettings.AppSettings["BaseRenderer"] + intFormId + "\\RenderingTemp.xlsx",
+                workbookObj = eObj.Workbooks.Open(ConfigurationSettings.AppSettings["RepositoryPath"] + ConfigurationSettings.AppSettings["BaseRenderer"] + intFormId + "\\RenderingTemp.xlsx",
                                 0, false, 5, "", "", true, Excel.XlPlatform.xlWindows, "\t", false, false, 0, true, null, null);
 
                 Excel.Range Rng;
@@ -41,7 +41,7 @@ namespace LorriRio
                         case 1:
                             #region General Information Details
 
-                            sheetObj = (Excel.Worksheet)packages.Sheets["General Information"];
+                            sheetObj = (Excel.Worksheet)workbookObj.Sheets["General Information"];
                             sheetObj.Activate();
 
                             IEnumerable<ClsStaging> FormDetails = new ClsStaging().FunPubSelectByPreLnkBaseId(intFormId, objpge.PropPubIntId);
@@ -106,7 +106,7 @@ namespace LorriRio
                         case 2:
                             #region Authorised Signatory Details
 
-                            sheetObj = (Excel.Worksheet)packages.Sheets["Authorised Signatory"];
+                            sheetObj = (Excel.Worksheet)workbookObj.Sheets["Authorised Signatory"];
                             sheetObj.Activate();
                             IEnumerable<ClsStaging> AuthorizedSignatoryDetails = new ClsStaging().FunPubSelectByPreLnkBaseId(intFormId, objpge.PropPubIntId);
                             foreach (ClsStaging obj in AuthorizedSignatoryDetails)
@@ -151,7 +151,7 @@ namespace LorriRio
                         case 3:
                             #region Sec-2 WriteOff
 
-                            sheetObj = (Excel.Worksheet)packages.Sheets["Sec-2 WriteOff"];
+                            sheetObj = (Excel.Worksheet)workbookObj.Sheets["Sec-2 WriteOff"];
                             sheetObj.Activate();
                             DataTable Section2 = new ClsStaging().FunPubSelectStagClmnByPreLnkBaseId(intFormId, objpge.PropPubIntId);
 
@@ -193,7 +193,7 @@ namespace LorriRio
                         case 4:
                             #region Sec-3_CurrAcc
 
-                            sheetObj = (Excel.Worksheet)packages.Sheets["Sec-3_CurrAcc"];
+                            sheetObj = (Excel.Worksheet)workbookObj.Sheets["Sec-3_CurrAcc"];
                             sheetObj.Activate();
                             DataTable Section3 = new ClsStaging().FunPubSelectStagClmnByPreLnkBaseId(intFormId, objpge.PropPubIntId);
 
@@ -227,7 +227,7 @@ namespace LorriRio
                         case 5:
                             #region Sec-1 Exp_LargeBorr
 
-                            sheetObj = (Excel.Worksheet)packages.Sheets["Sec-1 Exp_LargeBorr"];
+                            sheetObj = (Excel.Worksheet)workbookObj.Sheets["Sec-1 Exp_LargeBorr"];
                             sheetObj.Activate();
                             DataTable Section1 = new ClsStaging().FunPubSelectStagClmnByPreLnkBaseId(intFormId, objpge.PropPubIntId);
 
@@ -270,7 +270,7 @@ namespace LorriRio
                         case 6:
                             #region Sec-4 NonCo-op Borr
 
-                            sheetObj = (Excel.Worksheet)packages.Sheets["Sec-4 NonCo-op Borr"];
+                            sheetObj = (Excel.Worksheet)workbookObj.Sheets["Sec-4 NonCo-op Borr"];
                             sheetObj.Activate();
                             DataTable Sec4 = new ClsStaging().FunPubSelectStagClmnByPreLnkBaseId(intFormId, objpge.PropPubIntId);
                             DataTable Sec4Common = new ClsStaging().FunPubSelectStagClmnByPreLnkBaseId(intFormId, 11);
@@ -282,20 +282,20 @@ namespace LorriRio
                             if (Sec4RowCount > 0)
                             {
                                 bool isFirstRecord = false;
-                                foreach (DataRow Sec4commonRoow in Sec4.Rows)
+                                foreach (DataRow Sec4Roow in Sec4.Rows)
                                 {
                                     isFirstRecord = true;
                                     foreach (DataRow Sec4commonRoow1 in Sec4Common.Rows)
                                     {
-                                        if (Sec4commonRoow[0].ToString() == Sec4commonRoow1[0].ToString())
+                                        if (Sec4Roow[0].ToString() == Sec4commonRoow1[0].ToString())
                                         {
-                                            Sec4Values[l, 0] = Sec4commonRoow[0].ToString();
-                                            Sec4Values[l, 1] = Sec4commonRoow[1].ToString();
+                                            Sec4Values[l, 0] = Sec4Roow[0].ToString();
+                                            Sec4Values[l, 1] = Sec4Roow[1].ToString();
                                             if (isFirstRecord)
                                             {
-                                                Sec4Values[l, 2] = Sec4commonRoow[2].ToString();
-                                                Sec4Values[l, 3] = Sec4commonRoow[3].ToString();
-                                                Sec4Values[l, 4] = Sec4commonRoow[4].ToString();
+                                                Sec4Values[l, 2] = Sec4Roow[2].ToString();
+                                                Sec4Values[l, 3] = Sec4Roow[3].ToString();
+                                                Sec4Values[l, 4] = Sec4Roow[4].ToString();
                                                 isFirstRecord = false;
                                             }
                                             Sec4Values[l, 5] = Sec4commonRoow1[2].ToString();
@@ -314,7 +314,7 @@ namespace LorriRio
                         case 7:
                             #region Tot_ WriteOff
 
-                            sheetObj = (Excel.Worksheet)packages.Sheets["Sec-2 WriteOff"];
+                            sheetObj = (Excel.Worksheet)workbookObj.Sheets["Sec-2 WriteOff"];
                             sheetObj.Activate();
                             DataTable tbl7 = new ClsStaging().FunPubSelectStagClmnByPreLnkBaseId(intFormId, objpge.PropPubIntId);
                             int total7 = tbl7.Rows.Count;
@@ -328,7 +328,7 @@ namespace LorriRio
                         case 8:
                             #region TotalAmounts Sec-3_CurrAcc
 
-                            sheetObj = (Excel.Worksheet)packages.Sheets["Sec-3_CurrAcc"];
+                            sheetObj = (Excel.Worksheet)workbookObj.Sheets["Sec-3_CurrAcc"];
                             sheetObj.Activate();
                             DataTable tbl8 = new ClsStaging().FunPubSelectStagClmnByPreLnkBaseId(intFormId, objpge.PropPubIntId);
                             int total8 = tbl8.Rows.Count;
@@ -343,7 +343,7 @@ namespace LorriRio
                         case 9:
                             #region Tot_ Sec-1 Exp_LargeBorr
 
-                            sheetObj = (Excel.Worksheet)packages.Sheets["Sec-1 Exp_LargeBorr"];
+                            sheetObj = (Excel.Worksheet)workbookObj.Sheets["Sec-1 Exp_LargeBorr"];
                             sheetObj.Activate();
                             DataTable tbl9 = new ClsStaging().FunPubSelectStagClmnByPreLnkBaseId(intFormId, objpge.PropPubIntId);
 
@@ -384,7 +384,7 @@ namespace LorriRio
                         case 10:
                             #region Write_OffAmount Adv AND Adv_SanctionedAmount
 
-                            sheetObj = (Excel.Worksheet)packages.Sheets["Sec-1 Exp_LargeBorr"];
+                            sheetObj = (Excel.Worksheet)workbookObj.Sheets["Sec-1 Exp_LargeBorr"];
                             sheetObj.Activate();
                             DataTable tbl10 = new ClsStaging().FunPubSelectStagClmnByPreLnkBaseId(intFormId, objpge.PropPubIntId);
                             int total10 = tbl10.Rows.Count;
@@ -401,7 +401,7 @@ namespace LorriRio
                 }
 
                 string strOutFile = OutFileName.Replace("Instance.xml", "Render.xlsx");
-                packages.SaveAs(ConfigurationSettings.AppSettings["RepositoryPath"] + ConfigurationSettings.AppSettings["InstancePath"] + intFormId + "\\" + strOutFile, System.Reflection.Missing.Value,
+                workbookObj.SaveAs(ConfigurationSettings.AppSettings["RepositoryPath"] + ConfigurationSettings.AppSettings["InstancePath"] + intFormId + "\\" + strOutFile, System.Reflection.Missing.Value,
                             System.Reflection.Missing.Value, System.Reflection.Missing.Value, System.Reflection.Missing.Value, System.Reflection.Missing.Value, Excel.XlSaveAsAccessMode.xlNoChange, System.Reflection.Missing.Value,
                             false, System.Reflection.Missing.Value, System.Reflection.Missing.Value, System.Reflection.Missing.Value);
 
@@ -414,11 +414,11 @@ namespace LorriRio
             }
             finally
             {
-                if (packages != null)
+                if (workbookObj != null)
                 {
-                    packages.Close(false, System.Reflection.Missing.Value, System.Reflection.Missing.Value);
-                    Marshal.ReleaseComObject(packages);
-                    packages = null;
+                    workbookObj.Close(false, System.Reflection.Missing.Value, System.Reflection.Missing.Value);
+                    Marshal.ReleaseComObject(workbookObj);
+                    workbookObj = null;
                 }
                 if (eObj != null)
                 {
@@ -441,9 +441,9 @@ namespace LorriRio
             uint id;
             GetWindowThreadProcessId((System.IntPtr)lngHwnd, out id);
             Process[] procArr = Process.GetProcessesByName("Excel");
-            foreach (Process pArr in procArr)
-                if (pArr.Id == id)
-                    pArr.Kill();
+            foreach (Process proc in procArr)
+                if (proc.Id == id)
+                    proc.Kill();
         }
 
     }

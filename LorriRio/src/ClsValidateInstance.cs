@@ -21,7 +21,7 @@ namespace LorriRio
             try
             {
 
-                string jarpath = Application.StartupPath + "\\XbrlValidator.exe";
+                string exepath = Application.StartupPath + "\\XbrlValidator.exe";
                 string confpath = ConfigurationSettings.AppSettings["RepositoryPath"] + "conf\\";
                 string switches = "";
                 if (Convert.ToBoolean(ConfigurationSettings.AppSettings["isSchemaDisable"]))
@@ -29,7 +29,7 @@ namespace LorriRio
                 else
                     switches = "-xbrl -rbi -taxpath";
                 Process proc = new Process();
-                proc.StartInfo = new ProcessStartInfo(jarpath, "\"" + instancePath + "\"" + " " + switches + " " + confpath);
+                proc.StartInfo = new ProcessStartInfo(exepath, "\"" + instancePath + "\"" + " " + switches + " " + confpath);
                 proc.StartInfo.UseShellExecute = false;
                 proc.StartInfo.RedirectStandardOutput = false;
                 proc.StartInfo.WindowStyle = ProcessWindowStyle.Hidden;

@@ -196,23 +196,22 @@ namespace LorriRio
             FunPriCheckFormFolder(FormId);
 
             ClsValidationReturnStatus retstatus = new ClsValidationReturnStatus();
-            List<string> errorList = new List<string>();
             List<string> errorSchemaList = new List<string>();
+            List<string> errorXBRLList = new List<string>();
             List<string> errorFormulaList = new List<string>();
             List<string> errorFormulaOutList = new List<string>();
 
             if (File.Exists(SchemaErrorCSV))
             {
-                // Going by the code, errorList holds the lines of the schema file and
-                // errorSchemaList holds the lines of the XBRL file. Every line counts, including
-                // blank or header lines.
+                // Every line of the schema and XBRL files counts, including blank or header
+                // lines.
                 using (StreamReader streamreader_errorCSVSch = new StreamReader(File.OpenRead(SchemaErrorCSV)))
                 {
                     string errorstatusschema = string.Empty;
                     while (!streamreader_errorCSVSch.EndOfStream)
                     {
                         errorstatusschema = streamreader_errorCSVSch.ReadLine();
-                        errorList.Add(errorstatusschema);
+                        errorSchemaList.Add(errorstatusschema);
                     }
                 }
             }
@@ -225,7 +224,7 @@ namespace LorriRio
                     while (!streamreader_errorCSV.EndOfStream)
                     {
                         errorstatus = streamreader_errorCSV.ReadLine();
-                        errorSchemaList.Add(errorstatus);
+                        errorXBRLList.Add(errorstatus);
                     }
                 }
             }
@@ -265,7 +264,7 @@ namespace LorriRio
                 // The schema check runs first. When it finds errors it returns with the
                 // SPECIFICATION zip and the formula check is never reached. Lines in FORMULA.csv
                 // count here, not in the formula branch.
-                if ((errorList.Count > 0 || errorSchemaList.Count > 0) || errorFormulaList.Count > 0)
+                if ((errorSchemaList.Count > 0 || errorXBRLList.Count > 0) || errorFormulaList.Count > 0)
                 {
                     string specdirpath = ConfigurationSettings.AppSettings["RepositoryPath"] + ConfigurationSettings.AppSettings["InstancePath"] + FormId + "\\" + "SPECIFICATION";
                     string specZippath = ConfigurationSettings.AppSettings["RepositoryPath"] + ConfigurationSettings.AppSettings["InstancePath"] + FormId + "\\ValidationError.zip";

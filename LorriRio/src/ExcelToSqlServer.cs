@@ -47,8 +47,7 @@ namespace LorriRio
                 QryList.Add(new object[] { dr[1].ToString(), dr[2].ToString(), dr[3].ToString(), dr[4].ToString(), dr[5].ToString(), dr[6].ToString(), dr[7].ToString(), dr[8].ToString(), dr[0].ToString() });
             }
 
-            String strConnectionString = "";
-            strConnectionString = "Server=203.0.113.10\\RBI;Database=Ideal;User ID=<db-user>;Password=<db-password>;";
+            String strConnectionString = "Server=203.0.113.10\\RBI;Database=Ideal;User ID=<db-user>;Password=<db-password>;";
 
             SqlConnection conn=null;
             try
@@ -63,11 +62,10 @@ namespace LorriRio
                 throw new Exception("Connection Failed (" + ex.Message + ")");
             }
 
-            SqlCommand cmd = conn.CreateCommand();
             // All rows go in one transaction, so one failed insert rolls back every row before the
             // error is rethrown.
             SqlTransaction oTransaction = conn.BeginTransaction();
-            cmd = new SqlCommand();
+            SqlCommand cmd = new SqlCommand();
             cmd.Connection = conn;
             cmd.Transaction = oTransaction;
             // Every inserted row gets the same fixed ReportingDate literal; it is not one of the
@@ -118,15 +116,13 @@ namespace LorriRio
         /// </summary>
         public static DataSet exceldata(string filelocation)
         {
-            DataSet ds = new DataSet();
-            System.Data.OleDb.OleDbCommand excelcmd = new OleDbCommand();
             System.Data.OleDb.OleDbDataAdapter excelda = new OleDbDataAdapter();
-            String strfilelocation = @"Provider=Microsoft.Jet.OLEDB.4.0; Data Source=" + filelocation + "; Extended Properties =Excel 8.0;";
-            using (OleDbConnection part1cn = new OleDbConnection(strfilelocation))
+            String strconnectionstring = @"Provider=Microsoft.Jet.OLEDB.4.0; Data Source=" + filelocation + "; Extended Properties =Excel 8.0;";
+            using (OleDbConnection excelcn = new OleDbConnection(strconnectionstring))
             {
-                part1cn.Open();
+                excelcn.Open();
                 DataSet ds1 = new DataSet();
-                excelcmd = new System.Data.OleDb.OleDbCommand("SELECT *  from [Pan_Details$]", part1cn);
+                System.Data.OleDb.OleDbCommand excelcmd = new System.Data.OleDb.OleDbCommand("SELECT *  from [Pan_Details$]", excelcn);
                 excelda.SelectCommand = excelcmd;
                 excelda.Fill(ds1);
                 return ds1;
