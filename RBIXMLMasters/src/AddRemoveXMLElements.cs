@@ -80,19 +80,19 @@ namespace RBIXMLMasters
 
                 switch (MstType)
                 {
-                    case 1:
+                    case (int)MasterNodes.PanMaster:
                         xEle.Add(attrList.Select(pan => new XElement("Row", new XAttribute("PanNo", pan.Code), new XAttribute("Name", pan.Name))));
                         xDoc.Save(xmlURL);
                         break;
-                    case 2:
+                    case (int)MasterNodes.GroupMaster:
                         xEle.Add(attrList.Select(grp => new XElement("Row", new XAttribute("Code", grp.Code), new XAttribute("Name", grp.Name))));
                         xDoc.Save(xmlURL);
                         break;
-                    case 3:
+                    case (int)MasterNodes.LeadBankMaster:
                         xEle.Add(attrList.Select(bank => new XElement("Row", new XAttribute("leadBankName", bank.Name), new XAttribute("Code", bank.Code))));
                         xDoc.Save(xmlURL);
                         break;
-                    case 4:
+                    case (int)MasterNodes.ExternalRating:
                         xEle.Add(attrList.Select(rate => new XElement("Row", new XAttribute("Rating", rate.Rating))));
                         xDoc.Save(xmlURL);
                         break;

@@ -11,7 +11,7 @@ namespace RBIXMLMasters
     /// </summary>
     public class DataLayer
     {
-        string dbConName;
+        string dbConStr;
         MySqlConnection dbCon = null;
         MySqlBulkLoader bulkCopy = null;
 
@@ -27,8 +27,8 @@ namespace RBIXMLMasters
                 //Delete the records from table if exist because the RBI put all records again instead of addition/deletion.                
                 DeleteMasters(tableName);
 
-                dbConName = ConfigurationManager.AppSettings["MySqlConnStr"].Trim();
-                dbCon = new MySqlConnection(dbConName);
+                dbConStr = ConfigurationManager.AppSettings["MySqlConnStr"].Trim();
+                dbCon = new MySqlConnection(dbConStr);
                 dbCon.Open();
                 bulkCopy = new MySqlBulkLoader(dbCon);
 

@@ -48,7 +48,7 @@ namespace RBIXMLMasters
         /// <returns></returns>
         public static versionChecker GetWebServiceInstance()
         {
-            versionChecker s = new versionChecker();
+            versionChecker ws = new versionChecker();
             string strCertificates = ConfigurationManager.AppSettings["SecurityCertificate"].ToString();
             if (strCertificates == "1") //TLS
             {
@@ -69,15 +69,15 @@ namespace RBIXMLMasters
                     else
                         wp.Credentials = new NetworkCredential(ps.Username, ps.Password);
 
-                    s.Proxy = wp;
+                    ws.Proxy = wp;
                 }
             }
-            if (s.Url.Contains("https:"))
+            if (ws.Url.Contains("https:"))
             {
                 ServicePointManager.ServerCertificateValidationCallback = (sender, certificate, chain, sslPolicyErrors) => sslPolicyErrors == SslPolicyErrors.None;
             }
 
-            return s;
+            return ws;
         }
         #endregion
 
@@ -96,19 +96,19 @@ namespace RBIXMLMasters
             {
                 var restCall = RestAPICalls.RBIRestCall(ConfigurationManager.AppSettings["RestAPIBaseURL"].ToString() + "NA?input=CRILC").Result;
 
-                string xmlResult = string.Empty;
+                string responseBody = string.Empty;
                 if (restCall != null && restCall.IsSuccessStatusCode)
                 {
-                    xmlResult = restCall.Content.ReadAsStringAsync().Result;
+                    responseBody = restCall.Content.ReadAsStringAsync().Result;
                 }
 
-                if (xmlResult.ToUpper().Contains("NO DATA FOUND") || string.IsNullOrEmpty(xmlResult))
+                if (responseBody.ToUpper().Contains("NO DATA FOUND") || string.IsNullOrEmpty(responseBody))
                 {
                     throw new Exception("Error: No Data Found");
                 }
 
                 #region Way 2 : This will split entire string as per our requirement and return all the records
-                List<CommonAttributes> panRecords = xmlResult.Split(new string[] { "||" },
+                List<CommonAttributes> panRecords = responseBody.Split(new string[] { "||" },
                     StringSplitOptions.RemoveEmptyEntries)
                     .Select(x => x.Split(new char[] { '~' }, StringSplitOptions.RemoveEmptyEntries))
                     .Select(a => new CommonAttributes()
@@ -345,7 +345,7 @@ namespace RBIXMLMasters
                 }
 
                 //Way 2 : This will split entire string as per our requirement and return all the records
-                List<CommonAttributes> externalRecords = responseBody.Split(new string[] { "||" },
+                List<CommonAttributes> industryRecords = responseBody.Split(new string[] { "||" },
                     StringSplitOptions.RemoveEmptyEntries)
                     .Select(x => x.Split(new char[] { '~' }, StringSplitOptions.RemoveEmptyEntries))
                     .Select(a => new CommonAttributes()
@@ -356,7 +356,7 @@ namespace RBIXMLMasters
 
                 //Save records as a text file
                 string strPath = ConfigurationManager.AppSettings["RepositoryPath"] + "\\IndustryMaster.txt";
-                string concatRecords = string.Join(Environment.NewLine, externalRecords.Select(d => d.Code + ";" + d.Name).ToArray());
+                string concatRecords = string.Join(Environment.NewLine, industryRecords.Select(d => d.Code + ";" + d.Name).ToArray());
 
                 //Delete previously present file on before creating any file once again.
                 if (File.Exists(strPath))

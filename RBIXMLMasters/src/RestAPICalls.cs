@@ -25,8 +25,7 @@ namespace RBIXMLMasters
                 {
                     client.Timeout = new TimeSpan(0, 10, 0);
 
-                    var response = await client.GetAsync(URL).ConfigureAwait(false);
-                    return response;
+                    return await client.GetAsync(URL).ConfigureAwait(false);
                 }
             }
             catch (Exception ex)
