@@ -5,7 +5,7 @@ using System.Linq;
 namespace CommonClass.Example
 {
     /// <summary>
-    /// Runs CommonClass's jobs against provider 1016 of the XML database (the program's own MySQL):
+    /// Runs CommonClass against provider 1016 of the XML database (the program's own MySQL):
     /// ClsCollapsibleList.FunAllT lists its tables with their columns, and
     /// ClsSqlQuerys.FunPubStaReturnDataSet runs a query (the first argument, or a default one).
     /// </summary>

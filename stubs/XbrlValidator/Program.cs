@@ -16,13 +16,13 @@ namespace XbrlValidator
         static void Main(string[] args)
         {
             // The caller joins paths with backslashes.
-            string[] a = args.Select(s => s.Replace('\\', Path.DirectorySeparatorChar)).ToArray();
-            if (a[0] == "sp")
-                FunPriWritePage(a[1].Split(','), a[2].Split(','), "SPECIFICATION", "");
-            else if (a[0] == "fr")
-                FunPriWritePage(new[] { a[1] }, new[] { "Formula" }, "FORMULA", a[2] + a[3]);
+            string[] arguments = args.Select(s => s.Replace('\\', Path.DirectorySeparatorChar)).ToArray();
+            if (arguments[0] == "sp")
+                FunPriWritePage(arguments[1].Split(','), arguments[2].Split(','), "SPECIFICATION", "");
+            else if (arguments[0] == "fr")
+                FunPriWritePage(new[] { arguments[1] }, new[] { "Formula" }, "FORMULA", arguments[2] + arguments[3]);
             else
-                FunPriValidate(a[0], a[Array.IndexOf(a, "-u") + 1], a[Array.IndexOf(a, "-o") + 1]);
+                FunPriValidate(arguments[0], arguments[Array.IndexOf(arguments, "-u") + 1], arguments[Array.IndexOf(arguments, "-o") + 1]);
         }
 
         // -u is the folder in which the caller found the schema named by the instance's schemaRef.

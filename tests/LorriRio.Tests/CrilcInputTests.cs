@@ -11,7 +11,7 @@ using static LorriRio.Tests.MainWindow;
 
 namespace LorriRio.Tests
 {
-    /// <summary>Jobs 9 and 10 for CRILC (1011): its input workbook through the main window, and the procedures that check its input table in MariaDB.</summary>
+    /// <summary>CRILC (1011): its input workbook through the main window, and the procedures that check its input table in MariaDB.</summary>
     public class CrilcInputTests
     {
         [Fact]
@@ -53,7 +53,7 @@ namespace LorriRio.Tests
         }
 
         [Fact]
-        public void Job9_SampleIsRenderedInSec1AndBadCopiesGiveErrorOrWarningFiles()
+        public void SampleIsRenderedInSec1AndBadCopiesGiveErrorOrWarningFiles()
         {
             Assert.Equal("Instance generated successfully", Generate(s => { }).Last());
             Assert.Equal("11", (string)LastLog().Attribute("Status"));
@@ -78,9 +78,9 @@ namespace LorriRio.Tests
             Assert.Equal("ZZZZZ9999Z", (string)XDocument.Load(Directory.GetFiles("Repository/Instance/1011", "*Warning.xml").Single()).Root.Element("Warning").Attribute("Value"));
         }
 
-        // Job 10: an instance whose element the return's schema lacks is rejected: ValidationError.zip, status 5, the message.
+        // An instance whose element the return's schema lacks is rejected: ValidationError.zip, status 5, the message.
         [Fact]
-        public void Job10_InstanceTheValidatorRejectsGivesValidationErrorZip()
+        public void InstanceTheValidatorRejectsGivesValidationErrorZip()
         {
             Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
             string xsd = "Repository/XBRLValidatorConf/CRILC.xsd", schema = File.ReadAllText(xsd);

@@ -11,7 +11,7 @@ using static LorriRio.Tests.MainWindow;
 
 namespace LorriRio.Tests
 {
-    /// <summary>Job 9 for GALVOVEL (1009): its .xls sample through the main window into the Sec-2 WriteOff page, and its rules in the procedures.</summary>
+    /// <summary>GALVOVEL (1009): its .xls sample through the main window into the Sec-2 WriteOff page, and its rules in the procedures.</summary>
     public class GalvovelInputTests
     {
         [Fact]
@@ -44,7 +44,7 @@ namespace LorriRio.Tests
         }
 
         [Fact]
-        public void Job9_SampleIsRenderedInSec2AndABadPanGivesErrorXml()
+        public void SampleIsRenderedInSec2AndABadPanGivesErrorXml()
         {
             Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
             // The query also gives its template id as a column mapped to PreLnkBaseId, which the row takes from the query.

@@ -14,13 +14,13 @@ using static LorriRio.Tests.MainWindow;
 namespace LorriRio.Tests
 {
     /// <summary>
-    /// Jobs 1 to 8: the login and the main window driven through their own handlers, on the copy
+    /// The login and the main window driven through their own handlers, on the copy
     /// of the repository folder in the test output.
     /// </summary>
     public class MainWindowTests
     {
         [Fact]
-        public void Job1_LoginRefusesEmptyAndWrongAndAcceptsTheShippedUser()
+        public void LoginRefusesEmptyAndWrongAndAcceptsTheShippedUser()
         {
             Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
             FrmLogin login = new FrmLogin();
@@ -35,7 +35,7 @@ namespace LorriRio.Tests
         }
 
         [Fact]
-        public void Job2_MainWindowLoadsReturnsBankUserAndKeepsProvider1016()
+        public void MainWindowLoadsReturnsBankUserAndKeepsProvider1016()
         {
             Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
             ClsProviderModel provider = new ClsProviderModel().FunPubSelectProviders("1016");
@@ -50,7 +50,7 @@ namespace LorriRio.Tests
         }
 
         [Fact]
-        public void Job3_ChoosingAReturnSetsItsFieldsVersionAndSampleLink()
+        public void ChoosingAReturnSetsItsFieldsVersionAndSampleLink()
         {
             FrmCreateInstance f = Open();
             Get<ComboBox>(f, "cbReturn").SelectedValue = 1011;
@@ -65,7 +65,7 @@ namespace LorriRio.Tests
         }
 
         [Fact]
-        public void Job4_BrowseTakesAWorkbookAndRefusesAnotherFile()
+        public void BrowseTakesAWorkbookAndRefusesAnotherFile()
         {
             FrmCreateInstance f = Open();
             string workbook = Path.GetFullPath("Repository/Sample Files/CRILC_Input File.xlsx"), text = Path.GetFullPath("not-a-workbook.txt");
@@ -78,7 +78,7 @@ namespace LorriRio.Tests
         }
 
         [Fact]
-        public void Job5_SampleFileIsCopiedIntoTheChosenFolderReplacingAnOlderCopy()
+        public void SampleFileIsCopiedIntoTheChosenFolderReplacingAnOlderCopy()
         {
             FrmCreateInstance f = Open();
             string folder = Path.GetFullPath("samples"), copy = Path.Combine(folder, "GALVOVEL_Input File.xls");
@@ -91,7 +91,7 @@ namespace LorriRio.Tests
         }
 
         [Fact]
-        public void Job6_HintQuestionIsSavedForTheLoggedInUser()
+        public void HintQuestionIsSavedForTheLoggedInUser()
         {
             Environment.CurrentDirectory = AppDomain.CurrentDomain.BaseDirectory;
             FrmLogin.UserId = "admin";
@@ -107,7 +107,7 @@ namespace LorriRio.Tests
         }
 
         [Fact]
-        public void Job7_EachMissingOrWrongEntryGetsItsMessage()
+        public void EachMissingOrWrongEntryGetsItsMessage()
         {
             DateTime quarterEnd = new DateTime(2026, 9, 30), future = new DateTime(DateTime.Today.Year + 1, 3, 31);
             var cases = new List<Tuple<Action<FrmCreateInstance>, string>>
@@ -141,7 +141,7 @@ namespace LorriRio.Tests
         }
 
         [Fact]
-        public void Job7_AnInstanceOfTheSamePeriodAsksBeforeItGoesOn()
+        public void AnInstanceOfTheSamePeriodAsksBeforeItGoesOn()
         {
             FrmCreateInstance f = Open();
             Fill(f, 1009, new DateTime(2026, 6, 30));
@@ -154,7 +154,7 @@ namespace LorriRio.Tests
         }
 
         [Fact]
-        public void Job8_NilReportingGeneratesValidatesAndRendersEachReturn()
+        public void NilReportingGeneratesValidatesAndRendersEachReturn()
         {
             // A schema whose file name merely ends with CRILC.xsd is not taken for it.
             Directory.CreateDirectory("Repository/XBRLValidatorConf/old");

@@ -11,7 +11,7 @@ using Xunit;
 
 namespace RBIXMLMasters.Tests
 {
-    // Jobs 11 to 14 against the real MariaDB and the stand-in master service, which the fixture starts
+    // RBIXMLMasters against the real MariaDB and the stand-in master service, which the fixture starts
     // on RestAPIBaseURL's port with a data folder made here; files go to TestRepository in the output folder.
     public class MastersTests : IClassFixture<MastersTests.MasterService>
     {
