@@ -21,7 +21,7 @@ namespace LorriRio
         /// Nothing here keeps this 16-bit value in step with PropPubStrPrimaryElement, so whoever
         /// changes one must set the other.
         /// </summary>
-        public UInt16 PropPubStrPrimaryElementHashCode { get; set; }
+        public UInt16 PropPubIntPrimaryElementHashCode { get; set; }
         public List<ClsDimDom> PropPubLstDimDom { get; set; }
         public String PropPubStrValue { get; set; }
         /// <summary>
@@ -42,7 +42,7 @@ namespace LorriRio
         /// <summary>
         /// Nothing keeps this in step with PropPubStrDimension, so both must be set together.
         /// </summary>
-        public UInt16 PropPubStrDimensionHashCode { get; set; }
+        public UInt16 PropPubIntDimensionHashCode { get; set; }
         public String PropPubStrDomain { get; set; }
         public String PropPubStrDomainMember { get; set; }
     }

@@ -21,7 +21,7 @@ namespace LorriRio
         public string PropPubStrBankCode { get; set; }
         public string PropPubStrBankName { get; set; }
         public string PropPubStrInstanceNameSpace { get; set; }
-        public int PropPubStrReturnId { get; set; }
+        public int PropPubIntReturnId { get; set; }
         public string PropPubStrSchemaRef { get; set; }
         public string PropPubStrTaxonomyNameSpace { get; set; }
         public string PropPubStrVersion { get; set; }
@@ -34,7 +34,7 @@ namespace LorriRio
         /// </summary>
         public List<string> FunPubCreateInstanceDoc()
         {
-            string StrFolder = ConfigurationManager.AppSettings["RepositoryPath"] + ConfigurationManager.AppSettings["XmlDataBasePath"] + "\\" + PropPubStrReturnId.ToString() + "\\";
+            string StrFolder = ConfigurationManager.AppSettings["RepositoryPath"] + ConfigurationManager.AppSettings["XmlDataBasePath"] + "\\" + PropPubIntReturnId.ToString() + "\\";
             XDocument xStaging = XDocument.Load(StrFolder + "Staging.xml");
             List<XElement> LstMapping = XDocument.Load(StrFolder + "Mapping.xml").Root.Elements("Row").ToList();
             string StrAsOf = "asof_" + PropPubDTAsOfDate.ToString("yyyy-MM-dd");

@@ -360,7 +360,7 @@ namespace LorriRio
                 // than once, the value read last stays in the cell.
                 foreach (var objContextRef in FilterContextValue.Where(x => x.PropPubLstDimDom.Count <= 0))
                 {
-                    switch (objContextRef.PropPubStrPrimaryElementHashCode)
+                    switch (objContextRef.PropPubIntPrimaryElementHashCode)
                     {
                         // General Information takes ReturnName in B4, ReturnCode B5,
                         // NameOfReportingInstitution B6, BankCode B7, ReportForThePeriodEnded B8,
@@ -595,7 +595,7 @@ namespace LorriRio
                         // Typed members always have a nonzero code here, because FunPubGetSegment
                         // looks them up with the indexer. Typed dimensions without a case in this
                         // switch are not written.
-                        switch (Segment.PropPubStrDimensionHashCode)
+                        switch (Segment.PropPubIntDimensionHashCode)
                         {
                             case constCustomerPermanentAccountNumberAxis:
                                 objStrTableArray[colIndex, 1] = Segment.PropPubStrDomain;
@@ -623,7 +623,7 @@ namespace LorriRio
 
                     foreach (var objSubmission in FilterContextSumission)
                     {
-                        switch (objSubmission.PropPubStrPrimaryElementHashCode)
+                        switch (objSubmission.PropPubIntPrimaryElementHashCode)
                         {
                             case constLegalEntityIdentifier:
                                 objStrTableArray[colIndex, 3] = objSubmission.PropPubStrValue;
@@ -994,7 +994,7 @@ namespace LorriRio
                     foreach (var Segment in Filtercontext_.PropPubLstTypedDimDom)
                     {
 
-                        switch (Segment.PropPubStrDimensionHashCode)
+                        switch (Segment.PropPubIntDimensionHashCode)
                         {
                             case constCustomerPermanentAccountNumberAxis:
                                 objStrTableArray[colIndex, 1] = Segment.PropPubStrDomain;
@@ -1022,7 +1022,7 @@ namespace LorriRio
 
                     foreach (var objSubmission in FilterContextSumission)
                     {
-                        switch (objSubmission.PropPubStrPrimaryElementHashCode)
+                        switch (objSubmission.PropPubIntPrimaryElementHashCode)
                         {
                             case constLegalEntityIdentifier:
                                 objStrTableArray[colIndex, 3] = objSubmission.PropPubStrValue;
@@ -1389,7 +1389,7 @@ namespace LorriRio
 
                     foreach (var Segment in Filtercontext.PropPubLstTypedDimDom)
                     {
-                        switch (Segment.PropPubStrDimensionHashCode)
+                        switch (Segment.PropPubIntDimensionHashCode)
                         {
                             case constCustomerPermanentAccountNumberAxis:
                                 ObjStrtable[col, 1] = Segment.PropPubStrDomain;
@@ -1414,7 +1414,7 @@ namespace LorriRio
 
                     foreach (var objSubmission in FilterContextSumission)
                     {
-                        switch (objSubmission.PropPubStrPrimaryElementHashCode)
+                        switch (objSubmission.PropPubIntPrimaryElementHashCode)
                         {
 
                             case constBorrowerClassificationMaster:
@@ -1497,7 +1497,7 @@ namespace LorriRio
 
                     foreach (var Segment in Filtercontext.PropPubLstTypedDimDom)
                     {
-                        switch (Segment.PropPubStrDimensionHashCode)
+                        switch (Segment.PropPubIntDimensionHashCode)
                         {
                             case constCustomerPermanentAccountNumberAxis:
                                 ObjStrtable[col, 0] = Segment.PropPubStrDomain;
@@ -1522,7 +1522,7 @@ namespace LorriRio
 
                     foreach (var objSubmission in FilterContextSumission)
                     {
-                        switch (objSubmission.PropPubStrPrimaryElementHashCode)
+                        switch (objSubmission.PropPubIntPrimaryElementHashCode)
                         {
 
                             case constBorrowerClassificationMaster:
@@ -1613,7 +1613,7 @@ namespace LorriRio
                     objStrTableArray[Index, 0] = Convert.ToString(Index + 1);
                     foreach (var Segment in Filtercontext_.PropPubLstTypedDimDom)
                     {
-                        switch (Segment.PropPubStrDimensionHashCode)
+                        switch (Segment.PropPubIntDimensionHashCode)
                         {
 
                             case constCustomerPermanentAccountNumberAxis:
@@ -1627,7 +1627,7 @@ namespace LorriRio
 
                     foreach (var objRenderer in FilterContext1)
                     {
-                        switch (objRenderer.PropPubStrPrimaryElementHashCode)
+                        switch (objRenderer.PropPubIntPrimaryElementHashCode)
                         {
 
                             case constTotalCreditSummationDuringTheReportingPeriod:
@@ -1688,7 +1688,7 @@ namespace LorriRio
                     var Filtercontext_ = LstctxContext.Where(x => x.PropPubStrContextID.EndsWith(cText)).First();
                     foreach (var Segment in Filtercontext_.PropPubLstTypedDimDom)
                     {
-                        switch (Segment.PropPubStrDimensionHashCode)
+                        switch (Segment.PropPubIntDimensionHashCode)
                         {
 
                             case constCustomerPermanentAccountNumberAxis:
@@ -1702,7 +1702,7 @@ namespace LorriRio
 
                     foreach (var objRenderer in FilterContext1)
                     {
-                        switch (objRenderer.PropPubStrPrimaryElementHashCode)
+                        switch (objRenderer.PropPubIntPrimaryElementHashCode)
                         {
 
                             case constTotalCreditSummationDuringTheReportingPeriod:
@@ -1782,7 +1782,7 @@ namespace LorriRio
                     var Filtercontext_ = LstctxContext.Where(x => x.PropPubStrContextID.EndsWith(cText)).First();
                     foreach (var Segment in Filtercontext_.PropPubLstTypedDimDom)
                     {
-                        switch (Segment.PropPubStrDimensionHashCode)
+                        switch (Segment.PropPubIntDimensionHashCode)
                         {
 
                             case constCustomerPermanentAccountNumberAxis:
@@ -1801,7 +1801,7 @@ namespace LorriRio
 
                     foreach (var objRenderer in FilterContextSumission)
                     {
-                        switch (objRenderer.PropPubStrPrimaryElementHashCode)
+                        switch (objRenderer.PropPubIntPrimaryElementHashCode)
                         {
 
                             case constAggregateExposure:
@@ -2000,7 +2000,7 @@ namespace LorriRio
                                 ObjLstClsTypedDimDom.Add(new ClsDimDom
                                 {
                                     PropPubStrDimension = segelement.Attribute("dimension").Value.Split(':')[1],
-                                    PropPubStrDimensionHashCode = PubPropDictionary[segelement.Attribute("dimension").Value.Split(':')[1]],
+                                    PropPubIntDimensionHashCode = PubPropDictionary[segelement.Attribute("dimension").Value.Split(':')[1]],
                                     PropPubStrDomain = segelement.Value,
                                      PropPubStrDomainMember=segelement.HasElements? segelement.Elements().First().Name.LocalName : null
                                });
@@ -2024,7 +2024,7 @@ namespace LorriRio
                                 ObjLstClsDimDom.Add(new ClsDimDom
                                 {
                                     PropPubStrDimension = segelement.Attribute("dimension").Value.Split(':')[1],
-                                    PropPubStrDimensionHashCode = IntDimensionHashCode,
+                                    PropPubIntDimensionHashCode = IntDimensionHashCode,
                                     PropPubStrDomain = segelement.Value.Split(':')[1],
                                      PropPubStrDomainMember=segelement.HasElements? segelement.Elements().First().Name.LocalName : null
                                 });
@@ -2101,7 +2101,7 @@ namespace LorriRio
                             // RegulatoryCapital and CapitalInfusion cells choose their facts by
                             // that count being zero.
                             if (!strSplit[IntIndex].Contains("OOOOOOOO"))
-                                LstContextElements.Add(new ClsDimDom { PropPubStrDimension = "", PropPubStrDimensionHashCode = 0, PropPubStrDomain = strSplit[IntIndex], PropPubStrDomainMember = "" });
+                                LstContextElements.Add(new ClsDimDom { PropPubStrDimension = "", PropPubIntDimensionHashCode = 0, PropPubStrDomain = strSplit[IntIndex], PropPubStrDomainMember = "" });
                         }
                     }
                     else if (strSplit[0] == "fromto")
@@ -2112,7 +2112,7 @@ namespace LorriRio
                         for (int IntIndex = 3; IntIndex < strSplit.Length; IntIndex++)
                         {
                             if (!node.Attribute("contextRef").Value.Split('_')[IntIndex].Contains("OOOOOOOO"))
-                                LstContextElements.Add(new ClsDimDom { PropPubStrDimension = "", PropPubStrDimensionHashCode = 0, PropPubStrDomain = node.Attribute("contextRef").Value.Split('_')[IntIndex], PropPubStrDomainMember = "" });
+                                LstContextElements.Add(new ClsDimDom { PropPubStrDimension = "", PropPubIntDimensionHashCode = 0, PropPubStrDomain = node.Attribute("contextRef").Value.Split('_')[IntIndex], PropPubStrDomainMember = "" });
                         }
                     }
 
@@ -2131,7 +2131,7 @@ namespace LorriRio
 
                     }
 
-                    objContext.PropPubStrPrimaryElementHashCode = intPrimaryElementHashCode;
+                    objContext.PropPubIntPrimaryElementHashCode = intPrimaryElementHashCode;
                     objContext.PropPubStrContextRef = node.Attribute("contextRef").Value;
                     objContext.PropPubStrValue = node.Value;
                     objContext.PropPubStrFootNoteId = node.Attribute("id") != null ? node.Attribute("id").Value : null;

@@ -9,7 +9,6 @@ using System.Windows.Forms;
 using System.Xml.Linq;
 using WebiDEAL.Models;
 using Excel = Microsoft.Office.Interop.Excel;
-using ClsRenderingRBI = LorriRio.ClsContextRef;
 
 namespace LorriRio
 {
@@ -19,9 +18,9 @@ namespace LorriRio
         /// Returns one entry per fact in document order. On a missing file or any other error it
         /// shows a message box and returns null, so callers must check for null.
         /// </summary>
-        public List<ClsRenderingRBI> FunPubXBRLRendererProcessar(string StrInstancePath)
+        public List<ClsContextRef> FunPubXBRLRendererProcessar(string StrInstancePath)
         {
-            List<ClsRenderingRBI> lstClsRBIRenderingMF;
+            List<ClsContextRef> lstClsRBIRenderingMF;
             try
             {
                 XDocument ReadInstance = null;
@@ -39,10 +38,10 @@ namespace LorriRio
                 // Context and unit definitions lack it and are skipped, and nested elements are
                 // never visited.
                 IEnumerable<XElement> ReadInstanceXMLNodes = from p in ReadInstance.Elements().Elements() where p.Attribute("contextRef")!=null select p;
-                lstClsRBIRenderingMF = new List<ClsRenderingRBI>();
+                lstClsRBIRenderingMF = new List<ClsContextRef>();
                 foreach (XElement _Element in ReadInstanceXMLNodes)
                 {
-                    ClsRenderingRBI ClsRBIRenderingColl = new ClsRenderingRBI();
+                    ClsContextRef ClsRBIRenderingColl = new ClsContextRef();
                     
                     // LocalName drops the namespace, so the switch cases in FunPubXBRLExcel match
                     // on the bare element name whatever prefix the instance uses.
@@ -68,7 +67,7 @@ namespace LorriRio
         /// Fills the configured template (under the "1006" subfolder) and saves it to the rendered
         /// path, replacing any earlier file. Failures are shown in a message box, not thrown.
         /// </summary>
-        public void FunPubXBRLExcel(List<ClsRenderingRBI> lstClsRenderingMF)
+        public void FunPubXBRLExcel(List<ClsContextRef> lstClsRenderingMF)
         {
             Excel.Application excelApp = null;
             Excel.Workbook wb = null;
@@ -85,7 +84,7 @@ namespace LorriRio
                 Excel.Worksheet worksheetSignInfo = wb.Sheets["SignInfo"] as Excel.Worksheet;
 
                 String StrFilePath;
-                foreach (ClsRenderingRBI ClsRendering in lstClsRenderingMF)
+                foreach (ClsContextRef ClsRendering in lstClsRenderingMF)
                 {
                     Excel.Range cell;
                     int RowNo = 0;

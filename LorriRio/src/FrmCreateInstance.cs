@@ -221,7 +221,7 @@ namespace LorriRio
             {
                 ClsFormulaLog newLog = new ClsFormulaLog();
                 newLog.PropPubStrRuleID = ErrorList.Attributes("FormulaId").ToList()[RowNo].Value;
-                newLog.PropBlStrStatus = Convert.ToBoolean(ErrorList.Attributes("FormulaStatus").ToList()[RowNo].Value);
+                newLog.PropPubBlnStatus = Convert.ToBoolean(ErrorList.Attributes("FormulaStatus").ToList()[RowNo].Value);
                 newLog.PropPubStrErrorDesc = ErrorList.Attributes("ErrorDesc").ToList()[RowNo].Value;
                 newLog.PropPubStrType = ErrorList.Attributes("FormulaType").ToList()[RowNo].Value;
                 newLog.PropPubStrFormula = ErrorList.Attributes("FormulaDesc").ToList()[RowNo].Value;
@@ -248,7 +248,7 @@ namespace LorriRio
             newInstance.PropPubStrBankCode = ObjClsBankDetailModel.PropPubStrBankCode;
             newInstance.PropPubStrBankName = ObjClsBankDetailModel.PropPubStrBankName;
             newInstance.PropPubStrInstanceNameSpace = objReturn.PropPubStrInstanceNameSpace;
-            newInstance.PropPubStrReturnId = FormId;
+            newInstance.PropPubIntReturnId = FormId;
             newInstance.PropPubStrSchemaRef = objReturn.PropPubStrHref;
             newInstance.PropPubStrTaxonomyNameSpace = objReturn.PropPubStrTaxonomyNameSpace;
             newInstance.PropPubStrVersion = objReturn.PropPubStrVersion;

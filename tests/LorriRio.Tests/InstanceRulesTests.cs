@@ -39,7 +39,7 @@ namespace LorriRio.Tests
                 + "<Row PreLnkBaseId='5' Attribute='PAN' Element='CustomerPermanentAccountNumberAxis' Member='PANDomain' Kind='Typed'/><Row PreLnkBaseId='5' Element='SectionAxis' Member='Sec1' Kind='Explicit'/>"
                 + "<Row PreLnkBaseId='5' Attribute='Amount' Element='AggregateExposure' Kind='Monetary'/></Document>");
             object builder = Activator.CreateInstance(typeof(FrmCreateInstance).Assembly.GetType("LorriRio.ClsCreateInstance"));
-            foreach (var p in new Dictionary<string, object> { { "PropPubStrReturnId", 9998 }, { "PropPubDTAsOfDate", new DateTime(2026, 11, 30) }, { "PropPubStrBankCode", "417" },
+            foreach (var p in new Dictionary<string, object> { { "PropPubIntReturnId", 9998 }, { "PropPubDTAsOfDate", new DateTime(2026, 11, 30) }, { "PropPubStrBankCode", "417" },
                 { "PropPubStrSchemaRef", "T.xsd" }, { "PropPubStrTaxonomyNameSpace", "http://t" }, { "PropPubStrInstanceNameSpace", "http://t/i" } })
                 builder.GetType().GetProperty(p.Key).SetValue(builder, p.Value);
             XDocument instance = XDocument.Parse(string.Concat((List<string>)Call(builder, "FunPubCreateInstanceDoc")));

@@ -6,7 +6,7 @@ namespace FormProc.Models
     public class ClsFormulaLog
     {
         public string PropPubStrRuleID { get; set; }
-        public bool PropBlStrStatus { get; set; }
+        public bool PropPubBlnStatus { get; set; }
         public string PropPubStrErrorDesc { get; set; }
         public string PropPubStrType { get; set; }
         public string PropPubStrFormula { get; set; }
