@@ -295,24 +295,24 @@ namespace LorriRio
             Excel.Worksheet Excelws;
             List<ClsContextRef> FilterContextValue;
             List<ClsContextRef> FilterContextSumission;
-            int rowIndex;
+            int rowCount;
             List<string> contexts;
             List<ClsContext> FilterContext;
             string[,] objStrTableArray;
-            int colIndex;
+            int rowNo;
             List<ClsContext> FilterSegment;
             int count;
             string[,] objStrNonCoopArray;
-            int colindex;
-            List<ClsContext> LstctxContext1;
+            int nonCoopRowNo;
+            List<ClsContext> LstctxNonCoopContext;
             int Index;
-            List<ClsContextRef> FilterContext1;
-            List<ClsContext> FilterContext2;
+            List<ClsContextRef> FilterCurrAccSubmission;
+            List<ClsContext> FilterWriteOffContext;
             string[,] ObjStrtable;
-            int col;
-            List<ClsContext> FilterContext3;
+            int writeOffRowNo;
+            List<ClsContext> FilterWriteOffTotalContext;
             int count1;
-            int rowCount;
+            int nonCoopRowCount;
             List<string> objListContext;
             List<ClsContext> LstObjContext;
             string Excelpath = null;
@@ -540,10 +540,10 @@ namespace LorriRio
                 }
 
 
-                // rowIndex counts the collected suffixes, so the array below has exactly one row
-                // per borrower. The filling loop advances colIndex once per suffix, so after the
-                // loop colIndex equals rowIndex.
-                rowIndex = 0;
+                // rowCount counts the collected suffixes, so the array below has exactly one row
+                // per borrower. The filling loop advances rowNo once per suffix, so after the
+                // loop rowNo equals rowCount.
+                rowCount = 0;
                 contexts = new List<string>();
 
                 // Borrower contexts need a segment and at least six typed dimensions.
@@ -565,7 +565,7 @@ namespace LorriRio
                         if (item.PropPubStrContextID.StartsWith("asof_"))
                         {
                             contexts.Add(item.PropPubStrContextID.Remove(0, 5));
-                            rowIndex = rowIndex + 1;
+                            rowCount = rowCount + 1;
                         }
                     }
                 }
@@ -573,8 +573,8 @@ namespace LorriRio
                 // 76 columns, A through BX. Column 0 is the serial number. Columns 1, 2, 5 to 8
                 // and 11 come from typed dimensions and the rest from facts. Cells with no
                 // matching fact stay null.
-                objStrTableArray = new string[rowIndex, 76];
-                colIndex = 0;
+                objStrTableArray = new string[rowCount, 76];
+                rowNo = 0;
 
                 foreach (var Item in contexts)
                 {
@@ -588,7 +588,7 @@ namespace LorriRio
                     // list, so that context's id always ends with it.
                     var Filtercontext_ = LstctxContext.Where(x => x.PropPubStrContextID.EndsWith(cText)).First();
                     // The serial number is 1-based, so the first borrower row shows "1".
-                    objStrTableArray[colIndex, 0] = Convert.ToString(colIndex + 1);
+                    objStrTableArray[rowNo, 0] = Convert.ToString(rowNo + 1);
                     foreach (var Segment in Filtercontext_.PropPubLstTypedDimDom)
                     {
 
@@ -598,25 +598,25 @@ namespace LorriRio
                         switch (Segment.PropPubIntDimensionHashCode)
                         {
                             case constCustomerPermanentAccountNumberAxis:
-                                objStrTableArray[colIndex, 1] = Segment.PropPubStrDomain;
+                                objStrTableArray[rowNo, 1] = Segment.PropPubStrDomain;
                                 break;
                             case constCustomerNameAxis:
-                                objStrTableArray[colIndex, 2] = Segment.PropPubStrDomain;
+                                objStrTableArray[rowNo, 2] = Segment.PropPubStrDomain;
                                 break;
                             case constGroupBorrowerCode:
-                                objStrTableArray[colIndex, 5] = Segment.PropPubStrDomain;
+                                objStrTableArray[rowNo, 5] = Segment.PropPubStrDomain;
                                 break;
                             case constGroupAxis:
-                                objStrTableArray[colIndex, 6] = Segment.PropPubStrDomain;
+                                objStrTableArray[rowNo, 6] = Segment.PropPubStrDomain;
                                 break;
                             case constIndustryCodeAxis:
-                                objStrTableArray[colIndex, 7] = Segment.PropPubStrDomain;
+                                objStrTableArray[rowNo, 7] = Segment.PropPubStrDomain;
                                 break;
                             case constIndustryNameAxis:
-                                objStrTableArray[colIndex, 8] = Segment.PropPubStrDomain;
+                                objStrTableArray[rowNo, 8] = Segment.PropPubStrDomain;
                                 break;
                             case constLeadBankNameAxis:
-                                objStrTableArray[colIndex, 11] = Segment.PropPubStrDomain;
+                                objStrTableArray[rowNo, 11] = Segment.PropPubStrDomain;
                                 break;
                         }
                     }
@@ -626,246 +626,246 @@ namespace LorriRio
                         switch (objSubmission.PropPubIntPrimaryElementHashCode)
                         {
                             case constLegalEntityIdentifier:
-                                objStrTableArray[colIndex, 3] = objSubmission.PropPubStrValue;
+                                objStrTableArray[rowNo, 3] = objSubmission.PropPubStrValue;
                                 break;
 
 
                             case constCorporateIdentityNumber:
-                                objStrTableArray[colIndex, 4] = objSubmission.PropPubStrValue;
+                                objStrTableArray[rowNo, 4] = objSubmission.PropPubStrValue;
                                 break;
 
 
                             case constSectorCodeMaster:
-                                objStrTableArray[colIndex, 9] = objSubmission.PropPubStrValue;
+                                objStrTableArray[rowNo, 9] = objSubmission.PropPubStrValue;
                                 break;
 
 
                             case constBankingArrangementMaster:
-                                objStrTableArray[colIndex, 10] = objSubmission.PropPubStrValue;
+                                objStrTableArray[rowNo, 10] = objSubmission.PropPubStrValue;
                                 break;
 
 
                             case constInternalRating:
-                                objStrTableArray[colIndex, 12] = objSubmission.PropPubStrValue;
+                                objStrTableArray[rowNo, 12] = objSubmission.PropPubStrValue;
                                 break;
 
 
                             case constExternalRating:
-                                objStrTableArray[colIndex, 13] = objSubmission.PropPubStrValue;
+                                objStrTableArray[rowNo, 13] = objSubmission.PropPubStrValue;
                                 break;
 
 
                             case constAssetClassificationGALVOVELMaster:
-                                objStrTableArray[colIndex, 14] = objSubmission.PropPubStrValue;
+                                objStrTableArray[rowNo, 14] = objSubmission.PropPubStrValue;
                                 break;
 
 
                             case constDateOfNPAClassifiaction:
-                                objStrTableArray[colIndex, 15] = objSubmission.PropPubStrValue;
+                                objStrTableArray[rowNo, 15] = objSubmission.PropPubStrValue;
                                 break;
 
 
                             case constDateFromWhichRestructuringSchemeBecameEfectiveIfAnyOfTheFacilityIsRestructured:
-                                objStrTableArray[colIndex, 16] = objSubmission.PropPubStrValue;
+                                objStrTableArray[rowNo, 16] = objSubmission.PropPubStrValue;
                                 break;
                             case constBorrowerClassificationMaster:
-                                objStrTableArray[colIndex, 17] = objSubmission.PropPubStrValue;
+                                objStrTableArray[rowNo, 17] = objSubmission.PropPubStrValue;
                                 break;
 
                             case constDateOfClassificationAsWilfulDefault:
-                                objStrTableArray[colIndex, 18] = objSubmission.PropPubStrValue;
+                                objStrTableArray[rowNo, 18] = objSubmission.PropPubStrValue;
                                 break;
 
                             case constWhetherClassifiedAsRFAOrFraud:
-                                objStrTableArray[colIndex, 19] = objSubmission.PropPubStrValue;
+                                objStrTableArray[rowNo, 19] = objSubmission.PropPubStrValue;
                                 break;
 
                             case constDateOfClassificationAsRFAOrFraud:
-                                objStrTableArray[colIndex, 20] = objSubmission.PropPubStrValue;
+                                objStrTableArray[rowNo, 20] = objSubmission.PropPubStrValue;
                                 break;
                             case constNPADueToForeignCountryRegulation:
-                                objStrTableArray[colIndex, 21] = objSubmission.PropPubStrValue;
+                                objStrTableArray[rowNo, 21] = objSubmission.PropPubStrValue;
                                 break;
 
                             case constTypeOfSMAMaster:
-                                objStrTableArray[colIndex, 22] = objSubmission.PropPubStrValue;
+                                objStrTableArray[rowNo, 22] = objSubmission.PropPubStrValue;
                                 break;
 
 
                             case constDateOfSMAClassifiaction:
-                                objStrTableArray[colIndex, 23] = objSubmission.PropPubStrValue;
+                                objStrTableArray[rowNo, 23] = objSubmission.PropPubStrValue;
                                 break;
 
 
                             case constResolutionPlanStatusMaster:
-                                objStrTableArray[colIndex, 24] = objSubmission.PropPubStrValue;
+                                objStrTableArray[rowNo, 24] = objSubmission.PropPubStrValue;
                                 break;
 
 
                             case constDateOfFilingWithNCLT:
-                                objStrTableArray[colIndex, 25] = objSubmission.PropPubStrValue;
+                                objStrTableArray[rowNo, 25] = objSubmission.PropPubStrValue;
                                 break;
                             case constDateOfAdmissionInNCLT:
-                                objStrTableArray[colIndex, 26] = objSubmission.PropPubStrValue;
+                                objStrTableArray[rowNo, 26] = objSubmission.PropPubStrValue;
                                 break;
 
                             case constLoanBuyoutOrTakeoverStatusMaster:
-                                objStrTableArray[colIndex, 27] = objSubmission.PropPubStrValue;
+                                objStrTableArray[rowNo, 27] = objSubmission.PropPubStrValue;
                                 break;
 
 
                             case constDateOfBuyoutOrTakeover:
-                                objStrTableArray[colIndex, 28] = objSubmission.PropPubStrValue;
+                                objStrTableArray[rowNo, 28] = objSubmission.PropPubStrValue;
                                 break;
 
                             case constWhetherHavingCCOrODFacility:
-                                objStrTableArray[colIndex, 29] = objSubmission.PropPubStrValue;
+                                objStrTableArray[rowNo, 29] = objSubmission.PropPubStrValue;
                                 break;
                             case constAggregateWorkingCapitalLimitSanctionedForFundedExposure:
                                 // Amounts are scaled and then turned back into text with the
                                 // current culture. With precision 100000, a filed 2500000 is
                                 // written as "25".
-                                objStrTableArray[colIndex, 30] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
+                                objStrTableArray[rowNo, 30] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
                                 break;
 
                             case constIntradayCreditLimitOfAggregateWorkingCapitalLimitSanctionedForFundedExposure:
-                                objStrTableArray[colIndex, 31] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
+                                objStrTableArray[rowNo, 31] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
                                 break;
                             case constAggregateLimitSanctionedForFundedExposure:
-                                objStrTableArray[colIndex, 32] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
+                                objStrTableArray[rowNo, 32] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
                                 break;
 
 
                             case constAmountOutstandingForFundedExposureForCashAndCreditOverdraft:
-                                objStrTableArray[colIndex, 33] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
+                                objStrTableArray[rowNo, 33] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
                                 break;
 
 
                             case constAmountOutstandingForFundedExposureForWorkingCapitalDemandLoan:
-                                objStrTableArray[colIndex, 34] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
+                                objStrTableArray[rowNo, 34] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
                                 break;
 
 
                             case constAmountOutstandingForFundedExposureForInlandBills:
-                                objStrTableArray[colIndex, 35] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
+                                objStrTableArray[rowNo, 35] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
                                 break;
 
 
                             case constAmountOutstandingForFundedExposureForPackingCredit:
-                                objStrTableArray[colIndex, 36] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
+                                objStrTableArray[rowNo, 36] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
                                 break;
 
 
                             case constAmountOutstandingForFundedExposureForExportBills:
-                                objStrTableArray[colIndex, 37] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
+                                objStrTableArray[rowNo, 37] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
                                 break;
 
 
                             case constAmountOutstandingForFundedExposureForTermLoan:
-                                objStrTableArray[colIndex, 38] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
+                                objStrTableArray[rowNo, 38] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
                                 break;
 
 
                             case constAmountOutstandingForFundedExposureForBillsDiscountedInRespectOfSalesOnDeferredPaymentBasis:
-                                objStrTableArray[colIndex, 39] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
+                                objStrTableArray[rowNo, 39] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
                                 break;
 
 
                             case constAmountOutstandingForFundedExposureForOtherFundedExposures:
-                                objStrTableArray[colIndex, 40] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
+                                objStrTableArray[rowNo, 40] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
                                 break;
 
 
                             case constAggregateAmountOutstandingForFundedExposure:
-                                objStrTableArray[colIndex, 41] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
+                                objStrTableArray[rowNo, 41] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
                                 break;
 
 
                             case constAmountEligibleForNettingFromFundedExposure:
-                                objStrTableArray[colIndex, 42] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
+                                objStrTableArray[rowNo, 42] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
                                 break;
 
 
                             case constFundedCreditExposure:
-                                objStrTableArray[colIndex, 43] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
+                                objStrTableArray[rowNo, 43] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
                                 break;
 
 
                             case constAggregateAmountOutstandingForSecuredFundedExposure:
-                                objStrTableArray[colIndex, 44] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
+                                objStrTableArray[rowNo, 44] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
                                 break;
 
 
                             case constAggregateLimitSanctionedForNonFundedExposure:
-                                objStrTableArray[colIndex, 45] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
+                                objStrTableArray[rowNo, 45] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
                                 break;
 
 
                             case constAmountOutstandingForNonFundedExposureForLetterOfCredit:
-                                objStrTableArray[colIndex, 46] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
+                                objStrTableArray[rowNo, 46] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
                                 break;
 
 
                             case constAmountOutstandingForNonFundedExposureForGuarantees:
-                                objStrTableArray[colIndex, 47] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
+                                objStrTableArray[rowNo, 47] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
                                 break;
 
 
                             case constAmountOutstandingForNonFundedExposureForAcceptances:
-                                objStrTableArray[colIndex, 48] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
+                                objStrTableArray[rowNo, 48] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
                                 break;
 
 
                             case constAmountOfForeignExchangeContracts:
-                                objStrTableArray[colIndex, 49] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
+                                objStrTableArray[rowNo, 49] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
                                 break;
 
 
                             case constAmountOfInterestRateDerivativesIncludingForeignInterestRateDerivatives:
-                                objStrTableArray[colIndex, 50] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
+                                objStrTableArray[rowNo, 50] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
                                 break;
 
 
                             case constAmountOutstandingForFundedExposureForOtherNonFundedExposures:
-                                objStrTableArray[colIndex, 51] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
+                                objStrTableArray[rowNo, 51] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
                                 break;
 
 
                             case constAggregateAmountOutstandingForNonFundedExposure:
-                                objStrTableArray[colIndex, 52] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
+                                objStrTableArray[rowNo, 52] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
                                 break;
 
 
                             case constAmountEligibleForNettingFromNonFundedExposure:
-                                objStrTableArray[colIndex, 53] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
+                                objStrTableArray[rowNo, 53] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
                                 break;
 
 
                             case constNonFundedCreditExposure:
-                                objStrTableArray[colIndex, 54] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
+                                objStrTableArray[rowNo, 54] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
                                 break;
 
                             case constAggregateLimitSanctioned:
-                                objStrTableArray[colIndex, 55] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
+                                objStrTableArray[rowNo, 55] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
                                 break;
 
 
                             case constAggregateAmountOutstanding:
-                                objStrTableArray[colIndex, 56] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
+                                objStrTableArray[rowNo, 56] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
                                 break;
 
 
                             case constTotalAmountOutstandingOfWhichAdditionalFinanceClassifiedAsStandard:
-                                objStrTableArray[colIndex, 57] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
+                                objStrTableArray[rowNo, 57] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
                                 break;
 
 
                             case constAggregateCreditExposure:
-                                objStrTableArray[colIndex, 58] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
+                                objStrTableArray[rowNo, 58] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
                                 break;
 
                             case constAggregateCreditExposurePostCRMAndPostCCF:
-                                objStrTableArray[colIndex, 59] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
+                                objStrTableArray[rowNo, 59] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
                                 break;
 
 
@@ -873,91 +873,91 @@ namespace LorriRio
                                 // This value is multiplied by 100 and not divided by intprecision,
                                 // so 0.125 is written as "12.5". The result is turned back into
                                 // text with the current culture.
-                                objStrTableArray[colIndex, 60] = (Convert.ToDouble(objSubmission.PropPubStrValue) * 100).ToString();
+                                objStrTableArray[rowNo, 60] = (Convert.ToDouble(objSubmission.PropPubStrValue) * 100).ToString();
                                 break;
 
 
                             case constAggregateInvestmentExposure:
-                                objStrTableArray[colIndex, 61] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
+                                objStrTableArray[rowNo, 61] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
                                 break;
 
 
                             case constAggregateExposure:
-                                objStrTableArray[colIndex, 62] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
+                                objStrTableArray[rowNo, 62] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
                                 break;
 
 
                             case constOfTotalExposureForeignCurrencyExposure:
-                                objStrTableArray[colIndex, 63] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
+                                objStrTableArray[rowNo, 63] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
                                 break;
                             case constAggregateExposurePostCRMAndPostCCF:
-                                objStrTableArray[colIndex, 64] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
+                                objStrTableArray[rowNo, 64] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
                                 break;
 
 
                             case constAggregateExposureAsPercentageOfCapitalFunds:
-                                objStrTableArray[colIndex, 65] = (Convert.ToDouble(objSubmission.PropPubStrValue) * 100).ToString();
+                                objStrTableArray[rowNo, 65] = (Convert.ToDouble(objSubmission.PropPubStrValue) * 100).ToString();
                                 break;
 
                             case constExposureThroughOverseasBranchesOfIndianBanksOutOfTotalExposure:
-                                objStrTableArray[colIndex, 66] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
+                                objStrTableArray[rowNo, 66] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
                                 break;
 
 
                             case constAmountOfAggregateProvisionsHeldForNPAs:
-                                objStrTableArray[colIndex, 67] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
+                                objStrTableArray[rowNo, 67] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
                                 break;
 
 
                             case constDICGCAndOtherClaims:
-                                objStrTableArray[colIndex, 68] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
+                                objStrTableArray[rowNo, 68] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
                                 break;
 
 
                             case constAmountOfUnsecuredAmountOutstandingOfTotalAmountOutstanding:
-                                objStrTableArray[colIndex, 69] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
+                                objStrTableArray[rowNo, 69] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
                                 break;
 
 
                             case constBalanceInCurrentAccounts:
-                                objStrTableArray[colIndex, 70] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
+                                objStrTableArray[rowNo, 70] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
                                 break;
 
 
                             case constAmountWrittenOffOutstandingInTheBooksOfTheBank:
-                                objStrTableArray[colIndex, 71] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
+                                objStrTableArray[rowNo, 71] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
                                 break;
 
 
                             case constDateWhenPrudentiallyOrTechnicallyWrittenOff:
                                 // Dates are copied exactly as filed, with no parsing or
                                 // reformatting.
-                                objStrTableArray[colIndex, 72] = objSubmission.PropPubStrValue;
+                                objStrTableArray[rowNo, 72] = objSubmission.PropPubStrValue;
                                 break;
 
                             case constWriteOffThroughSettlement:
-                                objStrTableArray[colIndex, 73] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
+                                objStrTableArray[rowNo, 73] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
                                 break;
 
                             case constOtherWriteOffs:
-                                objStrTableArray[colIndex, 74] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
+                                objStrTableArray[rowNo, 74] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
                                 break;
 
                             case constAggregateWriteOffs:
-                                objStrTableArray[colIndex, 75] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
+                                objStrTableArray[rowNo, 75] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
                                 break;
 
                         }
                     }
 
 
-                    colIndex = colIndex + 1;
+                    rowNo = rowNo + 1;
                 }
                 Excelws = objBook.Sheets["Sec-1 Exp_LargeBorr"] as Excel.Worksheet;
                 Excelws.Activate();
-                // The range height follows colIndex. Three borrowers write A20:BX22, and the array
+                // The range height follows rowNo. Three borrowers write A20:BX22, and the array
                 // width of 76 must match the A to BX span.
-                objRange = Excelws.get_Range("A20", "BX" + (colIndex + 19));
+                objRange = Excelws.get_Range("A20", "BX" + (rowNo + 19));
                 objRange.Value2 = objStrTableArray;
 
                 // Contexts with a segment but no typed members hold the return-level totals. They
@@ -982,7 +982,7 @@ namespace LorriRio
                 // A single row with the same 76-column layout, written to A19:BX19. No serial
                 // number is set in this row.
                 objStrTableArray = new string[1, 76];
-                colIndex = 0;
+                rowNo = 0;
 
                 foreach (var Item in contexts)
                 {
@@ -997,25 +997,25 @@ namespace LorriRio
                         switch (Segment.PropPubIntDimensionHashCode)
                         {
                             case constCustomerPermanentAccountNumberAxis:
-                                objStrTableArray[colIndex, 1] = Segment.PropPubStrDomain;
+                                objStrTableArray[rowNo, 1] = Segment.PropPubStrDomain;
                                 break;
                             case constCustomerNameAxis:
-                                objStrTableArray[colIndex, 2] = Segment.PropPubStrDomain;
+                                objStrTableArray[rowNo, 2] = Segment.PropPubStrDomain;
                                 break;
                             case constGroupBorrowerCode:
-                                objStrTableArray[colIndex, 5] = Segment.PropPubStrDomain;
+                                objStrTableArray[rowNo, 5] = Segment.PropPubStrDomain;
                                 break;
                             case constGroupAxis:
-                                objStrTableArray[colIndex, 6] = Segment.PropPubStrDomain;
+                                objStrTableArray[rowNo, 6] = Segment.PropPubStrDomain;
                                 break;
                             case constIndustryCodeAxis:
-                                objStrTableArray[colIndex, 7] = Segment.PropPubStrDomain;
+                                objStrTableArray[rowNo, 7] = Segment.PropPubStrDomain;
                                 break;
                             case constIndustryNameAxis:
-                                objStrTableArray[colIndex, 8] = Segment.PropPubStrDomain;
+                                objStrTableArray[rowNo, 8] = Segment.PropPubStrDomain;
                                 break;
                             case constLeadBankNameAxis:
-                                objStrTableArray[colIndex, 11] = Segment.PropPubStrDomain;
+                                objStrTableArray[rowNo, 11] = Segment.PropPubStrDomain;
                                 break;
                         }
                     }
@@ -1025,323 +1025,323 @@ namespace LorriRio
                         switch (objSubmission.PropPubIntPrimaryElementHashCode)
                         {
                             case constLegalEntityIdentifier:
-                                objStrTableArray[colIndex, 3] = objSubmission.PropPubStrValue;
+                                objStrTableArray[rowNo, 3] = objSubmission.PropPubStrValue;
                                 break;
 
 
                             case constCorporateIdentityNumber:
-                                objStrTableArray[colIndex, 4] = objSubmission.PropPubStrValue;
+                                objStrTableArray[rowNo, 4] = objSubmission.PropPubStrValue;
                                 break;
 
 
                             case constSectorCodeMaster:
-                                objStrTableArray[colIndex, 9] = objSubmission.PropPubStrValue;
+                                objStrTableArray[rowNo, 9] = objSubmission.PropPubStrValue;
                                 break;
 
 
                             case constBankingArrangementMaster:
-                                objStrTableArray[colIndex, 10] = objSubmission.PropPubStrValue;
+                                objStrTableArray[rowNo, 10] = objSubmission.PropPubStrValue;
                                 break;
 
 
                             case constInternalRating:
-                                objStrTableArray[colIndex, 12] = objSubmission.PropPubStrValue;
+                                objStrTableArray[rowNo, 12] = objSubmission.PropPubStrValue;
                                 break;
 
 
                             case constExternalRating:
-                                objStrTableArray[colIndex, 13] = objSubmission.PropPubStrValue;
+                                objStrTableArray[rowNo, 13] = objSubmission.PropPubStrValue;
                                 break;
 
 
                             case constAssetClassificationGALVOVELMaster:
-                                objStrTableArray[colIndex, 14] = objSubmission.PropPubStrValue;
+                                objStrTableArray[rowNo, 14] = objSubmission.PropPubStrValue;
                                 break;
 
 
                             case constDateOfNPAClassifiaction:
-                                objStrTableArray[colIndex, 15] = objSubmission.PropPubStrValue;
+                                objStrTableArray[rowNo, 15] = objSubmission.PropPubStrValue;
                                 break;
 
 
                             case constDateFromWhichRestructuringSchemeBecameEfectiveIfAnyOfTheFacilityIsRestructured:
-                                objStrTableArray[colIndex, 16] = objSubmission.PropPubStrValue;
+                                objStrTableArray[rowNo, 16] = objSubmission.PropPubStrValue;
                                 break;
                             case constBorrowerClassificationMaster:
-                                objStrTableArray[colIndex, 17] = objSubmission.PropPubStrValue;
+                                objStrTableArray[rowNo, 17] = objSubmission.PropPubStrValue;
                                 break;
                             case constNPADueToForeignCountryRegulation:
-                                objStrTableArray[colIndex, 21] = objSubmission.PropPubStrValue;
+                                objStrTableArray[rowNo, 21] = objSubmission.PropPubStrValue;
                                 break;
                             case constDateOfClassificationAsWilfulDefault:
-                                objStrTableArray[colIndex, 18] = objSubmission.PropPubStrValue;
+                                objStrTableArray[rowNo, 18] = objSubmission.PropPubStrValue;
                                 break;
 
                             case constWhetherClassifiedAsRFAOrFraud:
-                                objStrTableArray[colIndex, 19] = objSubmission.PropPubStrValue;
+                                objStrTableArray[rowNo, 19] = objSubmission.PropPubStrValue;
                                 break;
 
                             case constDateOfClassificationAsRFAOrFraud:
-                                objStrTableArray[colIndex, 20] = objSubmission.PropPubStrValue;
+                                objStrTableArray[rowNo, 20] = objSubmission.PropPubStrValue;
                                 break;
 
                             case constTypeOfSMAMaster:
-                                objStrTableArray[colIndex, 22] = objSubmission.PropPubStrValue;
+                                objStrTableArray[rowNo, 22] = objSubmission.PropPubStrValue;
                                 break;
 
 
                             case constDateOfSMAClassifiaction:
-                                objStrTableArray[colIndex, 23] = objSubmission.PropPubStrValue;
+                                objStrTableArray[rowNo, 23] = objSubmission.PropPubStrValue;
                                 break;
 
 
                             case constResolutionPlanStatusMaster:
-                                objStrTableArray[colIndex, 24] = objSubmission.PropPubStrValue;
+                                objStrTableArray[rowNo, 24] = objSubmission.PropPubStrValue;
                                 break;
 
 
                             case constDateOfFilingWithNCLT:
-                                objStrTableArray[colIndex, 25] = objSubmission.PropPubStrValue;
+                                objStrTableArray[rowNo, 25] = objSubmission.PropPubStrValue;
                                 break;
                             case constDateOfAdmissionInNCLT:
-                                objStrTableArray[colIndex, 26] = objSubmission.PropPubStrValue;
+                                objStrTableArray[rowNo, 26] = objSubmission.PropPubStrValue;
                                 break;
 
                             case constLoanBuyoutOrTakeoverStatusMaster:
-                                objStrTableArray[colIndex, 27] = objSubmission.PropPubStrValue;
+                                objStrTableArray[rowNo, 27] = objSubmission.PropPubStrValue;
                                 break;
 
 
                             case constDateOfBuyoutOrTakeover:
-                                objStrTableArray[colIndex, 28] = objSubmission.PropPubStrValue;
+                                objStrTableArray[rowNo, 28] = objSubmission.PropPubStrValue;
                                 break;
 
                             case constWhetherHavingCCOrODFacility:
-                                objStrTableArray[colIndex, 29] = objSubmission.PropPubStrValue;
+                                objStrTableArray[rowNo, 29] = objSubmission.PropPubStrValue;
                                 break;
 
                             case constAggregateWorkingCapitalLimitSanctionedForFundedExposure:
-                                objStrTableArray[colIndex, 30] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
+                                objStrTableArray[rowNo, 30] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
                                 break;
 
                             case constIntradayCreditLimitOfAggregateWorkingCapitalLimitSanctionedForFundedExposure:
-                                objStrTableArray[colIndex, 31] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
+                                objStrTableArray[rowNo, 31] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
                                 break;
                             case constAggregateLimitSanctionedForFundedExposure:
-                                objStrTableArray[colIndex, 32] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
+                                objStrTableArray[rowNo, 32] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
                                 break;
 
 
                             case constAmountOutstandingForFundedExposureForCashAndCreditOverdraft:
-                                objStrTableArray[colIndex, 33] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
+                                objStrTableArray[rowNo, 33] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
                                 break;
 
 
                             case constAmountOutstandingForFundedExposureForWorkingCapitalDemandLoan:
-                                objStrTableArray[colIndex, 34] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
+                                objStrTableArray[rowNo, 34] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
                                 break;
 
 
                             case constAmountOutstandingForFundedExposureForInlandBills:
-                                objStrTableArray[colIndex, 35] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
+                                objStrTableArray[rowNo, 35] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
                                 break;
 
 
                             case constAmountOutstandingForFundedExposureForPackingCredit:
-                                objStrTableArray[colIndex, 36] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
+                                objStrTableArray[rowNo, 36] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
                                 break;
 
 
                             case constAmountOutstandingForFundedExposureForExportBills:
-                                objStrTableArray[colIndex, 37] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
+                                objStrTableArray[rowNo, 37] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
                                 break;
 
 
                             case constAmountOutstandingForFundedExposureForTermLoan:
-                                objStrTableArray[colIndex, 38] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
+                                objStrTableArray[rowNo, 38] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
                                 break;
 
 
                             case constAmountOutstandingForFundedExposureForBillsDiscountedInRespectOfSalesOnDeferredPaymentBasis:
-                                objStrTableArray[colIndex, 39] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
+                                objStrTableArray[rowNo, 39] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
                                 break;
 
 
                             case constAmountOutstandingForFundedExposureForOtherFundedExposures:
-                                objStrTableArray[colIndex, 40] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
+                                objStrTableArray[rowNo, 40] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
                                 break;
 
 
                             case constAggregateAmountOutstandingForFundedExposure:
-                                objStrTableArray[colIndex, 41] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
+                                objStrTableArray[rowNo, 41] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
                                 break;
 
 
                             case constAmountEligibleForNettingFromFundedExposure:
-                                objStrTableArray[colIndex, 42] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
+                                objStrTableArray[rowNo, 42] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
                                 break;
 
 
                             case constFundedCreditExposure:
-                                objStrTableArray[colIndex, 43] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
+                                objStrTableArray[rowNo, 43] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
                                 break;
 
 
                             case constAggregateAmountOutstandingForSecuredFundedExposure:
-                                objStrTableArray[colIndex, 44] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
+                                objStrTableArray[rowNo, 44] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
                                 break;
 
 
                             case constAggregateLimitSanctionedForNonFundedExposure:
-                                objStrTableArray[colIndex, 45] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
+                                objStrTableArray[rowNo, 45] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
                                 break;
 
 
                             case constAmountOutstandingForNonFundedExposureForLetterOfCredit:
-                                objStrTableArray[colIndex, 46] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
+                                objStrTableArray[rowNo, 46] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
                                 break;
 
 
                             case constAmountOutstandingForNonFundedExposureForGuarantees:
-                                objStrTableArray[colIndex, 47] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
+                                objStrTableArray[rowNo, 47] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
                                 break;
 
 
                             case constAmountOutstandingForNonFundedExposureForAcceptances:
-                                objStrTableArray[colIndex, 48] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
+                                objStrTableArray[rowNo, 48] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
                                 break;
 
 
                             case constAmountOfForeignExchangeContracts:
-                                objStrTableArray[colIndex, 49] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
+                                objStrTableArray[rowNo, 49] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
                                 break;
 
 
                             case constAmountOfInterestRateDerivativesIncludingForeignInterestRateDerivatives:
-                                objStrTableArray[colIndex, 50] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
+                                objStrTableArray[rowNo, 50] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
                                 break;
 
 
                             case constAmountOutstandingForFundedExposureForOtherNonFundedExposures:
-                                objStrTableArray[colIndex, 51] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
+                                objStrTableArray[rowNo, 51] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
                                 break;
 
 
                             case constAggregateAmountOutstandingForNonFundedExposure:
-                                objStrTableArray[colIndex, 52] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
+                                objStrTableArray[rowNo, 52] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
                                 break;
 
 
                             case constAmountEligibleForNettingFromNonFundedExposure:
-                                objStrTableArray[colIndex, 53] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
+                                objStrTableArray[rowNo, 53] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
                                 break;
 
 
                             case constNonFundedCreditExposure:
-                                objStrTableArray[colIndex, 54] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
+                                objStrTableArray[rowNo, 54] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
                                 break;
 
                             case constAggregateLimitSanctioned:
-                                objStrTableArray[colIndex, 55] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
+                                objStrTableArray[rowNo, 55] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
                                 break;
 
 
                             case constAggregateAmountOutstanding:
-                                objStrTableArray[colIndex, 56] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
+                                objStrTableArray[rowNo, 56] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
                                 break;
 
 
                             case constTotalAmountOutstandingOfWhichAdditionalFinanceClassifiedAsStandard:
-                                objStrTableArray[colIndex, 57] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
+                                objStrTableArray[rowNo, 57] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
                                 break;
 
 
                             case constAggregateCreditExposure:
-                                objStrTableArray[colIndex, 58] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
+                                objStrTableArray[rowNo, 58] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
                                 break;
 
                             case constAggregateCreditExposurePostCRMAndPostCCF:
-                                objStrTableArray[colIndex, 59] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
+                                objStrTableArray[rowNo, 59] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
                                 break;
 
 
                             case constAggregateCreditExposureAsPercentageOfCapitalFunds:
-                                objStrTableArray[colIndex, 60] = (Convert.ToDouble(objSubmission.PropPubStrValue) * 100).ToString();
+                                objStrTableArray[rowNo, 60] = (Convert.ToDouble(objSubmission.PropPubStrValue) * 100).ToString();
                                 break;
 
 
                             case constAggregateInvestmentExposure:
-                                objStrTableArray[colIndex, 61] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
+                                objStrTableArray[rowNo, 61] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
                                 break;
 
 
                             case constAggregateExposure:
-                                objStrTableArray[colIndex, 62] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
+                                objStrTableArray[rowNo, 62] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
                                 break;
 
 
                             case constOfTotalExposureForeignCurrencyExposure:
-                                objStrTableArray[colIndex, 63] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
+                                objStrTableArray[rowNo, 63] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
                                 break;
                             case constAggregateExposurePostCRMAndPostCCF:
-                                objStrTableArray[colIndex, 64] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
+                                objStrTableArray[rowNo, 64] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
                                 break;
 
 
                             case constAggregateExposureAsPercentageOfCapitalFunds:
-                                objStrTableArray[colIndex, 65] = (Convert.ToDouble(objSubmission.PropPubStrValue) * 100).ToString();
+                                objStrTableArray[rowNo, 65] = (Convert.ToDouble(objSubmission.PropPubStrValue) * 100).ToString();
                                 break;
 
                             case constExposureThroughOverseasBranchesOfIndianBanksOutOfTotalExposure:
-                                objStrTableArray[colIndex, 66] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
+                                objStrTableArray[rowNo, 66] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
                                 break;
 
 
                             case constAmountOfAggregateProvisionsHeldForNPAs:
-                                objStrTableArray[colIndex, 67] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
+                                objStrTableArray[rowNo, 67] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
                                 break;
 
 
                             case constDICGCAndOtherClaims:
-                                objStrTableArray[colIndex, 68] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
+                                objStrTableArray[rowNo, 68] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
                                 break;
 
 
                             case constAmountOfUnsecuredAmountOutstandingOfTotalAmountOutstanding:
-                                objStrTableArray[colIndex, 69] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
+                                objStrTableArray[rowNo, 69] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
                                 break;
 
 
                             case constBalanceInCurrentAccounts:
-                                objStrTableArray[colIndex, 70] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
+                                objStrTableArray[rowNo, 70] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
                                 break;
 
 
                             case constAmountWrittenOffOutstandingInTheBooksOfTheBank:
-                                objStrTableArray[colIndex, 71] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
+                                objStrTableArray[rowNo, 71] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
                                 break;
 
 
                             case constDateWhenPrudentiallyOrTechnicallyWrittenOff:
-                                objStrTableArray[colIndex, 72] = objSubmission.PropPubStrValue;
+                                objStrTableArray[rowNo, 72] = objSubmission.PropPubStrValue;
                                 break;
 
                             case constWriteOffThroughSettlement:
-                                objStrTableArray[colIndex, 73] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
+                                objStrTableArray[rowNo, 73] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
                                 break;
 
                             case constOtherWriteOffs:
-                                objStrTableArray[colIndex, 74] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
+                                objStrTableArray[rowNo, 74] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
                                 break;
 
                             case constAggregateWriteOffs:
-                                objStrTableArray[colIndex, 75] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
+                                objStrTableArray[rowNo, 75] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
                                 break;
 
                         }
                     }
 
-                    colIndex = colIndex + 1;
+                    rowNo = rowNo + 1;
                 }
                 Excelws = objBook.Sheets["Sec-1 Exp_LargeBorr"] as Excel.Worksheet;
                 Excelws.Activate();
@@ -1353,20 +1353,20 @@ namespace LorriRio
                 #region Write Off
                 contexts = new List<string>();
 
-                rowIndex = 0;
+                rowCount = 0;
                 // Write-off rows need at least six typed dimensions and exactly one explicit
                 // member. Unlike the current-account and non-cooperative filters, this one does
                 // not check which member it is.
-                FilterContext2 = LstctxContext.Where(x => x.PropPubLstDimDom != null && x.PropPubLstTypedDimDom.Count() >= 6).ToList();
+                FilterWriteOffContext = LstctxContext.Where(x => x.PropPubLstDimDom != null && x.PropPubLstTypedDimDom.Count() >= 6).ToList();
 
-                if (FilterContext2.Count() > 0)
+                if (FilterWriteOffContext.Count() > 0)
                 {
-                    foreach (var item in FilterContext2.Where(x => x.PropPubLstDimDom.Count() == 1))
+                    foreach (var item in FilterWriteOffContext.Where(x => x.PropPubLstDimDom.Count() == 1))
                     {
                         if (item.PropPubStrContextID.StartsWith("asof_"))
                         {
                             contexts.Add(item.PropPubStrContextID.Remove(0, 5));
-                            rowIndex = rowIndex + 1;
+                            rowCount = rowCount + 1;
                         }
                     }
                 }
@@ -1374,15 +1374,15 @@ namespace LorriRio
                 // 16 columns, A through P. Column 0 is the serial number, columns 1 to 6 come from
                 // typed dimensions (there is no lead bank column here), and columns 7 to 15 come
                 // from facts.
-                ObjStrtable = new string[rowIndex, 16];
+                ObjStrtable = new string[rowCount, 16];
             
-                col = 0;
+                writeOffRowNo = 0;
 
                 foreach (var item in contexts)
                 {
                     var cText = item;
                     // The serial number is 1-based, counted within the write-off rows.
-                    ObjStrtable[col, 0] = Convert.ToString(col + 1);
+                    ObjStrtable[writeOffRowNo, 0] = Convert.ToString(writeOffRowNo + 1);
                     FilterContextSumission = LstRenderer.Where(x => x.PropPubStrContextRef.EndsWith(cText)).ToList();
 
                     var Filtercontext = LstctxContext.Where(x => x.PropPubStrContextID.EndsWith(cText)).First();
@@ -1392,22 +1392,22 @@ namespace LorriRio
                         switch (Segment.PropPubIntDimensionHashCode)
                         {
                             case constCustomerPermanentAccountNumberAxis:
-                                ObjStrtable[col, 1] = Segment.PropPubStrDomain;
+                                ObjStrtable[writeOffRowNo, 1] = Segment.PropPubStrDomain;
                                 break;
                             case constCustomerNameAxis:
-                                ObjStrtable[col, 2] = Segment.PropPubStrDomain;
+                                ObjStrtable[writeOffRowNo, 2] = Segment.PropPubStrDomain;
                                 break;
                             case constGroupBorrowerCode:
-                                ObjStrtable[col, 3] = Segment.PropPubStrDomain;
+                                ObjStrtable[writeOffRowNo, 3] = Segment.PropPubStrDomain;
                                 break;
                             case constGroupAxis:
-                                ObjStrtable[col, 4] = Segment.PropPubStrDomain;
+                                ObjStrtable[writeOffRowNo, 4] = Segment.PropPubStrDomain;
                                 break;
                             case constIndustryCodeAxis:
-                                ObjStrtable[col, 5] = Segment.PropPubStrDomain;
+                                ObjStrtable[writeOffRowNo, 5] = Segment.PropPubStrDomain;
                                 break;
                             case constIndustryNameAxis:
-                                ObjStrtable[col, 6] = Segment.PropPubStrDomain;
+                                ObjStrtable[writeOffRowNo, 6] = Segment.PropPubStrDomain;
                                 break;
                         }
                     }
@@ -1418,63 +1418,63 @@ namespace LorriRio
                         {
 
                             case constBorrowerClassificationMaster:
-                                ObjStrtable[col, 7] = objSubmission.PropPubStrValue;
+                                ObjStrtable[writeOffRowNo, 7] = objSubmission.PropPubStrValue;
                                 break;
 
                             case constDateOfClassificationAsWilfulDefault:
-                                ObjStrtable[col, 8] = objSubmission.PropPubStrValue;
+                                ObjStrtable[writeOffRowNo, 8] = objSubmission.PropPubStrValue;
                                 break;
 
                             case constWhetherClassifiedAsRFAOrFraud:
-                                ObjStrtable[col, 9] = objSubmission.PropPubStrValue;
+                                ObjStrtable[writeOffRowNo, 9] = objSubmission.PropPubStrValue;
                                 break;
 
                             case constDateOfClassificationAsRFAOrFraud:
-                                ObjStrtable[col, 10] = objSubmission.PropPubStrValue;
+                                ObjStrtable[writeOffRowNo, 10] = objSubmission.PropPubStrValue;
                                 break;
 
                             case constAmountWrittenOffOutstandingInTheBooksOfTheBank:
-                                ObjStrtable[col, 11] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
+                                ObjStrtable[writeOffRowNo, 11] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
                                 break;
 
 
                             case constDateWhenPrudentiallyOrTechnicallyWrittenOff:
-                                ObjStrtable[col, 12] = objSubmission.PropPubStrValue;
+                                ObjStrtable[writeOffRowNo, 12] = objSubmission.PropPubStrValue;
                                 break;
 
                             case constWriteOffThroughSettlement:
-                                ObjStrtable[col, 13] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
+                                ObjStrtable[writeOffRowNo, 13] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
                                 break;
 
                             case constOtherWriteOffs:
-                                ObjStrtable[col, 14] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
+                                ObjStrtable[writeOffRowNo, 14] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
                                 break;
 
                             case constAggregateWriteOffs:
-                                ObjStrtable[col, 15] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
+                                ObjStrtable[writeOffRowNo, 15] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
                                 break;
 
                         }
                     }
 
-                    col = col + 1;
+                    writeOffRowNo = writeOffRowNo + 1;
                 }
                 Excelws = objBook.Sheets["Sec-2 WriteOff"] as Excel.Worksheet;
                 Excelws.Activate();
                 // Rows start at 12, so two write-off borrowers fill A12:P13.
-                objRange = Excelws.get_Range("A12", ("P" + (col + 11)));
+                objRange = Excelws.get_Range("A12", ("P" + (writeOffRowNo + 11)));
                 objRange.Value2 = ObjStrtable;
 
                 contexts = new List<string>();
 
                 // Return-level write-off totals have no typed members and one explicit member, and
                 // are written as the single row 10.
-                FilterContext3 = LstctxContext.Where(x => x.PropPubLstDimDom != null && x.PropPubLstTypedDimDom.Count() == 0).ToList();
+                FilterWriteOffTotalContext = LstctxContext.Where(x => x.PropPubLstDimDom != null && x.PropPubLstTypedDimDom.Count() == 0).ToList();
 
                 count1 = 0;
-                if (FilterContext3.Count() > 0)
+                if (FilterWriteOffTotalContext.Count() > 0)
                 {
-                    foreach (var item in FilterContext3.Where(x => x.PropPubLstDimDom.Count() == 1))
+                    foreach (var item in FilterWriteOffTotalContext.Where(x => x.PropPubLstDimDom.Count() == 1))
                     {
 
                         if (item.PropPubStrContextID.StartsWith("asof_"))
@@ -1486,7 +1486,7 @@ namespace LorriRio
                 }
                 ObjStrtable = new string[1, 16];
                
-                col = 0;
+                writeOffRowNo = 0;
 
                 foreach (var item in contexts)
                 {
@@ -1500,22 +1500,22 @@ namespace LorriRio
                         switch (Segment.PropPubIntDimensionHashCode)
                         {
                             case constCustomerPermanentAccountNumberAxis:
-                                ObjStrtable[col, 0] = Segment.PropPubStrDomain;
+                                ObjStrtable[writeOffRowNo, 0] = Segment.PropPubStrDomain;
                                 break;
                             case constCustomerNameAxis:
-                                ObjStrtable[col, 1] = Segment.PropPubStrDomain;
+                                ObjStrtable[writeOffRowNo, 1] = Segment.PropPubStrDomain;
                                 break;
                             case constGroupBorrowerCode:
-                                ObjStrtable[col, 2] = Segment.PropPubStrDomain;
+                                ObjStrtable[writeOffRowNo, 2] = Segment.PropPubStrDomain;
                                 break;
                             case constGroupAxis:
-                                ObjStrtable[col, 3] = Segment.PropPubStrDomain;
+                                ObjStrtable[writeOffRowNo, 3] = Segment.PropPubStrDomain;
                                 break;
                             case constIndustryCodeAxis:
-                                ObjStrtable[col, 4] = Segment.PropPubStrDomain;
+                                ObjStrtable[writeOffRowNo, 4] = Segment.PropPubStrDomain;
                                 break;
                             case constIndustryNameAxis:
-                                ObjStrtable[col, 5] = Segment.PropPubStrDomain;
+                                ObjStrtable[writeOffRowNo, 5] = Segment.PropPubStrDomain;
                                 break;
                         }
                     }
@@ -1526,40 +1526,40 @@ namespace LorriRio
                         {
 
                             case constBorrowerClassificationMaster:
-                                ObjStrtable[col, 7] = objSubmission.PropPubStrValue;
+                                ObjStrtable[writeOffRowNo, 7] = objSubmission.PropPubStrValue;
                                 break;
 
                             case constDateOfClassificationAsWilfulDefault:
-                                ObjStrtable[col, 8] = objSubmission.PropPubStrValue;
+                                ObjStrtable[writeOffRowNo, 8] = objSubmission.PropPubStrValue;
                                 break;
 
                             case constWhetherClassifiedAsRFAOrFraud:
-                                ObjStrtable[col, 9] = objSubmission.PropPubStrValue;
+                                ObjStrtable[writeOffRowNo, 9] = objSubmission.PropPubStrValue;
                                 break;
 
                             case constDateOfClassificationAsRFAOrFraud:
-                                ObjStrtable[col, 10] = objSubmission.PropPubStrValue;
+                                ObjStrtable[writeOffRowNo, 10] = objSubmission.PropPubStrValue;
                                 break;
 
                             case constAmountWrittenOffOutstandingInTheBooksOfTheBank:
-                                ObjStrtable[col, 11] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
+                                ObjStrtable[writeOffRowNo, 11] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
                                 break;
 
 
                             case constDateWhenPrudentiallyOrTechnicallyWrittenOff:
-                                ObjStrtable[col, 12] = objSubmission.PropPubStrValue;
+                                ObjStrtable[writeOffRowNo, 12] = objSubmission.PropPubStrValue;
                                 break;
 
                             case constWriteOffThroughSettlement:
-                                ObjStrtable[col, 13] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
+                                ObjStrtable[writeOffRowNo, 13] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
                                 break;
 
                             case constOtherWriteOffs:
-                                ObjStrtable[col, 14] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
+                                ObjStrtable[writeOffRowNo, 14] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
                                 break;
 
                             case constAggregateWriteOffs:
-                                ObjStrtable[col, 15] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
+                                ObjStrtable[writeOffRowNo, 15] = ValueAfterDivision(objSubmission.PropPubStrValue, intprecision).ToString();
                                 break;
 
                         }
@@ -1581,7 +1581,7 @@ namespace LorriRio
                 // customer name axes are copied from them.
                 LstObjContext = LstctxContext.Where(x => x.PropPubLstDimDom != null && x.PropPubLstTypedDimDom.Count() == 2).ToList();
 
-                rowIndex = 0;
+                rowCount = 0;
                 if (LstObjContext.Count() > 0)
                 {
                     // The explicit member is detected by searching for its local name inside the
@@ -1592,7 +1592,7 @@ namespace LorriRio
                         if (item.PropPubStrContextID.StartsWith("asof_"))
                         {
                             objListContext.Add(item.PropPubStrContextID.Remove(0, 5));
-                            rowIndex = rowIndex + 1;
+                            rowCount = rowCount + 1;
                         }
                     }
                 }
@@ -1600,13 +1600,13 @@ namespace LorriRio
 
                 // 8 columns, A through H: serial number, PAN, name, total credits, total debits,
                 // balance, CC/OD flag and the OnlyCurrentAccount value.
-                objStrTableArray = new string[rowIndex, 8];
+                objStrTableArray = new string[rowCount, 8];
                 Index = 0;
 
                 foreach (var item in objListContext)
                 {
                     var cText = item;
-                    FilterContext1 = LstRenderer.Where(x => x.PropPubStrContextRef.EndsWith(cText)).ToList();
+                    FilterCurrAccSubmission = LstRenderer.Where(x => x.PropPubStrContextRef.EndsWith(cText)).ToList();
 
 
                     var Filtercontext_ = LstctxContext.Where(x => x.PropPubStrContextID.EndsWith(cText)).First();
@@ -1625,7 +1625,7 @@ namespace LorriRio
                         }
                     }
 
-                    foreach (var objRenderer in FilterContext1)
+                    foreach (var objRenderer in FilterCurrAccSubmission)
                     {
                         switch (objRenderer.PropPubIntPrimaryElementHashCode)
                         {
@@ -1682,7 +1682,7 @@ namespace LorriRio
                 foreach (var item in objListContext)
                 {
                     var cText = item;
-                    FilterContext1 = LstRenderer.Where(x => x.PropPubStrContextRef.EndsWith(cText)).ToList();
+                    FilterCurrAccSubmission = LstRenderer.Where(x => x.PropPubStrContextRef.EndsWith(cText)).ToList();
 
 
                     var Filtercontext_ = LstctxContext.Where(x => x.PropPubStrContextID.EndsWith(cText)).First();
@@ -1700,7 +1700,7 @@ namespace LorriRio
                         }
                     }
 
-                    foreach (var objRenderer in FilterContext1)
+                    foreach (var objRenderer in FilterCurrAccSubmission)
                     {
                         switch (objRenderer.PropPubIntPrimaryElementHashCode)
                         {
@@ -1741,16 +1741,16 @@ namespace LorriRio
                 // Non-cooperative borrower contexts need one explicit member and an id containing
                 // "ReportingOfNonCooperativeBorrowersMember". "asof_" contexts are taken with two
                 // or three typed members; "fromto_" contexts only with three.
-                LstctxContext1 = LstctxContext.Where(x => x.PropPubLstDimDom != null && (x.PropPubLstTypedDimDom.Count() == 2 || x.PropPubLstTypedDimDom.Count() == 3)).ToList();
-                rowCount = 0;
-                if (LstctxContext1.Count() > 0)
+                LstctxNonCoopContext = LstctxContext.Where(x => x.PropPubLstDimDom != null && (x.PropPubLstTypedDimDom.Count() == 2 || x.PropPubLstTypedDimDom.Count() == 3)).ToList();
+                nonCoopRowCount = 0;
+                if (LstctxNonCoopContext.Count() > 0)
                 {
-                    foreach (var item in LstctxContext1.Where(x => x.PropPubLstDimDom.Count() == 1 && x.PropPubStrContextID.Contains("ReportingOfNonCooperativeBorrowersMember")))
+                    foreach (var item in LstctxNonCoopContext.Where(x => x.PropPubLstDimDom.Count() == 1 && x.PropPubStrContextID.Contains("ReportingOfNonCooperativeBorrowersMember")))
                     {
                         if (item.PropPubStrContextID.StartsWith("asof_"))
                         {
                             objListContext.Add(item.PropPubStrContextID.Remove(0, 5));
-                            rowCount = rowCount + 1;
+                            nonCoopRowCount = nonCoopRowCount + 1;
                         }
                       
                        else if (item.PropPubStrContextID.StartsWith("fromto_") && item.PropPubLstTypedDimDom.Count() == 3)
@@ -1758,7 +1758,7 @@ namespace LorriRio
                             // "fromto_" is seven characters. The remaining suffix is matched
                             // against fact contextRefs in the same way as the "asof_" suffixes.
                             objListContext.Add(item.PropPubStrContextID.Remove(0, 7));
-                            rowCount = rowCount + 1;
+                            nonCoopRowCount = nonCoopRowCount + 1;
                         }
 
                         
@@ -1770,8 +1770,8 @@ namespace LorriRio
                 // No serial column here: column 0 is PAN, 1 name, 2 aggregate exposure, 3
                 // aggregate amount outstanding, 4 reasons, 5 director name, 6 DIN and 7 director
                 // status.
-                objStrNonCoopArray = new string[rowCount, 8];
-                colindex = 0;
+                objStrNonCoopArray = new string[nonCoopRowCount, 8];
+                nonCoopRowNo = 0;
 
                 foreach (var item in objListContext)
                 {
@@ -1786,15 +1786,15 @@ namespace LorriRio
                         {
 
                             case constCustomerPermanentAccountNumberAxis:
-                                objStrNonCoopArray[colindex, 0] = Segment.PropPubStrDomain;
+                                objStrNonCoopArray[nonCoopRowNo, 0] = Segment.PropPubStrDomain;
                                 break;
                             case constCustomerNameAxis:
-                                objStrNonCoopArray[colindex, 1] = Segment.PropPubStrDomain;
+                                objStrNonCoopArray[nonCoopRowNo, 1] = Segment.PropPubStrDomain;
                                 break;
                             case constNameOfDirectorAxis:
                                 // The director name comes from the typed member value, while DIN
                                 // and status come from facts in the same context.
-                                objStrNonCoopArray[colindex, 5] = Segment.PropPubStrDomain;
+                                objStrNonCoopArray[nonCoopRowNo, 5] = Segment.PropPubStrDomain;
                                 break;
                         }
                     }
@@ -1805,31 +1805,31 @@ namespace LorriRio
                         {
 
                             case constAggregateExposure:
-                                objStrNonCoopArray[colindex, 2] = ValueAfterDivision(objRenderer.PropPubStrValue, intprecision).ToString();
+                                objStrNonCoopArray[nonCoopRowNo, 2] = ValueAfterDivision(objRenderer.PropPubStrValue, intprecision).ToString();
                                 break;
 
                             case constAggregateAmountOutstanding:
-                                objStrNonCoopArray[colindex, 3] = ValueAfterDivision(objRenderer.PropPubStrValue, intprecision).ToString();
+                                objStrNonCoopArray[nonCoopRowNo, 3] = ValueAfterDivision(objRenderer.PropPubStrValue, intprecision).ToString();
                                 break;
 
                             case constReasonsForCategorisingAsNonCooperativeBorrower:
-                                objStrNonCoopArray[colindex, 4] = objRenderer.PropPubStrValue;
+                                objStrNonCoopArray[nonCoopRowNo, 4] = objRenderer.PropPubStrValue;
                                 break;
                             case constDirectorIdentificationNumber:
-                                objStrNonCoopArray[colindex, 6] = objRenderer.PropPubStrValue;
+                                objStrNonCoopArray[nonCoopRowNo, 6] = objRenderer.PropPubStrValue;
                                 break;
                             case constStatusOfDirectorMaster:
-                                objStrNonCoopArray[colindex, 7] = objRenderer.PropPubStrValue;
+                                objStrNonCoopArray[nonCoopRowNo, 7] = objRenderer.PropPubStrValue;
                                 break;
                                 
                         }
                     }
-                    colindex = colindex + 1;
+                    nonCoopRowNo = nonCoopRowNo + 1;
                 }
                 Excelws = objBook.Sheets["Sec-4 NonCo-op Borr"] as Excel.Worksheet;
                 Excelws.Activate();
                 // Rows start at 7, so two non-cooperative borrowers fill A7:H8.
-                objRange = Excelws.get_Range("A7", "H" + (colindex + 6));
+                objRange = Excelws.get_Range("A7", "H" + (nonCoopRowNo + 6));
                 objRange.Value2 = objStrNonCoopArray;
 
 
